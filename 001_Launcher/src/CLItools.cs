@@ -162,7 +162,7 @@ namespace Launcher
             var strMsg = $"Swap finish{(warn ? " with warnings" : "")}";
 
             DeBug.LogToFileWT(strMsg);
-            Mbox(strMsg, warn? System.Windows.Forms.MessageBoxIcon.Exclamation : System.Windows.Forms.MessageBoxIcon.Information);
+            strMsg.Mbox(warn? System.Windows.Forms.MessageBoxIcon.Exclamation : System.Windows.Forms.MessageBoxIcon.Information);
         }
     }
 }

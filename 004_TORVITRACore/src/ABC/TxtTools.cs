@@ -216,7 +216,7 @@ public static class TxtTools
   /// The Greek verb ending follows plural: "αν" for plural, "ε" for singular. English ignores
   /// plural.
   /// </summary>
-  public static string FoundTxt(string what, bool plural = true) => AppsPubs.AppIsEn ? what + " found" : ("Βρέθηκ" + (plural ? "αν" : "ε")).AddStr(what);
+  public static string FoundTxt(string what, bool plural = true) => AppsPubs.AppIsEn ? what + " found" : ("Βρέθηκ" + (plural ? "αν" : "ε")).AddStr(what, " ");
   public static string GreaterThanZeroTxt => "Η τιμή πρέπει να είναι μεγαλύτερη από μηδέν".ToEn("Value must greater than zero");
 
   public static string HelpTxt => "Βοήθεια".ToEn("Help");
@@ -284,7 +284,7 @@ public static class TxtTools
   /// <summary>
   /// Same verb rule as FoundTxt(string, bool), but negated. English puts what before "not found".
   /// </summary>
-  public static string NotFoundTxt(string what, bool plural = true) => !AppsPubs.AppIsEn ? ("Δεν βρέθηκ" + (plural ? "αν" : "ε")).AddStr(what) : what.AddStr("not found");
+  public static string NotFoundTxt(string what, bool plural = true) => !AppsPubs.AppIsEn ? ("Δεν βρέθηκ" + (plural ? "αν" : "ε")).AddStr(what, " ") : what.AddStr("not found", " ");
 
   public static string Notitle(bool wZnk = false) => (wZnk ? "(" : "") + "χωρίς τίτλο".ToEn("no title") + (wZnk ? ")" : "");
   public static string OptionTxt => "Επιλογές".ToEn("Options");

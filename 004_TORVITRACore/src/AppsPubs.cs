@@ -1,0 +1,90 @@
+using System.Reflection;
+using System.Security;
+
+namespace TORVITRA.Core;
+
+/// <summary>
+/// How an application shows itself: a console program, a program hosted by a command line, a forms program.
+/// </summary>
+public enum UIlevels
+{
+    Console = 0,
+    Hosted4 = 4,
+    Two = 2,
+    UIL_FULL = 9
+}
+
+/// <summary>
+/// The application's globals, set by AppsPreparation and the program's own AppInit.
+/// </summary>
+public static class AppsPubs
+{
+    public static string AppCodeName { get; set; }
+
+    /// <summary>
+    /// Falls back to the code name when the program sets no caption.
+    /// </summary>
+    public static string AppCaption { get; set; }
+
+    public static UIlevels UiLevel { get; set; }
+
+    public static bool AppIsEn { get; set; } = true;
+
+    public static bool AppIsGr => !AppIsEn;
+
+    public static string RootNamespace => AppsPreparation.AssX?.GetName().Name;
+
+    public static Form ActiveShellForm { get; set; }
+
+    public static Form OpenedFrom { get; set; }
+
+    /// <summary>
+    /// An MDI application is one whose shell form holds the other forms; every other one is SDI.
+    /// </summary>
+    public static bool IsMdi => ActiveShellForm?.IsMdiContainer == true;
+
+    public static bool IsSdi => !IsMdi;
+
+    /// <summary>
+    /// The key parts of the application's own ciphers. None is shipped: they stay empty, so those ciphers stay closed.
+    /// </summary>
+    public static SecureString QazP { get; set; }
+
+    public static SecureString QazS { get; set; }
+
+    public static SecureString QazI { get; set; }
+
+    public static void AppsPubsInit()
+    {
+        AppCaption ??= AppCodeName;
+        AppIsEn = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "el";
+    }
+
+    /// <summary>
+    /// The file version of the program, cut to its first parts (all four when none is given).
+    /// </summary>
+    public static string AppVerByFile(int parts = 4)
+    {
+        var ver = FoFi.SysFoFi.FileVersion();
+        return VsX.nvs(ver) ? "" : string.Join(".", ver.Split('.').Take(parts));
+    }
+}
+
+/// <summary>
+/// The first call of every program: remembers the program and how it shows itself.
+/// </summary>
+public static class AppsPreparation
+{
+    public static Assembly AssX { get; private set; }
+
+    public static void Preparation(Assembly assembly, UIlevels uiLevel, bool ffCheckOsArch, Guid _LicBeAppGUID)
+    {
+        AssX = assembly;
+        AppsPubs.UiLevel = uiLevel;
+        CompanyTools.AppGUID = _LicBeAppGUID;
+        // A 32-bit process on a 64-bit system is refused when the check is asked for.
+        if (ffCheckOsArch && Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess)
+            throw new PlatformNotSupportedException("Run the 64-bit build of " + assembly.GetName().Name);
+        if (uiLevel != UIlevels.Console) Application.EnableVisualStyles();
+    }
+}

@@ -1,0 +1,185 @@
+using VbFileIO = Microsoft.VisualBasic.FileIO;
+
+namespace TORVITRA.Core.FoFi;
+
+/// <summary>
+/// Folders. A fixed folder name ends with the separator, so a file name can be joined to it directly.
+/// </summary>
+public static class Fo
+{
+    /// <summary>
+    /// Both slashes become this system's separator and a folder gets one at its end; fixChars replaces the
+    /// characters no path may hold. Nothing gives "".
+    /// </summary>
+    public static string FoFixer(string folder, bool isFolder = true, bool fixChars = true)
+    {
+        if (VsX.nvs(folder)) return "";
+
+        var fixedFo = folder.Trim().Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar);
+        if (fixChars) fixedFo = string.Concat(fixedFo.Select(c => Path.GetInvalidPathChars().Contains(c) ? '-' : c));
+
+        return isFolder && !fixedFo.EndsWith(Path.DirectorySeparatorChar.ToString()) ? fixedFo + Path.DirectorySeparatorChar : fixedFo;
+    }
+
+    /// <summary>
+    /// A missing folder is made when cre8 is set, else told of unless silent; noEx is the text told instead of the
+    /// standard one.
+    /// </summary>
+    public static bool Exists(string folder, bool silent = true, bool cre8 = false, string noEx = null)
+    {
+        folder = FoFixer(folder);
+        if (folder != "" && Directory.Exists(folder)) return true;
+
+        if (cre8 && folder != "")
+        {
+            Create(folder, silent);
+            return Directory.Exists(folder);
+        }
+
+        if (!silent) UI.Auxiliaries.Msgs.Mbox(VsX.vs(noEx) ? noEx : TxtTools.FolderNotFoundTxt(folder), MessageBoxIcon.Exclamation);
+        return false;
+    }
+
+    /// <summary>
+    /// Makes the folder with every missing parent; a failure is told of unless silent.
+    /// </summary>
+    public static void Create(string folder, bool silent = false)
+    {
+        try
+        {
+            Directory.CreateDirectory(FoFixer(folder));
+        }
+        catch (Exception ex)
+        {
+            Debuggers.ErrHnd.RecErr(ex, TxtTools.FolderTxt + ": " + folder, !silent);
+        }
+    }
+
+    /// <summary>
+    /// The files under the folder that match the pattern.
+    /// </summary>
+    public static IEnumerable<string> Files(string folder, string searchPattern = "*.*", SearchOption searchOption = SearchOption.TopDirectoryOnly) =>
+        Directory.EnumerateFiles(FoFixer(folder), VsX.vs(searchPattern) ? searchPattern : "*", searchOption);
+
+    /// <summary>
+    /// The items of the folder itself: its files and, when asked, its folders; hidden ones only when asked.
+    /// </summary>
+    public static List<FoItem> FolderItems(string folder, bool incFolders = true, bool incHiddens = false, string searchPattern = "*.*") =>
+        Items(FoFixer(folder), incFolders, incHiddens, VsX.vs(searchPattern) ? searchPattern : "*", null, false).ToList();
+
+    /// <summary>
+    /// The items of the folder and of all its subfolders, less the excluded paths (a folder excluded takes its
+    /// content with it). An item that can't be read comes with its error message.
+    /// </summary>
+    public static IEnumerable<FoItem> FoldersItems(string folder, bool incFolders = true, bool incHiddens = false, string searchPattern = "*.*", IEnumerable<string> excluded = null) =>
+        Items(FoFixer(folder), incFolders, incHiddens, VsX.vs(searchPattern) ? searchPattern : "*", excluded?.Where(VsX.vs).ToList() ?? [], true);
+
+    private static IEnumerable<FoItem> Items(string folder, bool incFolders, bool incHiddens, string searchPattern, List<string> excluded, bool deep)
+    {
+        var items = new List<FoItem>();
+        try
+        {
+            var dir = new DirectoryInfo(folder);
+            foreach (var sub in dir.GetDirectories())
+            {
+                if (!Wanted(sub, incHiddens, excluded)) continue;
+                if (incFolders) items.Add(new FoItem(sub));
+                if (deep) items.AddRange(Items(FoFixer(sub.FullName), incFolders, incHiddens, searchPattern, excluded, true));
+            }
+
+            items.AddRange(dir.GetFiles(searchPattern).Where(f => Wanted(f, incHiddens, excluded)).Select(f => new FoItem(f)));
+        }
+        catch (Exception ex) when (ex is IOException or UnauthorizedAccessException or System.Security.SecurityException)
+        {
+            items.Add(new FoItem { ItemFullName = folder, IsFolder = true, ErrMsg = ex.Message });
+        }
+
+        return items;
+    }
+
+    private static bool Wanted(FileSystemInfo item, bool incHiddens, List<string> excluded) =>
+        (incHiddens || (item.Attributes & FileAttributes.Hidden) == 0) &&
+        (excluded == null || !excluded.Any(x => FoFixer(item.FullName, false).StartsWith(FoFixer(x, false), StringComparison.OrdinalIgnoreCase)));
+
+    /// <summary>
+    /// The parent of the folder, or "" at the root.
+    /// </summary>
+    public static string ParentFolder(this string folder)
+    {
+        var parent = VsX.vs(folder) ? Directory.GetParent(FoFixer(folder).TrimEnd(Path.DirectorySeparatorChar)) : null;
+        return parent == null ? "" : FoFixer(parent.FullName);
+    }
+
+    /// <summary>
+    /// The folder so many levels above.
+    /// </summary>
+    public static string ParentsFolder(this string folder, int levels)
+    {
+        for (var i = 0; i < levels; i++) folder = ParentFolder(folder);
+        return folder;
+    }
+
+    /// <summary>
+    /// The name of the folder itself, without its path.
+    /// </summary>
+    public static string LastName(this string folder) => VsX.vs(folder) ? Path.GetFileName(FoFixer(folder).TrimEnd(Path.DirectorySeparatorChar)) : "";
+
+    /// <summary>
+    /// Looks for the subfolder in the folder and then in each folder above it; the first found, or "".
+    /// </summary>
+    public static string FindFolderBackwards(this string folder, string subFolder)
+    {
+        for (var fo = FoFixer(folder); fo != ""; fo = ParentFolder(fo))
+        {
+            if (Directory.Exists(fo + FoFixer(subFolder))) return fo + FoFixer(subFolder);
+        }
+
+        return "";
+    }
+}
+
+/// <summary>
+/// A file or folder found in a folder.
+/// </summary>
+public class FoItem
+{
+    public string ItemFullName { get; set; }
+
+    public string ItemName { get; set; }
+
+    public bool IsFolder { get; set; }
+
+    public DateTime DateModified { get; set; }
+
+    public long Size { get; set; }
+
+    /// <summary>
+    /// Set when the item could not be read.
+    /// </summary>
+    public string ErrMsg { get; set; }
+
+    public FoItem() { }
+
+    public FoItem(FileSystemInfo info)
+    {
+        IsFolder = info is DirectoryInfo;
+        ItemFullName = IsFolder ? Fo.FoFixer(info.FullName) : info.FullName;
+        ItemName = info.Name;
+        DateModified = info.LastWriteTime;
+        Size = info is FileInfo fi ? fi.Length : 0;
+    }
+}
+
+/// <summary>
+/// Deletes to the recycle bin where the system has one.
+/// </summary>
+public static class Recycler
+{
+    public static void DeleteFileOrFolder(string path)
+    {
+        if (Directory.Exists(path))
+            VbFileIO.FileSystem.DeleteDirectory(path, VbFileIO.UIOption.OnlyErrorDialogs, VbFileIO.RecycleOption.SendToRecycleBin);
+        else
+            VbFileIO.FileSystem.DeleteFile(path, VbFileIO.UIOption.OnlyErrorDialogs, VbFileIO.RecycleOption.SendToRecycleBin);
+    }
+}

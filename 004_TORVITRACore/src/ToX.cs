@@ -1,0 +1,150 @@
+using System.Globalization;
+using TORVITRA.Core.Dates;
+
+namespace TORVITRA.Core;
+
+/// <summary>
+/// Conversions: "To" a type from any value, with a default where the value does not convert.
+/// </summary>
+public static class ToX
+{
+    #region Numbers
+
+    public static int ToInt(this string str) => int.TryParse(str?.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture, out var i) ? i : (int)ToDec(str);
+
+    public static int ToInt(this object obj) => obj is string str ? ToInt(str) : (int)ToDec(obj);
+
+    public static int? ToIntN(this object obj) => VsX.nvs(obj) ? null : ToInt(obj);
+
+    public static short ToShort(this object obj) => (short)ToInt(obj);
+
+    public static short? ToShortN(this object obj) => VsX.nvs(obj) ? null : ToShort(obj);
+
+    public static byte ToByte(this object obj) => (byte)ToInt(obj);
+
+    /// <summary>
+    /// Anything that is not a number gives 0.
+    /// </summary>
+    public static decimal ToDec(this object obj)
+    {
+        try
+        {
+            return obj switch
+            {
+                null => 0,
+                string str => decimal.TryParse(str.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture, out var d) ? d : 0,
+                Enum e => Convert.ToDecimal(e, CultureInfo.InvariantCulture),
+                _ => Convert.ToDecimal(obj, CultureInfo.CurrentCulture)
+            };
+        }
+        catch (Exception ex) when (ex is FormatException or InvalidCastException or OverflowException)
+        {
+            return 0;
+        }
+    }
+
+    #endregion
+
+    #region Bool
+
+    /// <summary>
+    /// True for a true bool, "true", "yes", "1" (or any other non-zero number); everything else is false.
+    /// </summary>
+    public static bool ToBool(this object obj) => obj switch
+    {
+        null => false,
+        bool b => b,
+        string str => str.Trim().ToLower() is AppsCnsts.TrueTxt or "yes" or "y" or "ναι" || (str.Trim() != "" && ToDec(str) != 0),
+        _ => ToDec(obj) != 0
+    };
+
+    public static string ToYesNo(this bool value, bool swFirstCap = true)
+    {
+        var txt = value ? TxtTools.ToEn("ναι", "yes") : TxtTools.ToEn("όχι", "no");
+        return swFirstCap ? StrTools.UpCaseStart(txt, true, true) : txt;
+    }
+
+    public static string ToYesNo(this object value) => ToYesNo(ToBool(value));
+
+    #endregion
+
+    #region Strings
+
+    public static string ToStr(this object obj) => obj?.ToString() ?? "";
+
+    public static string ToStr(this char chr) => chr.ToString();
+
+    public static string ToStr(this DateTime dt, string format) => dt.ToString(format);
+
+    public static string ToStr(this DateTime dt, DTfrmt dtFrmt = DTfrmt.Std) => dt.ToString(Frmt(dtFrmt));
+
+    public static string ToStrViaObj(this object obj, CultureInfo culture = null, string nullTxt = null) =>
+        obj == null ? nullTxt ?? "" : Convert.ToString(obj, culture ?? CultureInfo.CurrentCulture);
+
+    /// <summary>
+    /// The items joined by the separator.
+    /// </summary>
+    public static string ToStrs<T>(this IEnumerable<T> items, string sep = ", ") => items == null ? "" : string.Join(sep, items);
+
+    #endregion
+
+    #region Dates
+
+    /// <summary>
+    /// The universal date, yyyy-MM-dd, which sorts as text and fits in a file name.
+    /// </summary>
+    public static string ToUni(this DateTime dt) => dt.ToString(DateTools.UniDateFrmt);
+
+    /// <summary>
+    /// The universal date and time with dashes only, for file names.
+    /// </summary>
+    public static string ToFiUniDash(this DateTime dt) => dt.ToString(DateTools.UniDateTimeFrmt.Replace(':', '-'));
+
+    public static string ToStd(this DateTime dt) => dt.ToString(DateTools.StdDateFrmt);
+
+    public static string ToStd(this DateTime? dt) => dt?.ToStd();
+
+    public static string ToShr(this DateTime? dt) => dt?.ToString(DateTools.ShrDateFrmt) ?? "";
+
+    private static string Frmt(DTfrmt dtFrmt) => dtFrmt switch
+    {
+        DTfrmt.Shr => DateTools.ShrDateFrmt,
+        DTfrmt.Uni => DateTools.UniDateFrmt,
+        DTfrmt.ShrUni => DateTools.ShrUniDateFrmt,
+        DTfrmt.Scr => DateTools.StdDateTimeFrmt,
+        DTfrmt.SSdt => DateTools.StdDateStdTimeFrmt,
+        DTfrmt.sSdt => DateTools.ShrDateStdTimeFrmt,
+        DTfrmt.Ssdt => DateTools.StdDateShrTimeFrmt,
+        DTfrmt.ssdt => DateTools.ShrDateShrTimeFrmt,
+        DTfrmt.StdTime => DateTools.StdTimeFrmt,
+        DTfrmt.ShrTime => DateTools.ShrTimeFrmt,
+        _ => DateTools.StdDateFrmt
+    };
+
+    #endregion
+
+    #region Enums and any
+
+    /// <summary>
+    /// The enum member of the value; a value that is no member gives the default.
+    /// </summary>
+    public static T ToEnum<T>(this object value, T def = default) where T : struct, Enum
+    {
+        if (value == null) return def;
+        if (value is string str) return Enum.TryParse(str.Trim(), true, out T e) && Enum.IsDefined(typeof(T), e) ? e : def;
+        var v = Enum.ToObject(typeof(T), Convert.ToInt64(value, CultureInfo.InvariantCulture));
+        return Enum.IsDefined(typeof(T), v) ? (T)v : def;
+    }
+
+    /// <summary>
+    /// Converts a value to another type, nullable types included; null or an empty text gives the default.
+    /// </summary>
+    public static TOut AnyToAny<TIn, TOut>(this TIn value)
+    {
+        if (value == null || value is string s && s.Trim() == "") return default;
+        var type = Nullable.GetUnderlyingType(typeof(TOut)) ?? typeof(TOut);
+        return (TOut)(type.IsEnum ? Enum.Parse(type, value.ToString()) : Convert.ChangeType(value, type, CultureInfo.CurrentCulture));
+    }
+
+    #endregion
+}
