@@ -7,3 +7,4 @@ global using System.Net.Http;
 global using System.Threading;
 global using System.Threading.Tasks;
 global using System.Windows.Forms;
+global using TORVITRA.Core.ABC;

@@ -28,6 +28,16 @@ public static class AppsPubs
 
     public static UIlevels UiLevel { get; set; }
 
+    /// <summary>
+    /// The display name of the application server's service.
+    /// </summary>
+    public static string AppSrvWSdisplayName { get; set; } = AppsCnsts.AppSrv;
+
+    /// <summary>
+    /// The hosts (comma-separated) that NetTools pings to tell whether the internet answers.
+    /// </summary>
+    public static string PublicIPs4Pinging { get; set; }
+
     public static bool AppIsEn { get; set; } = true;
 
     public static bool AppIsGr => !AppIsEn;

@@ -269,6 +269,10 @@ public static class StrTools
   /// Strings.UCase.
   /// </summary>
   public static string UpCase(this string str, bool apply = true, bool trim = true) => !str.nvs() ? (!apply ? str : Strings.UCase(str.Replc("ς", "σ", false).Atono()).Trimx(trim, ' ')) : str.EsOrNull();
+  /// <summary>
+  /// The Greek letters without their accents (tonos), the diaeresis kept: "Άλφα" gives "Αλφα".
+  /// </summary>
+  public static string Atono(this string str) => str.nvs() ? str.EsOrNull() : string.Concat(str.Select(c => "άέήίόύώΆΈΉΊΌΎΏΐΰ".IndexOf(c) is var i && i >= 0 ? "αεηιουωΑΕΗΙΟΥΩϊϋ"[i] : c));
   public static string UpCasePascal(this string str)
   {
     if (str.nvs()) return "";
@@ -325,7 +329,7 @@ public static class StrTools
   /// <summary> Removes any characters in the input string that are digits. It also
   /// gives the option to replace the numbers with a space, empty string, etc,
   /// allow to not replace/remove (and not replace) certain input string's characters </summary>
-  public static string RemoveNums(this string str, string replcWith = "", char[] allowChars = null, char[] removeChars = null) => str.RemoveX(true, replcWith, allowChars, removeChars);
+  public static string RemoveNums(this string str, string replcWith = "", char[] allowChars = null, params char[] removeChars) => str.RemoveX(true, replcWith, allowChars, removeChars);
   private static string RemoveX(this string str, bool removeNums, string replcWith = "", char[] allowChars = null, char[] removeChars = null)
   {
     if (str.nvs()) return str.EsOrNull();

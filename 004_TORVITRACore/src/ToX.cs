@@ -22,6 +22,18 @@ public static class ToX
 
     public static byte ToByte(this object obj) => (byte)ToInt(obj);
 
+    public static byte? ToByteN(this object obj) => VsX.nvs(obj) ? null : ToByte(obj);
+
+    public static double ToDbl(this object obj) => obj switch
+    {
+        double d => d,
+        float f => f,
+        string str => double.TryParse(str.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture, out var d) ? d : 0,
+        _ => (double)ToDec(obj)
+    };
+
+    public static double? ToDblN(this object obj) => VsX.nvs(obj) ? null : ToDbl(obj);
+
     /// <summary>
     /// Anything that is not a number gives 0.
     /// </summary>
@@ -42,6 +54,8 @@ public static class ToX
             return 0;
         }
     }
+
+    public static decimal? ToDecN(this object obj) => VsX.nvs(obj) ? null : ToDec(obj);
 
     #endregion
 
@@ -74,6 +88,10 @@ public static class ToX
 
     public static string ToStr(this char chr) => chr.ToString();
 
+    public static string ToStr<T>(this T num, string format) where T : struct, IFormattable => num.ToString(format, CultureInfo.CurrentCulture);
+
+    public static string ToStr(this Guid guid, string format, bool upCase = false) => upCase ? guid.ToString(format).ToUpper() : guid.ToString(format);
+
     public static string ToStr(this DateTime dt, string format) => dt.ToString(format);
 
     public static string ToStr(this DateTime dt, DTfrmt dtFrmt = DTfrmt.Std) => dt.ToString(Frmt(dtFrmt));
@@ -82,9 +100,16 @@ public static class ToX
         obj == null ? nullTxt ?? "" : Convert.ToString(obj, culture ?? CultureInfo.CurrentCulture);
 
     /// <summary>
-    /// The items joined by the separator.
+    /// The items joined by the separator, each within enclose when given; blank items only when incEmpty is set,
+    /// each once when distinct is set; ifNone when nothing is left.
     /// </summary>
-    public static string ToStrs<T>(this IEnumerable<T> items, string sep = ", ") => items == null ? "" : string.Join(sep, items);
+    public static string ToStrs<T>(this IEnumerable<T> items, string sep = ", ", string enclose = null, bool incEmpty = false, bool distinct = false, string ifNone = "")
+    {
+        var strs = (items ?? []).Select(x => ToStr(x)).Where(x => incEmpty || VsX.vs(x));
+        if (distinct) strs = strs.Distinct();
+        var list = strs.Select(x => enclose + x + enclose).ToList();
+        return list.Any() ? string.Join(sep, list) : ifNone;
+    }
 
     #endregion
 
@@ -99,6 +124,23 @@ public static class ToX
     /// The universal date and time with dashes only, for file names.
     /// </summary>
     public static string ToFiUniDash(this DateTime dt) => dt.ToString(DateTools.UniDateTimeFrmt.Replace(':', '-'));
+
+    /// <summary>
+    /// No date (DateTime.MinValue) is null.
+    /// </summary>
+    public static DateTime? ToNullDttm(this DateTime dt) => dt == DateTime.MinValue ? null : dt;
+
+    /// <summary>
+    /// A date, or a text read as one in the current culture; anything else is no date (DateTime.MinValue).
+    /// </summary>
+    public static DateTime ToDate(this object obj) => ToDateN(obj) ?? DateTime.MinValue;
+
+    public static DateTime? ToDateN(this object obj) => obj switch
+    {
+        DateTime dt => dt,
+        string str => DateTime.TryParse(str.Trim(), CultureInfo.CurrentCulture, DateTimeStyles.None, out var dt) ? dt : null,
+        _ => null
+    };
 
     public static string ToStd(this DateTime dt) => dt.ToString(DateTools.StdDateFrmt);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TORVITRA.Core.General;
 using TORVITRA.Core.Generics;
 
 namespace TORVITRA.Core.BitBytes

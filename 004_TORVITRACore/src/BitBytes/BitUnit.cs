@@ -16,5 +16,7 @@ public enum BitUnit : byte
   PetaBytes = 7,
   ExaBytes = 8,
   ZettaBytes = 9,
-  YottaBytes = 10
+  YottaBytes = 10,
+  kilobits = KiloBytes,
+  Gigabyte = GigaBytes
 }

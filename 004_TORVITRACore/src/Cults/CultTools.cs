@@ -91,7 +91,7 @@ public static class CultTools
 		};
 		// Movable feasts are offsets from Orthodox Easter: -48 days, -2 days, Easter Sunday, +1
 		// day and +50 days.
-		var dateTime = yr.OrthEasterDay();
+		var dateTime = DateTools.OrthEasterDay(yr);
 		list.Add(dateTime.AddDays(-48.0));
 		list.Add(dateTime.AddDays(-2.0));
 		list.Add(dateTime);

@@ -7,7 +7,7 @@ namespace TORVITRA.Core.Debuggers;
 /// </summary>
 public static class LogTools
 {
-    public static string LogFile => AppFoFi.FoAppLogs + "Log_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+    public static string LogFile => Fo.FoFixer(AppFoFi.FoAppLogs, true, false) + "Log_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
 
     /// <summary>
     /// Writes one time-stamped line; a significant line goes to the log of significant events too.
@@ -15,14 +15,15 @@ public static class LogTools
     public static void W(string txt, int level = 0, string filename = null, bool significant = false, string info = null)
     {
         var line = $"{DateTime.Now:HH:mm:ss.fff} {new string(' ', 2 * Math.Max(level, 0))}{txt}{(VsX.vs(info) ? " ~ " + info : "")}";
-        Write(filename ?? LogFile, line);
-        if (significant) Write(AppFoFi.FoAppLogsSignificant + Fi.ExtractFile(LogFile), line);
+        Write(() => filename ?? LogFile, line);
+        if (significant) Write(() => AppFoFi.FoAppLogsSignificant + Fi.ExtractFile(LogFile), line);
     }
 
-    internal static void Write(string filename, string line)
+    internal static void Write(Func<string> file, string line)
     {
         try
         {
+            var filename = Fo.FoFixer(file(), false, false);
             Fo.Create(Fi.ExtractFolder(filename));
             Fi.TextWrite(filename, line, true, true, null, true);
         }
@@ -45,7 +46,7 @@ public static class ErrHnd
 
     public static string RecErr(string errMsg)
     {
-        LogTools.Write(AppFoFi.FoAppLogsExceptions + Fi.ExtractFile(LogTools.LogFile), $"{DateTime.Now:HH:mm:ss.fff} {errMsg}");
+        LogTools.Write(() => AppFoFi.FoAppLogsExceptions + Fi.ExtractFile(LogTools.LogFile), $"{DateTime.Now:HH:mm:ss.fff} {errMsg}");
         return errMsg;
     }
 
@@ -77,10 +78,10 @@ public static class ErrHnd
 /// </summary>
 public static class DeBug
 {
-    public static string LogFile => AppFoFi.FoAppLogsDetailed + "DeBug_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+    public static string LogFile => Fo.FoFixer(AppFoFi.FoAppLogsDetailed, true, false) + "DeBug_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
 
     /// <summary>
     /// Log to file with time; no text writes an empty line.
     /// </summary>
-    public static void LogToFileWT(string txt = "") => LogTools.Write(LogFile, VsX.vs(txt) ? $"{DateTime.Now:HH:mm:ss.fff} {txt}" : "");
+    public static void LogToFileWT(string txt = "") => LogTools.Write(() => LogFile, VsX.vs(txt) ? $"{DateTime.Now:HH:mm:ss.fff} {txt}" : "");
 }

@@ -106,7 +106,8 @@ public static class Fo
     /// </summary>
     public static string ParentFolder(this string folder)
     {
-        var parent = VsX.vs(folder) ? Directory.GetParent(FoFixer(folder).TrimEnd(Path.DirectorySeparatorChar)) : null;
+        var trimmed = FoFixer(folder).TrimEnd(Path.DirectorySeparatorChar);
+        var parent = trimmed != "" ? Directory.GetParent(trimmed) : null;
         return parent == null ? "" : FoFixer(parent.FullName);
     }
 

@@ -34,7 +34,7 @@ namespace TORVITRA.Core.Nets
     
           public static bool ChkInternetWD(string ips = "", bool wWD = true, bool wMsg = true)
           {
-                WD.Shw("Έλεγχος σύνδεσης με το internet", "", wWD: wWD);
+                WD.Shw("Έλεγχος σύνδεσης με το internet", "", apply: wWD);
     
                 // The chosen hosts are stored globally and read by InternetStatus, so they remain
                 // in effect for later checks too.
@@ -42,7 +42,7 @@ namespace TORVITRA.Core.Nets
                 WD.Cls(wWD);
                 if (InternetStatus == InternetStat.Online)
                       return true;
-                Msgs.NotFoundMsg("σύνδεση internet ενεργή", wMsg: wMsg);
+                Msgs.NotFoundMsg("σύνδεση internet ενεργή", apply: wMsg);
                 return false;
           }
     
@@ -235,7 +235,7 @@ namespace TORVITRA.Core.Nets
     
           public static string DownloadString(string address, bool wMsg = true, bool wWD = true)
           {
-                WD.Shw(wWD: wWD);
+                WD.Shw(apply: wWD);
     
                 using (var wc = new WebClientX())
                 {
@@ -261,10 +261,10 @@ namespace TORVITRA.Core.Nets
     
                 // Any existing target file is removed first; declining or failing the delete stops
                 // the download.
-                if (!filename.DeleteWithMbox(wMsg))
+                if (!Fi.DeleteWithMbox(filename, wMsg))
                       return false;
     
-                WD.Shw(msgWD, wWD: msgWD.vs());
+                WD.Shw(msgWD, apply: msgWD.vs());
     
                 var wc = new WebClientX();
                 wc.Headers.Add("User-Agent: Other");

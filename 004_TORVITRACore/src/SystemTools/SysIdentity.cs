@@ -22,12 +22,10 @@ using TORVITRA.Core.Hardware;
 using TORVITRA.Core.Hardware.Disk;
 using TORVITRA.Core.Hardware.MB;
 using TORVITRA.Core.Lic;
-using TORVITRA.Core.Mails;
 using TORVITRA.Core.Nets;
 using TORVITRA.Core.SqlSrv;
 using TORVITRA.Core.UI;
 using TORVITRA.Core.UI.Auxiliaries;
-using TORVITRA.Core.UI.Selectors;
 using TORVITRA.Core.UX;
 using TORVITRA.Core.WinInfra;
 using Microsoft.VisualBasic.Devices;
@@ -534,7 +532,7 @@ public sealed class SysIdentity
             }
             else
             {
-                s.AppendLine(" : " + FiUnits.SizeToTuble(di.TotalFreeSpace, 2).szTxt.PadL(10) + " / " + FiUnits.SizeToTuble(di.TotalSize, 2).szTxt.PadL(10) + " : " + (di.VolumeLabel.vs() ? di.VolumeLabel : "[no label]"));
+                s.AppendLine(" : " + FiUnits.SizeToTuble(di.TotalFreeSpace, 2).fulltextAC.PadL(10) + " / " + FiUnits.SizeToTuble(di.TotalSize, 2).fulltextAC.PadL(10) + " : " + (di.VolumeLabel.vs() ? di.VolumeLabel : "[no label]"));
             }
         }
 

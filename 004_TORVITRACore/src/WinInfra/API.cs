@@ -42,7 +42,7 @@ public static class API
         var hWnd = FindWindow(null, title);
         if (hWnd == IntPtr.Zero)
         {
-            Msgs.Mbox("Δεν εντοπίστηκε το: " + title, wMsg, ico: MessageBoxIcon.Information);
+            Msgs.Mbox("Δεν εντοπίστηκε το: " + title, wMsg, icon: MessageBoxIcon.Information);
             return;
         }
 
@@ -99,7 +99,7 @@ public static class API
         try { _ = Process.Start(any, args); }
         catch (Exception e)
         {
-            Msgs.Mbox(e.Message, ico: MessageBoxIcon.Exclamation);
+            Msgs.Mbox(e.Message, icon: MessageBoxIcon.Exclamation);
             e.RecErr("OpenAny\r\nany: [" + any + "]\r\nargs: [" + args + "]" + "\r\nError:\r\n[" + e.Message + "]", wMsg: false);
         }
     }
@@ -150,7 +150,7 @@ public static class API
         }
     }
     public static void KillAllCosoles() => KillProcessByName("cmd");
-    public static void KillAllButThis(bool force = false) => KillProcessByName(Process.GetCurrentProcess().MainModule?.FileName.ExtractFileXext(), Process.GetCurrentProcess().Id, force: force);
+    public static void KillAllButThis(bool force = false) => KillProcessByName(Fi.ExtractFileXext(Process.GetCurrentProcess().MainModule?.FileName), Process.GetCurrentProcess().Id, force: force);
 	/// <param name="processName">without: .EXE</param>
 	public static bool KillProcessByName(string processName, int? exPID = null, int waitSec = 10, bool force = false)
     {
@@ -202,7 +202,7 @@ public static class API
         {
             if (VsX.vs(filename))
             {
-                fileTitle = filename.ExtractFileXext();
+                fileTitle = Fi.ExtractFileXext(filename);
             }
             // The folder is joined without a separator, so it must end with one.
             filename = folder + fileTitle + ext;
@@ -210,7 +210,7 @@ public static class API
         if (VsX.nvs(filename)) filename = SysFoFi.FoDesktop + fileTitle + ext;
 
         // The image is saved only when the old file is gone or was deleted.
-        if (Fi.DeleteWithMbox(filename, errMsg: errMsg)) snapshot.Save(filename, imageFormat);
+        if (Fi.DeleteWithMbox(filename, wMsg: errMsg)) snapshot.Save(filename, imageFormat);
 
         return filename;
     }
@@ -282,7 +282,7 @@ public static class API
     /// <summary>
     /// Keeps only assemblies loaded from the exe's own folder, sorted by path.
     /// </summary>
-    public static IEnumerable<string> OwnAssemblies() => EntryAssemblyWithReferences().Where(r => r.Location.ExtractFolder() == SysFoFi.ExeFo).Select(r => r.Location).OrderBy(x => x).ToList();
+    public static IEnumerable<string> OwnAssemblies() => EntryAssemblyWithReferences().Where(r => Fi.ExtractFolder(r.Location) == SysFoFi.ExeFo).Select(r => r.Location).OrderBy(x => x).ToList();
 
     public static void PlayWav(string wavFilename, bool playSync = false)
     {

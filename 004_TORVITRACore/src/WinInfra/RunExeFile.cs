@@ -129,7 +129,7 @@ public sealed class RunExeFile : Process
         if (VsX.nvs(User)
           && ChkExe && !Fi.Exists(Exefile))
         {
-            if (ErrHnd) Debuggers.ErrHnd.ShwErr(Exefile.FileNotFoundTxt(sure: false));
+            if (ErrHnd) Debuggers.ErrHnd.ShwErr(TxtTools.FileNotFoundTxt(Exefile));
             return -1;
         }
 

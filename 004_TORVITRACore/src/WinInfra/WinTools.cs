@@ -30,7 +30,7 @@ public static class WinTools
 
     if (wMsg) Msgs.Mbox
       (
-        ("Το όνομα του υπολογιστή και το όνομα χρήστη είναι το ίδιο:\r\n\r\n" + "Όνομα υπολογιστή: [" + SystemTools.SysIdentity.PcName + "]\r\n\r\n" + "Όνομα χρήστη: [" + WinUsersTools.UserName + "]").ToEn("Computer name and username were the same:\r\n\r\n" + "Computer name: [" + SystemTools.SysIdentity.PcName + "]\r\n\r\n" + "User name: [" + WinUsersTools.UserName + "]"), ico: MessageBoxIcon.Warning);
+        ("Το όνομα του υπολογιστή και το όνομα χρήστη είναι το ίδιο:\r\n\r\n" + "Όνομα υπολογιστή: [" + SystemTools.SysIdentity.PcName + "]\r\n\r\n" + "Όνομα χρήστη: [" + WinUsersTools.UserName + "]").ToEn("Computer name and username were the same:\r\n\r\n" + "Computer name: [" + SystemTools.SysIdentity.PcName + "]\r\n\r\n" + "User name: [" + WinUsersTools.UserName + "]"), icon: MessageBoxIcon.Warning);
     return true;
   }
 

@@ -1,9 +1,7 @@
 using TORVITRA.Core.ABC;
-using TORVITRA.Core.ABC.Args;
 using TORVITRA.Core.Encryption;
 using TORVITRA.Core.FoFi;
 using TORVITRA.Core.Maths;
-using TORVITRA.Core.Time;
 using TORVITRA.Core.UI;
 using TORVITRA.Core.WinInfra;
 
@@ -48,7 +46,7 @@ namespace TORVITRA.Core.Encryption.Certificate
                 FileName = SgnExe,
                 Arguments = BuildSignArguments(binFilename, timeStamp),
             };
-            signLoad.WorkingDirectory = signLoad.FileName.ExtractFolder();
+            signLoad.WorkingDirectory = Fi.ExtractFolder(signLoad.FileName);
             signLoad.UseShellExecute = false;
             signLoad.RedirectStandardOutput = true;
 

@@ -5,10 +5,8 @@ using DevExpress.XtraEditors;
 using TORVITRA.Core.ABC;
 using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.FoFi;
-using TORVITRA.Core.FoFi.Writer;
 using TORVITRA.Core.Generics;
 using TORVITRA.Core.UI.MboxWindow;
-using TORVITRA.Core.UI.Style;
 using TORVITRA.Core.WinInfra;
 using System;
 using System.Collections.Generic;
@@ -272,7 +270,7 @@ namespace TORVITRA.Core.UI.Auxiliaries
             Form parentFrm = null)
         {
             // defButton is never passed, so the delete prompt always defaults to the first button.
-            return Mbox(what.DeleteRecTxt(),
+            return Mbox(TxtTools.DeleteRecTxt(what),
                 true,
                 icon: icon,
                 buttons: buttons,

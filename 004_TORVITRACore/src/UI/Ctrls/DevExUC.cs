@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using QUAVIRA.Lib.Tools.System;
 
 namespace TORVITRA.Core.UI.Ctrls
 {

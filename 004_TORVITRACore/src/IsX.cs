@@ -1,0 +1,44 @@
+namespace TORVITRA.Core;
+
+/// <summary>
+/// "Is" tests on values.
+/// </summary>
+public static class IsX
+{
+    /// <summary>
+    /// Null or empty.
+    /// </summary>
+    public static bool IsNE(this string str) => string.IsNullOrEmpty(str);
+
+    /// <summary>
+    /// Null, empty or white space.
+    /// </summary>
+    public static bool IsNEWS(this string str) => string.IsNullOrWhiteSpace(str);
+
+    /// <summary>
+    /// Within the limits, both included.
+    /// </summary>
+    public static bool IsBtwn<T>(this T value, T min, T max) where T : IComparable<T> => value.CompareTo(min) >= 0 && value.CompareTo(max) <= 0;
+
+    /// <summary>
+    /// No value is within no limits.
+    /// </summary>
+    public static bool IsBtwn<T>(this T? value, T? min, T? max) where T : struct, IComparable<T> =>
+        value.HasValue && min.HasValue && max.HasValue && value.Value.IsBtwn(min.Value, max.Value);
+
+    public static bool IsOdd(this int num) => num % 2 != 0;
+
+    /// <summary>
+    /// A text that reads as a number (in the current culture).
+    /// </summary>
+    public static bool IsDouble(this string str) => double.TryParse(str?.Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out _);
+
+    public static bool IsIn<T>(this T value, params T[] set) => set.Contains(value);
+
+    public static bool IsIn<T>(this T value, IEnumerable<T> set) => set.Contains(value);
+
+    /// <summary>
+    /// Equal values, or two that both hold nothing (null, empty or blank text).
+    /// </summary>
+    public static bool ObjIsEqual(this object obj, object other) => Equals(obj, other) || (VsX.nvs(obj) && VsX.nvs(other));
+}

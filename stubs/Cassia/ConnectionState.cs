@@ -1,0 +1,17 @@
+// Stands in for Cassia's ConnectionState (the state of a terminal-services session).
+namespace Cassia
+{
+    public enum ConnectionState
+    {
+        Active,
+        Connected,
+        ConnectQuery,
+        Shadowing,
+        Disconnected,
+        Idle,
+        Listening,
+        Reset,
+        Down,
+        Initializing
+    }
+}

@@ -1,0 +1,149 @@
+// Stand-in for DevExpress WinForms (not available here): only the members that TORVITRA.Core calls, on WinForms controls.
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum BorderStyles { Default, NoBorder, Simple }
+
+    public enum TextEditStyles { Standard, HideTextEditor }
+
+    public enum ButtonPredefines { Combo }
+
+    public enum CheckBoxStyle { Default, SvgCheckBox1 }
+
+    public enum ExceptionMode { DisplayError, Ignore }
+
+    public class CheckBoxOptions
+    {
+        private readonly Action changed;
+        private CheckBoxStyle style;
+
+        internal CheckBoxOptions(Action changed)
+        {
+            this.changed = changed;
+        }
+
+        public CheckBoxStyle Style
+        {
+            get => style;
+            set
+            {
+                if (style == value)
+                    return;
+                style = value;
+                changed();
+            }
+        }
+    }
+
+    public class EditorButton
+    {
+        private bool visible = true;
+
+        public EditorButton(ButtonPredefines kind)
+        {
+            Kind = kind;
+        }
+
+        public ButtonPredefines Kind { get; }
+
+        public bool Visible
+        {
+            get => visible;
+            set
+            {
+                if (visible == value)
+                    return;
+                visible = value;
+                Changed?.Invoke();
+            }
+        }
+
+        internal Action Changed { get; set; }
+    }
+
+    public class EditorButtonCollection : Collection<EditorButton>
+    {
+        private readonly Action changed;
+
+        internal EditorButtonCollection(Action changed)
+        {
+            this.changed = changed;
+        }
+
+        public void AddRange(EditorButton[] buttons)
+        {
+            foreach (EditorButton button in buttons)
+                Add(button);
+        }
+
+        protected override void InsertItem(int index, EditorButton item)
+        {
+            base.InsertItem(index, item);
+            item.Changed = changed;
+            changed();
+        }
+
+        protected override void SetItem(int index, EditorButton item)
+        {
+            base.SetItem(index, item);
+            item.Changed = changed;
+            changed();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            this[index].Changed = null;
+            base.RemoveItem(index);
+            changed();
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (EditorButton button in this)
+                button.Changed = null;
+            base.ClearItems();
+            changed();
+        }
+    }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public object OldValue { get; }
+
+        public object NewValue { get; }
+    }
+
+    public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
+
+    public class InvalidValueExceptionEventArgs : EventArgs
+    {
+        public InvalidValueExceptionEventArgs(string errorText, object value)
+        {
+            ErrorText = errorText;
+            Value = value;
+        }
+
+        public string ErrorText { get; set; }
+
+        public object Value { get; }
+
+        public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.DisplayError;
+    }
+
+    public delegate void ClosedEventHandler(object sender, ClosedEventArgs e);
+
+    public class ClosedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,236 @@
+// Stand-in for DevExpress WinForms (not available here): only the members that TORVITRA.Core calls, on WinForms controls.
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    // A date editor: typed text becomes the value when validated; the combo button (F4, Alt+Down) drops a MonthCalendar.
+    public class DateEdit : ButtonEdit
+    {
+        private bool dirty;
+        private CalendarPopup popup;
+
+        public new RepositoryItemDateEdit Properties => (RepositoryItemDateEdit)base.Properties;
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemDateEdit();
+
+        protected override bool AllowNull => Properties.AllowNullInput != DefaultBoolean.False;
+
+        protected override string FormatEditValue(object value) =>
+            value is DateTime date ? date.ToString("d", CultureInfo.CurrentCulture) : base.FormatEditValue(value);
+
+        protected override void OnTextEdited() => dirty = true;
+
+        protected override void UpdateDisplay()
+        {
+            base.UpdateDisplay();
+            dirty = false;
+        }
+
+        public override bool DoValidate()
+        {
+            if (!dirty)
+                return true;
+
+            string text = Text.Trim();
+            if (text.Length == 0)
+            {
+                if (AllowNull)
+                    SetEditValue(null, true);
+                else
+                    UpdateDisplay();
+                ClearError();
+                return true;
+            }
+
+            if (DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.AllowWhiteSpaces, out DateTime date))
+            {
+                SetEditValue(date, true);
+                ClearError();
+                return true;
+            }
+
+            return RaiseInvalidValue($"'{text}' is not a valid date.", text);
+        }
+
+        public void ShowPopup()
+        {
+            if (!Enabled || ReadOnly || (popup != null && (popup.Visible || Environment.TickCount - popup.ClosedByEditorClick < 300)))
+                return;
+
+            DoValidate();
+            DateTime current = EditValue is DateTime d ? d
+                : EditValue is string shown && DateTime.TryParse(shown, CultureInfo.CurrentCulture, DateTimeStyles.AllowWhiteSpaces, out DateTime parsed) ? parsed
+                : DateTime.Today;
+
+            if (popup == null)
+            {
+                popup = new CalendarPopup(this);
+                popup.Calendar.DateSelected += (s, e) => Pick(e.Start);
+                popup.Calendar.KeyDown += (s, e) =>
+                {
+                    if (e.KeyCode == Keys.Enter)
+                        Pick(popup.Calendar.SelectionStart);
+                };
+                popup.Dismissed += (s, e) =>
+                {
+                    if (Box.Visible)
+                        Box.Focus();
+                    else
+                        Focus();
+                    Properties.RaiseClosed(new ClosedEventArgs());
+                };
+            }
+            popup.Calendar.SetDate(current);
+            popup.Open(PointToScreen(new Point(0, Height)));
+        }
+
+        // A picked day keeps the time of day of the value it replaces.
+        private void Pick(DateTime day)
+        {
+            TimeSpan time = EditValue is DateTime old ? old.TimeOfDay : TimeSpan.Zero;
+            SetEditValue(day.Date + time, true);
+            ClearError();
+            popup.Dismiss();
+        }
+
+        protected override void OnButtonClick(EditorButton button) => ShowPopup();
+
+        protected override void OnEditorClick() => ShowPopup();
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Handled)
+                return;
+            if (e.KeyData == Keys.F4 || e.KeyData == (Keys.Alt | Keys.Down))
+            {
+                e.Handled = true;
+                ShowPopup();
+            }
+            else if (e.KeyData == Keys.Enter)
+                DoValidate();
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter && ContainsFocus && !DoValidate())
+                return true;
+            return base.ProcessDialogKey(keyData);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                popup?.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    // The drop-down: a borderless window holding a MonthCalendar. Escape, a pick, or a press anywhere outside closes it.
+    internal sealed class CalendarPopup : Form, IMessageFilter
+    {
+        private readonly Control editor;
+
+        public CalendarPopup(Control editor)
+        {
+            this.editor = editor;
+            FormBorderStyle = FormBorderStyle.None;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.Manual;
+            Calendar = new MonthCalendar { MaxSelectionCount = 1, Location = Point.Empty };
+            Calendar.SizeChanged += (s, e) => ClientSize = Calendar.Size;
+            Controls.Add(Calendar);
+            ClientSize = Calendar.Size;
+        }
+
+        public event EventHandler Dismissed;
+
+        public MonthCalendar Calendar { get; }
+
+        public int ClosedByEditorClick { get; private set; } = Environment.TickCount - 1000;
+
+        public void Open(Point location)
+        {
+            // The editor's font, at least 10.5 pt: Mono's MonthCalendar leaves the days out at smaller sizes.
+            Font font = editor.Font;
+            if (!Equals(Calendar.Font.FontFamily, font.FontFamily) || Calendar.Font.SizeInPoints != Math.Max(10.5f, font.SizeInPoints))
+                Calendar.Font = new Font(font.FontFamily, Math.Max(10.5f, font.SizeInPoints), font.Style);
+            ClientSize = Calendar.Size;
+            Location = location;
+            Application.AddMessageFilter(this);
+            Show(editor.FindForm());
+            Activate();
+            Calendar.Focus();
+        }
+
+        public void Dismiss()
+        {
+            if (!Visible)
+                return;
+            Application.RemoveMessageFilter(this);
+            Hide();
+            Dismissed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool PreFilterMessage(ref Message m)
+        {
+            const int WM_NCLBUTTONDOWN = 0xA1, WM_NCRBUTTONDOWN = 0xA4, WM_LBUTTONDOWN = 0x201, WM_RBUTTONDOWN = 0x204, WM_MBUTTONDOWN = 0x207;
+            if (m.Msg != WM_LBUTTONDOWN && m.Msg != WM_RBUTTONDOWN && m.Msg != WM_MBUTTONDOWN && m.Msg != WM_NCLBUTTONDOWN && m.Msg != WM_NCRBUTTONDOWN)
+                return false;
+            Point at = Cursor.Position;
+            if (Bounds.Contains(at))
+                return false;
+            // A press on the editor itself only closes, so that its button does not open the calendar again at once.
+            if (editor.RectangleToScreen(editor.ClientRectangle).Contains(at))
+                ClosedByEditorClick = Environment.TickCount;
+            Dismiss();
+            return false;
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Escape)
+            {
+                Dismiss();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            Dismiss();
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Dismiss();
+            }
+            base.OnFormClosing(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Application.RemoveMessageFilter(this);
+            base.Dispose(disposing);
+        }
+    }
+
+    public class LookUpEdit : ButtonEdit
+    {
+        public new RepositoryItemLookUpEdit Properties => (RepositoryItemLookUpEdit)base.Properties;
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemLookUpEdit();
+    }
+}

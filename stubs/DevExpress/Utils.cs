@@ -1,0 +1,142 @@
+// Stand-in for DevExpress WinForms (not available here): only the members that TORVITRA.Core calls, on WinForms controls.
+using System;
+using System.Drawing;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { Default, True, False }
+
+    public enum HorzAlignment { Default, Near, Center, Far }
+
+    public enum VertAlignment { Default, Center, Bottom }
+
+    public enum MessageBeepSound { Default, None }
+
+    // Colours, font and text options of one editor state; setting a value also switches on its Use flag.
+    public class AppearanceObject
+    {
+        private Color backColor, foreColor, foreColor2, borderColor;
+        private Font font;
+
+        public AppearanceObject()
+        {
+            Options = new AppearanceOptions(this);
+            TextOptions = new TextOptions(this);
+        }
+
+        internal event EventHandler Changed;
+
+        public AppearanceOptions Options { get; }
+
+        public TextOptions TextOptions { get; }
+
+        public Color BackColor
+        {
+            get => backColor;
+            set { Set(ref backColor, value); Options.UseBackColor = !value.IsEmpty; }
+        }
+
+        public Color ForeColor
+        {
+            get => foreColor;
+            set { Set(ref foreColor, value); Options.UseForeColor = !value.IsEmpty; }
+        }
+
+        public Color ForeColor2
+        {
+            get => foreColor2;
+            set => Set(ref foreColor2, value);
+        }
+
+        public Color BorderColor
+        {
+            get => borderColor;
+            set { Set(ref borderColor, value); Options.UseBorderColor = !value.IsEmpty; }
+        }
+
+        public Font Font
+        {
+            get => font ?? System.Windows.Forms.Control.DefaultFont;
+            set { Set(ref font, value); Options.UseFont = value != null; }
+        }
+
+        internal void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
+
+        private void Set<T>(ref T field, T value)
+        {
+            if (Equals(field, value))
+                return;
+            field = value;
+            OnChanged();
+        }
+    }
+
+    public class AppearanceOptions
+    {
+        private readonly AppearanceObject owner;
+        private bool useBackColor, useForeColor, useBorderColor, useFont, useTextOptions;
+
+        internal AppearanceOptions(AppearanceObject owner)
+        {
+            this.owner = owner;
+        }
+
+        public bool UseBackColor { get => useBackColor; set => Set(ref useBackColor, value); }
+
+        public bool UseForeColor { get => useForeColor; set => Set(ref useForeColor, value); }
+
+        public bool UseBorderColor { get => useBorderColor; set => Set(ref useBorderColor, value); }
+
+        public bool UseFont { get => useFont; set => Set(ref useFont, value); }
+
+        public bool UseTextOptions { get => useTextOptions; set => Set(ref useTextOptions, value); }
+
+        private void Set(ref bool field, bool value)
+        {
+            if (field == value)
+                return;
+            field = value;
+            owner.OnChanged();
+        }
+    }
+
+    public class TextOptions
+    {
+        private readonly AppearanceObject owner;
+        private HorzAlignment hAlignment;
+        private VertAlignment vAlignment;
+
+        internal TextOptions(AppearanceObject owner)
+        {
+            this.owner = owner;
+        }
+
+        public HorzAlignment HAlignment
+        {
+            get => hAlignment;
+            set
+            {
+                if (hAlignment != value)
+                {
+                    hAlignment = value;
+                    owner.OnChanged();
+                }
+                owner.Options.UseTextOptions = true;
+            }
+        }
+
+        public VertAlignment VAlignment
+        {
+            get => vAlignment;
+            set
+            {
+                if (vAlignment != value)
+                {
+                    vAlignment = value;
+                    owner.OnChanged();
+                }
+                owner.Options.UseTextOptions = true;
+            }
+        }
+    }
+}
