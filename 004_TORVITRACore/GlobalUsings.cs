@@ -8,3 +8,4 @@ global using System.Threading;
 global using System.Threading.Tasks;
 global using System.Windows.Forms;
 global using TORVITRA.Core.ABC;
+global using TORVITRA.Core.UI.Auxiliaries;

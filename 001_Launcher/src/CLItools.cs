@@ -86,7 +86,7 @@ namespace Launcher
                     Args = args[2],
                     User = args[3],
                     Pwd  = EncDecTools.ToSecStr(EncDecTools.DecPub(args[4])),
-                    RunasAdmin = args.Length == argsOptimized && ToBool(args[5])
+                    RunasAdmin = args.Length == argsOptimized && args[5].ToBool()
                 };
 
                 runExeFile.Run();
@@ -138,10 +138,10 @@ namespace Launcher
                 var extFileName = ExtractExt(file);
 
                 // Names with fewer than two parts are left untouched.
-                if (CountArgs(fileWoExt, separator) >= 2)
+                if (fileWoExt.CountArgs(separator) >= 2)
                 {
                     // Only the first two parts are kept, swapped; "a_b_c" with "_" becomes "b_a".
-                    var swappedName = $"{GetArg(fileWoExt, 2, separator)}{separator}{GetArg(fileWoExt, 1, separator)}";
+                    var swappedName = $"{fileWoExt.GetArg(2, separator)}{separator}{fileWoExt.GetArg(1, separator)}";
                     DeBug.LogToFileWT($"{fileWoExt} >>>> {swappedName}");
 
                     try

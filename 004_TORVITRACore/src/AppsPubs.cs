@@ -44,7 +44,7 @@ public static class AppsPubs
 
     public static string RootNamespace => AppsPreparation.AssX?.GetName().Name;
 
-    public static Form ActiveShellForm { get; set; }
+    public static UI.BaseForms.S01 ActiveShellForm { get; set; }
 
     public static Form OpenedFrom { get; set; }
 
@@ -54,6 +54,11 @@ public static class AppsPubs
     public static bool IsMdi => ActiveShellForm?.IsMdiContainer == true;
 
     public static bool IsSdi => !IsMdi;
+
+    /// <summary>
+    /// The application works over a slow link (set from the admin settings).
+    /// </summary>
+    public static bool LowBandwidth { get; set; }
 
     /// <summary>
     /// The key parts of the application's own ciphers. None is shipped: they stay empty, so those ciphers stay closed.
@@ -95,6 +100,5 @@ public static class AppsPreparation
         // A 32-bit process on a 64-bit system is refused when the check is asked for.
         if (ffCheckOsArch && Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess)
             throw new PlatformNotSupportedException("Run the 64-bit build of " + assembly.GetName().Name);
-        if (uiLevel != UIlevels.Console) Application.EnableVisualStyles();
     }
 }

@@ -33,6 +33,11 @@ public static class IsX
     /// </summary>
     public static bool IsDouble(this string str) => double.TryParse(str?.Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out _);
 
+    /// <summary>
+    /// A value that reads as a whole number from 0 to 255 (5, "5", 5m); null is none.
+    /// </summary>
+    public static bool IsByte(this object obj) => obj != null && byte.TryParse(Convert.ToString(obj, System.Globalization.CultureInfo.InvariantCulture)?.Trim(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out _);
+
     public static bool IsIn<T>(this T value, params T[] set) => set.Contains(value);
 
     public static bool IsIn<T>(this T value, IEnumerable<T> set) => set.Contains(value);

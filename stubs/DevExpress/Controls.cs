@@ -9,7 +9,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum TextEditStyles { Standard, HideTextEditor }
 
-    public enum ButtonPredefines { Combo }
+    public enum ButtonPredefines { Combo, Delete }
 
     public enum CheckBoxStyle { Default, SvgCheckBox1 }
 
@@ -49,6 +49,10 @@ namespace DevExpress.XtraEditors.Controls
 
         public ButtonPredefines Kind { get; }
 
+        public string ToolTip { get; set; }
+
+        public event EventHandler Click;
+
         public bool Visible
         {
             get => visible;
@@ -62,6 +66,8 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         internal Action Changed { get; set; }
+
+        internal void RaiseClick(object sender) => Click?.Invoke(sender, EventArgs.Empty);
     }
 
     public class EditorButtonCollection : Collection<EditorButton>

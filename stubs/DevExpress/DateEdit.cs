@@ -226,11 +226,4 @@ namespace DevExpress.XtraEditors
             base.Dispose(disposing);
         }
     }
-
-    public class LookUpEdit : ButtonEdit
-    {
-        public new RepositoryItemLookUpEdit Properties => (RepositoryItemLookUpEdit)base.Properties;
-
-        protected override RepositoryItem CreateProperties() => new RepositoryItemLookUpEdit();
-    }
 }

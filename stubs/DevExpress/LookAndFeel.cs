@@ -1,7 +1,7 @@
 // Stand-in for DevExpress WinForms (not available here): only the members that TORVITRA.Core calls, on WinForms controls.
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Skin }
+    public enum LookAndFeelStyle { Skin, UltraFlat }
 
     public sealed class SkinStyle
     {

@@ -130,10 +130,6 @@ namespace DevExpress.XtraEditors.Repository
         internal void RaiseClosed(ClosedEventArgs e) => Closed?.Invoke(OwnerEdit, e);
     }
 
-    public class RepositoryItemLookUpEdit : RepositoryItemButtonEdit
-    {
-    }
-
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         private string caption;

@@ -216,8 +216,13 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItem CreateProperties() => new RepositoryItemButtonEdit();
 
+        public event ButtonPressedEventHandler ButtonClick;
+
+        // A pressed button is reported through ButtonClick and its own Click.
         protected virtual void OnButtonClick(EditorButton button)
         {
+            ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
+            button.RaiseClick(this);
         }
 
         protected virtual void OnEditorClick()
@@ -231,6 +236,43 @@ namespace DevExpress.XtraEditors
             foreach (KeyValuePair<EditorButton, Rectangle> b in ButtonRects())
                 if (b.Key.Kind == ButtonPredefines.Combo)
                     ControlPaint.DrawComboButton(g, b.Value, state);
+                else
+                    DrawDeleteButton(g, b.Value, state);
+        }
+
+        // A flat button with a cross.
+        private static void DrawDeleteButton(Graphics g, Rectangle r, ButtonState state)
+        {
+            ControlPaint.DrawButton(g, r, state | ButtonState.Flat);
+            int d = Math.Max(2, Math.Min(r.Width, r.Height) / 2 - 4);
+            int cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2;
+            using (var pen = new Pen(state == ButtonState.Inactive ? SystemColors.GrayText : SystemColors.ControlText, 1.6f))
+            {
+                g.DrawLine(pen, cx - d, cy - d, cx + d, cy + d);
+                g.DrawLine(pen, cx - d, cy + d, cx + d, cy - d);
+            }
+        }
+
+        // The tooltip of the button under the mouse.
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            string text = ButtonRects().Where(b => b.Value.Contains(e.Location)).Select(b => b.Key.ToolTip).FirstOrDefault();
+            if (text == shownButtonTip)
+                return;
+            shownButtonTip = text;
+            buttonTip ??= new System.Windows.Forms.ToolTip();
+            buttonTip.SetToolTip(this, text ?? "");
+        }
+
+        private System.Windows.Forms.ToolTip buttonTip;
+        private string shownButtonTip;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                buttonTip?.Dispose();
+            base.Dispose(disposing);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

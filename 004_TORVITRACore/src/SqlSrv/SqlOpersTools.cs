@@ -163,7 +163,7 @@ namespace TORVITRA.Core.SqlSrv
             // extension, and keeps only names that are not already attached or in exDBs, sorted. A
             // null mdfFiles means the data folder could not be read.
             if (mdfFiles != null) return mdfFiles.Where(f => !w.Select(s => s.AddStr(conn.ConnItems.DBprefix, "", false, true)).Contains(f))
-                    .Select(f => f.Replc(conn.ConnItems.DBprefix, "", false, true).ExtractFileXext().UpCase())
+                    .Select(f => Fi.ExtractFileXext(f.Replc(conn.ConnItems.DBprefix, "", false, true)).UpCase())
                     .Where(f => !w.Contains(f))
                     .Where(f => { if (exDBs != null) atchdDBs.AddRange(exDBs); return !atchdDBs.Contains(f); })
                     .Select(f => f).OrderBy(f => f).ToList();

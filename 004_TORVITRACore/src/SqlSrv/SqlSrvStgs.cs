@@ -327,7 +327,7 @@ namespace TORVITRA.Core.SqlSrv
             KubiSelector<string>.Shw(ips.Distinct(), (i, h) =>
             {
                 SqlServerTxt.Value = StrTools.GetArg(i, 1, "\\");
-            }, L3.TipText,silent: true);
+            }, L3.TipText);
 
 
             // Controls are restored inside SuspendLayout/ResumeLayout so the width change and the

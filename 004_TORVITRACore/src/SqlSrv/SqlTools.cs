@@ -1,4 +1,7 @@
 using System.Data.SqlClient;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using TORVITRA.Core.Debuggers;
 
 namespace TORVITRA.Core.SqlSrv;
@@ -52,6 +55,50 @@ public static class SqlTools
     }
 
     /// <summary>
+    /// The servers of the local network that run the instance (all the instances when none is given): asked through
+    /// the SQL Server Browser (a broadcast on UDP port 1434), answers gathered for waitMs milliseconds.
+    /// </summary>
+    public static List<string> InstancesOfSQLServers(string instance, int waitMs = 3000)
+    {
+        var servers = new List<string>();
+        try
+        {
+            using var udp = new UdpClient { EnableBroadcast = true };
+            // CLNT_BCAST_EX: every Browser that hears it answers with its instances.
+            udp.Send(new byte[] { 0x02 }, 1, new IPEndPoint(IPAddress.Broadcast, 1434));
+            var until = DateTime.Now.AddMilliseconds(waitMs);
+            while (true)
+            {
+                var left = (int)(until - DateTime.Now).TotalMilliseconds;
+                if (left <= 0) break;
+                udp.Client.ReceiveTimeout = left;
+                IPEndPoint from = null;
+                byte[] data;
+                try { data = udp.Receive(ref from); }
+                catch (SocketException) { break; }
+
+                // SVR_RESP: 0x05, the length (2 bytes), then "ServerName;X;InstanceName;Y;...;;" once per instance.
+                if (data.Length < 3 || data[0] != 0x05) continue;
+                foreach (var rec in Encoding.ASCII.GetString(data, 3, data.Length - 3).Split(new[] { ";;" }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    var parts = rec.Split(';');
+                    var vals = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    for (var i = 0; i + 1 < parts.Length; i += 2) vals[parts[i]] = parts[i + 1];
+                    if (!vals.TryGetValue("ServerName", out var server) || VsX.nvs(server)) continue;
+                    vals.TryGetValue("InstanceName", out var inst);
+                    if (VsX.nvs(instance) || string.Equals(inst, instance, StringComparison.OrdinalIgnoreCase)) servers.Add(server);
+                }
+            }
+        }
+        catch (SocketException ex)
+        {
+            ErrHnd.RecErr(ex, nameof(InstancesOfSQLServers) + " [" + instance + "]", false);
+        }
+
+        return servers.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+    }
+
+    /// <summary>
     /// The connection string of the items: SQL login when a user name is given, else integrated security.
     /// </summary>
     internal static string ConnStr(ConnItems items, int connectTimeout = 15)
@@ -61,7 +108,8 @@ public static class SqlTools
             DataSource = items.ServerName ?? "",
             ConnectTimeout = connectTimeout
         };
-        if (VsX.vs(items.Database)) csb.InitialCatalog = items.Database;
+        // The database is named on the server with the prefix (master never is).
+        if (VsX.vs(items.Database)) csb.InitialCatalog = SqlOpersTools.AppendPrefixDB(items.DBprefix, items.Database);
         if (VsX.vs(items.UserName))
         {
             csb.UserID = items.UserName;

@@ -28,6 +28,22 @@ namespace TORVITRA.Core.UI.Ctrls
             this.SetupBase(this.Tedit);
         }
 
+        /// <summary>
+        /// Puts the caret after the last character with nothing selected, so the end of a long text stays in view;
+        /// with wFocus the field takes the focus first.
+        /// </summary>
+        public void SentToEnd(bool wFocus = true)
+        {
+            if (wFocus)
+            {
+                this.Tedit.Focus();
+            }
+
+            this.Tedit.SelectionLength = 0;
+            this.Tedit.SelectionStart = this.Tedit.Text.Length;
+            this.Tedit.DeselectAll();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)

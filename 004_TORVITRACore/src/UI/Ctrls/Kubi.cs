@@ -34,6 +34,23 @@ namespace TORVITRA.Core.UI.Ctrls
             set => this.Sbtn.Text = value ?? "";
         }
 
+        private System.Windows.Forms.ToolTip tip;
+
+        /// <summary>
+        /// The text shown while the mouse rests on the button.
+        /// </summary>
+        [Category("TORVITRA")]
+        [DefaultValue(null)]
+        public string ToolTip
+        {
+            get => this.tip?.GetToolTip(this.Sbtn);
+            set
+            {
+                this.tip ??= new System.Windows.Forms.ToolTip();
+                this.tip.SetToolTip(this.Sbtn, value);
+            }
+        }
+
         public Kubi()
         {
             this.InitializeComponent();
@@ -50,6 +67,8 @@ namespace TORVITRA.Core.UI.Ctrls
             {
                 this.components.Dispose();
             }
+
+            if (disposing) this.tip?.Dispose();
 
             base.Dispose(disposing);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using TORVITRA.Core.Auxiliaries;
 using TORVITRA.Core.UI.BaseForms;
 using TORVITRA.Core.ABC;
 using TORVITRA.Core.UI.Ctrls;
