@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -132,28 +133,21 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    // The drop-down: a borderless window holding a MonthCalendar. Escape, a pick, or a press anywhere outside closes it.
-    internal sealed class CalendarPopup : Form, IMessageFilter
+    // The drop-down: a borderless window holding a MonthCalendar; a pick closes it too.
+    internal sealed class CalendarPopup : PopupBaseForm
     {
         private readonly Control editor;
 
-        public CalendarPopup(Control editor)
+        public CalendarPopup(Control editor) : base(editor)
         {
             this.editor = editor;
-            FormBorderStyle = FormBorderStyle.None;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.Manual;
             Calendar = new MonthCalendar { MaxSelectionCount = 1, Location = Point.Empty };
             Calendar.SizeChanged += (s, e) => ClientSize = Calendar.Size;
             Controls.Add(Calendar);
             ClientSize = Calendar.Size;
         }
 
-        public event EventHandler Dismissed;
-
         public MonthCalendar Calendar { get; }
-
-        public int ClosedByEditorClick { get; private set; } = Environment.TickCount - 1000;
 
         public void Open(Point location)
         {
@@ -163,67 +157,8 @@ namespace DevExpress.XtraEditors
                 Calendar.Font = new Font(font.FontFamily, Math.Max(10.5f, font.SizeInPoints), font.Style);
             ClientSize = Calendar.Size;
             Location = location;
-            Application.AddMessageFilter(this);
-            Show(editor.FindForm());
-            Activate();
+            ShowOver(editor.FindForm());
             Calendar.Focus();
-        }
-
-        public void Dismiss()
-        {
-            if (!Visible)
-                return;
-            Application.RemoveMessageFilter(this);
-            Hide();
-            Dismissed?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool PreFilterMessage(ref Message m)
-        {
-            const int WM_NCLBUTTONDOWN = 0xA1, WM_NCRBUTTONDOWN = 0xA4, WM_LBUTTONDOWN = 0x201, WM_RBUTTONDOWN = 0x204, WM_MBUTTONDOWN = 0x207;
-            if (m.Msg != WM_LBUTTONDOWN && m.Msg != WM_RBUTTONDOWN && m.Msg != WM_MBUTTONDOWN && m.Msg != WM_NCLBUTTONDOWN && m.Msg != WM_NCRBUTTONDOWN)
-                return false;
-            Point at = Cursor.Position;
-            if (Bounds.Contains(at))
-                return false;
-            // A press on the editor itself only closes, so that its button does not open the calendar again at once.
-            if (editor.RectangleToScreen(editor.ClientRectangle).Contains(at))
-                ClosedByEditorClick = Environment.TickCount;
-            Dismiss();
-            return false;
-        }
-
-        protected override bool ProcessDialogKey(Keys keyData)
-        {
-            if (keyData == Keys.Escape)
-            {
-                Dismiss();
-                return true;
-            }
-            return base.ProcessDialogKey(keyData);
-        }
-
-        protected override void OnDeactivate(EventArgs e)
-        {
-            base.OnDeactivate(e);
-            Dismiss();
-        }
-
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-                Dismiss();
-            }
-            base.OnFormClosing(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                Application.RemoveMessageFilter(this);
-            base.Dispose(disposing);
         }
     }
 }

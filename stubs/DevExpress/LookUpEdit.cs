@@ -740,7 +740,7 @@ namespace DevExpress.XtraEditors.Popup
     // The drop-down of a lookup: a borderless window with the rows in a list drawn in the visible columns, with the
     // captions above and the row count below as ShowHeader and ShowFooter say. The row under the mouse is highlighted;
     // a click or Enter picks a row; Escape, or a press anywhere outside, closes it.
-    public class PopupLookUpEditForm : Form, IMessageFilter
+    public class PopupLookUpEditForm : PopupBaseForm
     {
         private readonly LookUpEdit owner;
         private readonly ListBox list;
@@ -750,12 +750,9 @@ namespace DevExpress.XtraEditors.Popup
         private List<int> rowIndexes = new List<int>();
         private int[] widths = new int[0];
 
-        internal PopupLookUpEditForm(LookUpEdit owner)
+        internal PopupLookUpEditForm(LookUpEdit owner) : base(owner)
         {
             this.owner = owner;
-            FormBorderStyle = FormBorderStyle.None;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.Manual;
             BackColor = SystemColors.ControlDark;
             Padding = new Padding(1);
 
@@ -809,10 +806,6 @@ namespace DevExpress.XtraEditors.Popup
             Resize += (s, e) => FitColumns();
         }
 
-        internal event EventHandler Dismissed;
-
-        internal int ClosedByEditorClick { get; private set; } = Environment.TickCount - 1000;
-
         private RepositoryItemLookUpEdit Properties => owner.Properties;
 
         internal void Open(string filter)
@@ -839,9 +832,7 @@ namespace DevExpress.XtraEditors.Popup
             int y = below.Y + Height <= work.Bottom ? below.Y : Math.Max(work.Top, below.Y - owner.Height - Height);
             Location = new Point(Math.Max(work.Left, Math.Min(below.X, work.Right - Width)), y);
 
-            Application.AddMessageFilter(this);
-            Show(owner.TopLevelControl as Form ?? owner.FindForm());
-            Activate();
+            ShowOver(owner.TopLevelControl as Form ?? owner.FindForm());
             list.Focus();
         }
 
@@ -957,30 +948,6 @@ namespace DevExpress.XtraEditors.Popup
                 owner.AcceptTyped();
         }
 
-        internal void Dismiss()
-        {
-            if (!Visible)
-                return;
-            Application.RemoveMessageFilter(this);
-            Hide();
-            Dismissed?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool PreFilterMessage(ref Message m)
-        {
-            const int WM_NCLBUTTONDOWN = 0xA1, WM_NCRBUTTONDOWN = 0xA4, WM_LBUTTONDOWN = 0x201, WM_RBUTTONDOWN = 0x204, WM_MBUTTONDOWN = 0x207;
-            if (m.Msg != WM_LBUTTONDOWN && m.Msg != WM_RBUTTONDOWN && m.Msg != WM_MBUTTONDOWN && m.Msg != WM_NCLBUTTONDOWN && m.Msg != WM_NCRBUTTONDOWN)
-                return false;
-            Point at = Cursor.Position;
-            if (Bounds.Contains(at))
-                return false;
-            // A press on the editor itself only closes, so that its button does not open the list again at once.
-            if (owner.RectangleToScreen(owner.ClientRectangle).Contains(at))
-                ClosedByEditorClick = Environment.TickCount;
-            Dismiss();
-            return false;
-        }
-
         protected override bool ProcessDialogKey(Keys keyData)
         {
             switch (keyData)
@@ -995,29 +962,6 @@ namespace DevExpress.XtraEditors.Popup
                     return true;
             }
             return base.ProcessDialogKey(keyData);
-        }
-
-        protected override void OnDeactivate(EventArgs e)
-        {
-            base.OnDeactivate(e);
-            Dismiss();
-        }
-
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-                Dismiss();
-            }
-            base.OnFormClosing(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                Application.RemoveMessageFilter(this);
-            base.Dispose(disposing);
         }
     }
 }
