@@ -1,11 +1,17 @@
 global using System;
 global using System.Collections.Generic;
 global using System.Drawing;
+global using System.Globalization;
 global using System.IO;
 global using System.Linq;
 global using System.Net.Http;
+global using System.Text;
+global using System.Text.RegularExpressions;
 global using System.Threading;
 global using System.Threading.Tasks;
 global using System.Windows.Forms;
 global using TORVITRA.Core.ABC;
+global using TORVITRA.Core.Debuggers;
+global using TORVITRA.Core.Encryption;
+global using TORVITRA.Core.SystemTools;
 global using TORVITRA.Core.UI.Auxiliaries;

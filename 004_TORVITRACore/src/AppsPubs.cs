@@ -73,6 +73,13 @@ public static class AppsPubs
     {
         AppCaption ??= AppCodeName;
         AppIsEn = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "el";
+        // The folders the application writes in are made at its start, so a file (a temp file, a log, the settings)
+        // can be written in them directly.
+        if (FoFi.AppFoFi.MakeFullFolders)
+        {
+            foreach (var fo in new[] { FoFi.AppFoFi.FoAppStgs, FoFi.AppFoFi.FoAppLogs, FoFi.AppFoFi.FoAppStaticTemp })
+                FoFi.Fo.Create(fo, true);
+        }
     }
 
     /// <summary>

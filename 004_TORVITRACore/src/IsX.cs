@@ -29,6 +29,11 @@ public static class IsX
     public static bool IsOdd(this int num) => num % 2 != 0;
 
     /// <summary>
+    /// Only the digits 0 to 9 (a whole number of any length, 0 and up, leading zeros allowed).
+    /// </summary>
+    public static bool IsNatural(this string str) => !str.IsNEWS() && str.Trim().All(c => c is >= '0' and <= '9');
+
+    /// <summary>
     /// A text that reads as a number (in the current culture).
     /// </summary>
     public static bool IsDouble(this string str) => double.TryParse(str?.Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out _);

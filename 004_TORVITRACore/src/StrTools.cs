@@ -20,6 +20,14 @@ public static class StrTools
   public static IEnumerable<string> Splt(this string str, string[] seps) => str.nvs() ? [] : str.Split(seps, StringSplitOptions.None).ToList();
   public static List<string> Splt(this string str, char sep) => str.nvs() ? [] : str.Split(sep).ToList();
   public static List<string> Splt(this string str, string sep) => str.nvs() ? [] : str.Split([sep], StringSplitOptions.None).ToList();
+  /// <summary>
+  /// Replaces the list's items with the parts of <paramref name="str"/> between the <paramref name="sep"/>s, trimmed, empty ones left out.
+  /// </summary>
+  public static void SetList(this ListExt<string> list, string str, string sep) => list.SetList(str.Splt(sep).Select(x => x.Trim()).Where(x => x.Length > 0));
+  /// <summary>
+  /// The items trimmed, blank ones left out; with <paramref name="trim"/> off, the items as they are.
+  /// </summary>
+  public static List<string> TrimxList(this IEnumerable<string> list, bool trim = true) => trim ? (list ?? []).Select(x => x?.Trim()).Where(x => x.vs()).ToList() : (list ?? []).ToList();
   public static bool AllowChars(this string inStr, string chrs) => inStr.All(t => InStr(chrs, ToX.ToStr(t)) != 0);
   /// <summary>
   /// Null and empty are treated as equal. Otherwise the comparison ignores case under the current

@@ -90,6 +90,13 @@ public static class ToX
 
     public static string ToStr<T>(this T num, string format) where T : struct, IFormattable => num.ToString(format, CultureInfo.CurrentCulture);
 
+    /// <summary>
+    /// The number in the format (null: its general one) of the provider (null: the current culture); no number
+    /// gives nullTxt.
+    /// </summary>
+    public static string ToStr<T>(this T? num, string format, IFormatProvider provider, string nullTxt = "") where T : struct, IFormattable =>
+        num == null ? nullTxt : num.Value.ToString(format, provider ?? CultureInfo.CurrentCulture);
+
     public static string ToStr(this Guid guid, string format, bool upCase = false) => upCase ? guid.ToString(format).ToUpper() : guid.ToString(format);
 
     public static string ToStr(this DateTime dt, string format) => dt.ToString(format);
@@ -119,6 +126,11 @@ public static class ToX
     /// The universal date, yyyy-MM-dd, which sorts as text and fits in a file name.
     /// </summary>
     public static string ToUni(this DateTime dt) => dt.ToString(DateTools.UniDateFrmt);
+
+    /// <summary>
+    /// The date in full words (the long date of the current culture), with its time when it has one.
+    /// </summary>
+    public static string ToFull(this DateTime dt) => dt.ToString(dt.TimeOfDay == TimeSpan.Zero ? "D" : "F");
 
     /// <summary>
     /// The universal date and time with dashes only, for file names.

@@ -41,6 +41,17 @@ public static class Fo
     }
 
     /// <summary>
+    /// The application's own temporary folder, kept between runs (unlike a temporary file's folder); made when
+    /// missing.
+    /// </summary>
+    public static string TempStaticFolder()
+    {
+        var folder = FoFixer(AppFoFi.FoAppStaticTemp);
+        Exists(folder, true, true);
+        return folder;
+    }
+
+    /// <summary>
     /// Makes the folder with every missing parent; a failure is told of unless silent.
     /// </summary>
     public static void Create(string folder, bool silent = false)
@@ -136,6 +147,96 @@ public static class Fo
         }
 
         return "";
+    }
+
+    /// <summary>
+    /// Each folder fixed by FoFixer; blank ones stay "".
+    /// </summary>
+    public static List<string> FoFixer(IEnumerable<string> folders) => (folders ?? []).Select(x => FoFixer(x)).ToList();
+
+    /// <summary>
+    /// The folders that exist.
+    /// </summary>
+    public static List<string> RemoveNotFoundFo(this IEnumerable<string> folders) => (folders ?? []).Where(x => Exists(x)).ToList();
+
+    /// <summary>
+    /// A folder written from the volume label of its drive ("BACKUP:\Data\") becomes that folder on the drive that
+    /// has the label now ("E:\Data\"); any other folder, or a label no ready drive has, stays as it is.
+    /// </summary>
+    public static string FolderByVolumeLabel(this string folder)
+    {
+        var colon = VsX.vs(folder) ? folder.IndexOf(':') : -1;
+        if (colon < 2 || folder.Substring(0, colon).IndexOfAny(['\\', '/']) >= 0) return folder;
+
+        var label = folder.Substring(0, colon);
+        var drive = DriveInfo.GetDrives().FirstOrDefault(d =>
+        {
+            try
+            {
+                return d.IsReady && string.Equals(d.VolumeLabel, label, StringComparison.OrdinalIgnoreCase);
+            }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+            {
+                return false;
+            }
+        });
+        return drive == null ? folder : FoFixer(drive.RootDirectory.FullName) + FoFixer(folder.Substring(colon + 1)).TrimStart(Path.DirectorySeparatorChar);
+    }
+
+    /// <summary>
+    /// The folder's path as a file name, its parts joined by "_": "C:\Users\Me\Documents\" gives "C_Users_Me_Documents".
+    /// </summary>
+    public static string FolderToFilename(string folder) =>
+        Fi.UnvalidFilenameFixer(string.Join("_", (folder ?? "").Split(['\\', '/', ':'], StringSplitOptions.RemoveEmptyEntries)));
+
+    /// <summary>
+    /// The bytes of every file under the folder, hidden ones too; 0 for a folder that doesn't exist.
+    /// </summary>
+    public static long FolderSize(string folder) => Exists(folder) ? FoldersItems(folder, false, true).Sum(x => x.Size) : 0;
+
+    /// <summary>
+    /// Deletes the folder with all it holds, to the recycle bin when asked and possible; null when it is gone (or
+    /// never was), else the error, shown unless silent.
+    /// </summary>
+    public static string Delete(string folder, bool sendToRecycler = true, bool silent = true)
+    {
+        folder = FoFixer(folder);
+        if (folder == "" || !Directory.Exists(folder)) return null;
+
+        // A failed recycle is only logged; the plain delete then removes the folder for good.
+        if (sendToRecycler)
+        {
+            try
+            {
+                Recycler.DeleteFileOrFolder(folder.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            catch (Exception ex)
+            {
+                Debuggers.ErrHnd.RecErr(ex, folder, false);
+            }
+        }
+
+        try
+        {
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            return null;
+        }
+        catch (Exception ex)
+        {
+            Debuggers.ErrHnd.RecErr(ex, folder, false);
+            var msg = TxtTools.FolderNotDeletedTxt(folder, ex.Message);
+            if (!silent) UI.Auxiliaries.Msgs.Mbox(msg, MessageBoxIcon.Exclamation);
+            return msg;
+        }
+    }
+
+    /// <summary>
+    /// Deletes the files of the folder (not of its subfolders) last changed more than days ago.
+    /// </summary>
+    public static void Maintenance(string folder, int days)
+    {
+        foreach (var fi in FolderItems(folder, false, true).Where(x => !x.IsFolder && VsX.nvs(x.ErrMsg) && x.DateModified < DateTime.Now.AddDays(-days)))
+            Fi.Delete(fi.ItemFullName, false);
     }
 }
 

@@ -38,3 +38,14 @@ public class ColsOf<T1, T2, T3> : ColsOf<T1, T2>
 
     public ColsOf(T1 c1, T2 c2, T3 c3) : base(c1, c2) => C3 = c3;
 }
+
+/// <summary>
+/// Generic helpers on values.
+/// </summary>
+public static class GenericTools
+{
+    /// <summary>
+    /// The larger of the two values (the smaller when max is off).
+    /// </summary>
+    public static T MinMax<T>(this T value, T other, bool max = true) where T : IComparable<T> => (value.CompareTo(other) < 0) == max ? other : value;
+}

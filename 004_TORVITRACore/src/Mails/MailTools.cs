@@ -14,7 +14,7 @@ public static class MailTools
 
     /// <inheritdoc cref="StrTools.Obfuscator(string?, string?, int?, string, bool)"/>
     /// <remarks> Mail: "@." </remarks>
-    public static string Obfuscator(string mail) => mail.Obfuscator(mailAddrChars, 3, "-");
+    public static string Obfuscator(string mail) => StrTools.Obfuscator(mail, mailAddrChars, 3, "-");
 
     /// <inheritdoc cref="StrTools.Obfuscator(string?, string?, int?, string, bool)"/>
     /// <remarks> Mail: "@." </remarks>
@@ -23,7 +23,7 @@ public static class MailTools
         var sb = new StringBuilder();
         foreach (var mail in mails)
         {
-            sb.Append(mail.Obfuscator(mailAddrChars, 3, "-") + sep);
+            sb.Append(StrTools.Obfuscator(mail, mailAddrChars, 3, "-") + sep);
         }
 
         // Drops the trailing separator left by the loop. With no mails, the builder is empty and
@@ -211,7 +211,7 @@ public static class MailTools
             return c == 0 ? "" : title + " " + invalid.ToStrs(", ");
         }
 
-        return invalid.ErrsMsgs(wErr, wOk, true, title);
+        return Msgs.ErrsMsgs(invalid, wErr, wOk, true, title);
     }
 
     /// <summary>

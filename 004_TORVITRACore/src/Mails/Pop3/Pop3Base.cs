@@ -2,7 +2,6 @@ namespace TORVITRA.Core.Mails.Pop3
 {
     using Rebex;
     using Rebex.Mail;
-    using Rebex.Mime;
     using Rebex.Mime.Headers;
     using Rebex.Net;
 

@@ -3,7 +3,6 @@ namespace TORVITRA.Core.Mails.Pop3
     using TORVITRA.Core.FoFi;
     using Rebex;
     using Rebex.Mail;
-    using Rebex.Mime;
     using Rebex.Mime.Headers;
     using Rebex.Net;
 
@@ -22,7 +21,7 @@ namespace TORVITRA.Core.Mails.Pop3
             // The Rebex licence key has to be set before any Rebex object is created.
             Licensing.Key = Utils.RebexGetKey();
 
-            Pop3 pop3 = new Pop3() { Timeout = this.Pop3Rec.Timeout };
+            var pop3 = new Rebex.Net.Pop3() { Timeout = this.Pop3Rec.Timeout };
 
             using (pop3)
             {
@@ -60,7 +59,7 @@ namespace TORVITRA.Core.Mails.Pop3
 
                                     // A file with the same name in the folder is written over by
                                     // the later attachment.
-                                    attachment.Save(folder.FoFixer(true) + fileName);
+                                    attachment.Save(Fo.FoFixer(folder, true) + fileName);
                                 }
                         }
                     }

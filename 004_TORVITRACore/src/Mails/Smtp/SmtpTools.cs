@@ -1,4 +1,3 @@
-global using Rebex.Smtp;
 global using Rebex.Net;
 
 namespace TORVITRA.Core.Mails.Smtp;

@@ -1,8 +1,6 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraReports.UI;
 using TORVITRA.Core.Generics;
 using TORVITRA.Core.UI.Auxiliaries;
-using TORVITRA.Core.UI.Ctrls.Drawing;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
