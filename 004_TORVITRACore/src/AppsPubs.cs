@@ -104,6 +104,9 @@ public static class AppsPreparation
         AssX = assembly;
         AppsPubs.UiLevel = uiLevel;
         CompanyTools.AppGUID = _LicBeAppGUID;
+        // The code name is known from the GUID already, so a folder resolved before the program's AppInit (a log
+        // line written while its static fields are made) is the program's own.
+        if (VsX.nvs(AppsPubs.AppCodeName)) AppsPubs.AppCodeName = CompanyTools.AppNameByGuid();
         // A 32-bit process on a 64-bit system is refused when the check is asked for.
         if (ffCheckOsArch && Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess)
             throw new PlatformNotSupportedException("Run the 64-bit build of " + assembly.GetName().Name);

@@ -15,7 +15,6 @@ using TORVITRA.Core.UI.Auxiliaries;
 using TORVITRA.Core.UI.BaseForms;
 using TORVITRA.Core.UI.Selectors;
 using TORVITRA.Core.WinInfra;
-using TORVITRA.Core.WinInfra.Auxiliaries.SystemWin;
 using TORVITRA.Core.XML;
 using System;
 using System.Collections.Generic;
@@ -179,7 +178,7 @@ namespace LicMgt.BizApp
                     WD.Shw(TxtTools.ToEn("Ηλεκτρονική αποστολή αίτησης για απόκτηση ΝΕΑΣ άδειας χρήσης", "Request NEW license"));
                     var sT = Fo.TempStaticFolder() + "WrkStnInfo.xml";
                     Fi.TextWrite(sT, WSID);
-                    var ms = MailTools.SendMailByIT("licenses@softhouse.example", AppDescr + " : Αίτηση ΝΕΑΣ θέσης εργασίας με το αναγνωριστικό συστήματος", WSID + "\r\n\r\n\r\n" + MailTools.MailFooter(),
+                    var ms = MailTools.SendMailByIT("licenses@softhouse.example", AppDescr + " : Αίτηση ΝΕΑΣ θέσης εργασίας με το αναγνωριστικό συστήματος", WSID + "\r\n\r\n\r\n" + MailTools.MailFooter(null),
                         new List<string> { sT });
                     WD.Cls();
                     if (ms.vs())
@@ -217,7 +216,8 @@ namespace LicMgt.BizApp
                     LoadLic(cipher);
                     ManualActive(cipher);
                     LicUpdated?.Invoke();
-                    ActivatedMsg();
+                    if (Cipher == cipher) ActivatedMsg();
+                    else Msgs.Mbox(TxtTools.ToEn("Η άδεια χρήσης δεν έγινε δεκτή", "License rejected"), icon: MessageBoxIcon.Warning);
                 }
                     break;
                 case 7:
@@ -616,7 +616,7 @@ namespace LicMgt.BizApp
             if (!IsOper)
             {
                 if (IsOperErrs.Length > 0)
-                    return IsOperErrs.ToStr().Replc("\r\n", " ");
+                    return IsOperErrs.ToStr().Replc(Environment.NewLine, " ");
                 return TxtTools.ToEn("Η άδεια χρήσης της εφαρμογής έχει λήξει", "License expired") + " [" + ExpiryTxt + "]";
             }
 
@@ -687,7 +687,7 @@ namespace LicMgt.BizApp
                 IsOperErrs.Clear();
                 IsOperInit();
                 isOper = IsOperErrs.Length == 0;
-                if (!isOper.Value) IsOperErrs.Length -= 2;
+                if (!isOper.Value) IsOperErrs.Length -= Environment.NewLine.Length;
                 return isOper.Value;
             }
         }
@@ -730,9 +730,9 @@ namespace LicMgt.BizApp
                 if (IsOperErrs.Length == 0 || AutoLic_Passed)
                     return;
 
-                IsOperErrs.Clear();
                 errMsg = AutoLic();
-            } while (!errMsg.vs());
+                if (!errMsg.vs() && AutoLic_Passed) IsOperErrs.Clear();
+            } while (IsOperErrs.Length == 0);
 
             if (errMsg.vs()) ErrHnd.RecErr(errMsg);
         }
