@@ -103,6 +103,8 @@ public static class AppsPreparation
     {
         AssX = assembly;
         AppsPubs.UiLevel = uiLevel;
+        AppDomain.CurrentDomain.UnhandledException -= Debuggers.ErrHnd.Unhandled;
+        AppDomain.CurrentDomain.UnhandledException += Debuggers.ErrHnd.Unhandled;
         CompanyTools.AppGUID = _LicBeAppGUID;
         // The code name is known from the GUID already, so a folder resolved before the program's AppInit (a log
         // line written while its static fields are made) is the program's own.

@@ -4,7 +4,7 @@ using TORVITRA.Core.BitBytes;
 using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.Dates;
 using TORVITRA.Core.FoFi;
-using TORVITRA.Core.FoFi.FiUnits;
+using static TORVITRA.Core.FoFi.FiUnits;
 using TORVITRA.Core.FoFi.VssInfra;
 using TORVITRA.Core.Generics;
 using TORVITRA.Core.Generics.Comparers;
@@ -197,7 +197,7 @@ namespace Filesaver
             {
                 WriMsg("Encrypted connection: " + ToX.ToStr(AppTools.Smgt.Stgs.SmtpRec.EncConn), sb: true);
                 WriMsg($"Smtp port: {AppTools.Smgt.Stgs.SmtpRec.Port}", sb: true);
-                WriMsg("Recipients(s): " + AppTools.Smgt.Stgs.SmtpRec.Recipients.Obfuscator(), sb: true);
+                WriMsg("Recipients(s): " + MailTools.Obfuscator(AppTools.Smgt.Stgs.SmtpRec.Recipients), sb: true);
             }
             ShowLimit(AppTools.Smgt.Stgs.FilesLimitDown == null ? null : Convert.ToInt64(AppTools.Smgt.Stgs.FilesLimitDown), "FilesLimitDown");
             ShowLimit(AppTools.Smgt.Stgs.FilesLimitUp == null ? null : Convert.ToInt64(AppTools.Smgt.Stgs.FilesLimitUp), "FilesLimitUp");
@@ -754,7 +754,7 @@ namespace Filesaver
             WriMsg();
             WriMsg(WinStateModes.ToStr(AppTools.Smgt.Stgs.AfterBackupWsm) + "... (with 10 minutes delay)");
             // The 10-minute delay gives time to cancel before the machine state changes.
-            _ = API.Delay(10 * 60 * 1000);
+            API.Delay(10 * 60 * 1000);
             _ = AppTools.Smgt.Stgs.AfterBackupWsm.ActionByState();
         }
 

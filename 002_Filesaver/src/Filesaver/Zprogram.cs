@@ -3,9 +3,7 @@ using System.ServiceProcess;
 
 using TORVITRA.Core;
 using TORVITRA.Core.UI;
-using TORVITRA.Core.Form.MdiApp;
 
-using Filesaver.WinUI;
 using static TORVITRA.Core.CompanyTools;
 
 namespace Filesaver

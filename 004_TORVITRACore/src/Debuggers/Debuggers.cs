@@ -44,6 +44,15 @@ public static class ErrHnd
     /// </summary>
     public static bool UnhandledErr { get; set; }
 
+    /// <summary>
+    /// The handler of errors no code caught: marks them and writes them to the exception log before the program ends.
+    /// </summary>
+    internal static void Unhandled(object sender, UnhandledExceptionEventArgs e)
+    {
+        UnhandledErr = true;
+        if (e.ExceptionObject is Exception ex) RecErr(ex, "Unhandled", false);
+    }
+
     public static string RecErr(string errMsg)
     {
         LogTools.Write(() => AppFoFi.FoAppLogsExceptions + Fi.ExtractFile(LogTools.LogFile), $"{DateTime.Now:HH:mm:ss.fff} {errMsg}");
