@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraEditors
 {
     // A date editor: typed text becomes the value when validated; the combo button (F4, Alt+Down) drops a MonthCalendar.
-    public class DateEdit : ButtonEdit
+    public class DateEdit : PopupBaseEdit
     {
         private bool dirty;
         private CalendarPopup popup;
@@ -19,6 +19,8 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemDateEdit Properties => (RepositoryItemDateEdit)base.Properties;
 
         protected override RepositoryItem CreateProperties() => new RepositoryItemDateEdit();
+
+        protected override PopupBaseForm PopupForm => popup;
 
         protected override bool AllowNull => Properties.AllowNullInput != DefaultBoolean.False;
 
@@ -116,20 +118,6 @@ namespace DevExpress.XtraEditors
             }
             else if (e.KeyData == Keys.Enter)
                 DoValidate();
-        }
-
-        protected override bool ProcessDialogKey(Keys keyData)
-        {
-            if (keyData == Keys.Enter && ContainsFocus && !DoValidate())
-                return true;
-            return base.ProcessDialogKey(keyData);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                popup?.Dispose();
-            base.Dispose(disposing);
         }
     }
 

@@ -414,7 +414,7 @@ namespace DevExpress.XtraEditors
     // A lookup editor: its value is the ValueMember of the row picked in the drop-down list (combo button, F4,
     // Alt+Down, or a click on the text as ShowDropDown says); typed text picks the row that shows it when validated,
     // Up/Down and the wheel step through the rows.
-    public class LookUpEdit : ButtonEdit, IPopupControl
+    public class LookUpEdit : PopupBaseEdit, IPopupControl
     {
         private PopupLookUpEditForm popup;
         private bool dirty;
@@ -458,6 +458,8 @@ namespace DevExpress.XtraEditors
         }
 
         Control IPopupControl.PopupWindow => popup;
+
+        protected override PopupBaseForm PopupForm => popup;
 
         internal bool IsPopupOpen => popup != null && popup.Visible;
 
@@ -715,20 +717,6 @@ namespace DevExpress.XtraEditors
                     DoValidate();
                     break;
             }
-        }
-
-        protected override bool ProcessDialogKey(Keys keyData)
-        {
-            if (keyData == Keys.Enter && ContainsFocus && !DoValidate())
-                return true;
-            return base.ProcessDialogKey(keyData);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                popup?.Dispose();
-            base.Dispose(disposing);
         }
 
         #endregion

@@ -88,3 +88,28 @@ namespace DevExpress.XtraEditors.Popup
         }
     }
 }
+
+namespace DevExpress.XtraEditors
+{
+    // A button editor with a drop-down window (DateEdit, LookUpEdit): Enter validates the typed text before the form
+    // takes the key, and the drop-down goes with the editor.
+    public abstract class PopupBaseEdit : ButtonEdit
+    {
+        // The drop-down window, once it has been opened; else null.
+        protected abstract Popup.PopupBaseForm PopupForm { get; }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter && ContainsFocus && !DoValidate())
+                return true;
+            return base.ProcessDialogKey(keyData);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                PopupForm?.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -9,8 +9,9 @@ namespace TORVITRA.Core.Zips
 {
     /// <summary>
     /// What every zip engine shares: the archive settings, the excluded paths, the counts and sizes of what was
-    /// zipped, the error messages of a run and its events. An engine (ZipXceed, ZipICS) does the zipping in its
-    /// overrides and then calls the base, which closes the run.
+    /// zipped, the error messages of a run and its events. An engine (ZipXceed, ZipICS, ZipRebex) does the zipping in
+    /// its overrides (ZipICS and ZipRebex walk the folders with WalkFolders) and then calls the base, which closes
+    /// the run.
     /// </summary>
     public abstract class ZipBase
     {
@@ -182,6 +183,89 @@ namespace TORVITRA.Core.Zips
                 CompressedSize += new FileInfo(ZipFileName).Length;
             else
                 ErrMsgs.Add(TxtTools.FileNotFoundTxt(ZipFileName));
+        }
+
+        /// <summary>
+        /// The frame of Unzip for an engine (ZipICS, ZipRebex): a target folder that is nothing is an error; else
+        /// extract runs with the folder fixed by Fo.FoFixer and an error it throws is recorded. True when ErrMsgs holds
+        /// no error at all.
+        /// </summary>
+        protected bool UnzipInto(string outFolder, Action<string> extract)
+        {
+            if (VsX.nvs(outFolder))
+            {
+                ErrMsgs.Add("Unzip: The target folder is null or empty");
+                return false;
+            }
+            try
+            {
+                extract(Fo.FoFixer(outFolder));
+                return !ErrMsgs.Any();
+            }
+            catch (Exception z1)
+            {
+                ErrMsgs.Add(z1.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The walk of ZipFolders for an engine (ZipICS, ZipRebex): the common folder is counted once, then each root
+        /// folder that is not excluded (and its items, in the order of their full names when OrderByFoFi); an item
+        /// that could not be scanned is an error message. Each folder is counted and handed to addFolder with its
+        /// folder in the archive, each file goes through AddFile to addFile. Without a common folder the roots keep
+        /// their own names, so entries of different roots can't collide.
+        /// </summary>
+        protected void WalkFolders(IEnumerable<string> folders, string commFo, bool incLastFoName, Action<string> addFolder, Action<string, string> addFile)
+        {
+            if (commFo == null && !incLastFoName)
+                incLastFoName = true;
+            if (VsX.vs(commFo))
+                CountOfFolders++;
+            foreach (var fo in folders.Select(x => Fo.FoFixer(x)))
+            {
+                if (StrTools.InStr(Excluded, fo))
+                    continue;
+                if (incLastFoName)
+                    CountOfFolders++;
+                OnNewRootFolder(fo);
+                var items = Fo.FoldersItems(fo, true, true, "*.*", Excluded);
+                foreach (var item in OrderByFoFi ? items.OrderBy(x => x.ItemFullName) : items)
+                {
+                    if (item == null)
+                        continue;
+                    if (VsX.vs(item.ErrMsg))
+                        ErrMsgs.Add(item.ErrMsg);
+                    else if (item.IsFolder)
+                    {
+                        CountOfFolders++;
+                        OnNewFolder(item.ItemFullName);
+                        addFolder(RelFo(fo, item.ItemFullName, true, commFo, incLastFoName));
+                    }
+                    else
+                        AddFile(RelFo(fo, item.ItemFullName, false, commFo, incLastFoName), item.ItemFullName, addFile);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Counts the file (its size too, when ΜeasurementUncompressedSize), tells NewFile and hands it to the
+        /// engine's add with its folder in the archive; a file that fails is an error message and the run goes on.
+        /// </summary>
+        protected void AddFile(string relFo, string fi, Action<string, string> add)
+        {
+            try
+            {
+                if (ΜeasurementUncompressedSize)
+                    UncompressedSize += Fi.Size(fi);
+                CountOfFiles++;
+                OnNewFile(fi);
+                add(relFo, fi);
+            }
+            catch (Exception z4)
+            {
+                ErrMsgs.Add(z4.Message);
+            }
         }
 
         /// <summary>

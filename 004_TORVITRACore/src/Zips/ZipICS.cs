@@ -25,54 +25,8 @@ namespace TORVITRA.Core.Zips
         /// </summary>
         public override void ZipFolders(IEnumerable<string> folders, string commFo = null, bool incLastFoName = true)
         {
-            // Without a common folder the roots keep their own names, so entries of different roots can't collide.
-            if (commFo == null && !incLastFoName)
-            {
-                incLastFoName = true;
-            }
             var lisFo = folders.ToList();
-            Write(zip =>
-            {
-                if (VsX.vs(commFo))
-                {
-                    CountOfFolders++;
-                }
-                foreach (var fo in lisFo.Select(x => Fo.FoFixer(x)))
-                {
-                    if (StrTools.InStr(Excluded, fo))
-                    {
-                        continue;
-                    }
-                    if (incLastFoName)
-                    {
-                        CountOfFolders++;
-                    }
-                    OnNewRootFolder(fo);
-                    var items = Fo.FoldersItems(fo, true, true, "*.*", Excluded);
-                    foreach (var item in OrderByFoFi ? items.OrderBy(x => x.ItemFullName) : items)
-                    {
-                        if (item == null)
-                        {
-                            continue;
-                        }
-                        if (VsX.vs(item.ErrMsg))
-                        {
-                            ErrMsgs.Add(item.ErrMsg);
-                            continue;
-                        }
-                        if (item.IsFolder)
-                        {
-                            CountOfFolders++;
-                            OnNewFolder(item.ItemFullName);
-                            zip.Folder(RelFo(fo, item.ItemFullName, true, commFo, incLastFoName));
-                        }
-                        else
-                        {
-                            AddFile(zip, RelFo(fo, item.ItemFullName, false, commFo, incLastFoName), item.ItemFullName);
-                        }
-                    }
-                }
-            });
+            Write(zip => WalkFolders(lisFo, commFo, incLastFoName, zip.Folder, (relFo, fi) => PutFile(zip, relFo, fi)));
             ZipFinish();
             base.ZipFolders(lisFo, commFo, incLastFoName);
         }
@@ -87,7 +41,7 @@ namespace TORVITRA.Core.Zips
             {
                 foreach (var fi in lisFi)
                 {
-                    AddFile(zip, "", fi);
+                    AddFile("", fi, (relFo, f) => PutFile(zip, relFo, f));
                 }
             });
             ZipFinish();
@@ -98,56 +52,41 @@ namespace TORVITRA.Core.Zips
         /// Extracts the archive (files and sub-folders) into the folder; a failing entry is recorded in ErrMsgs and
         /// skipped. False when the folder is missing, the archive can't be read, or there is any error.
         /// </summary>
-        public override bool Unzip(string outFolder)
+        public override bool Unzip(string outFolder) => UnzipInto(outFolder, root =>
         {
-            if (VsX.nvs(outFolder))
-            {
-                ErrMsgs.Add("Unzip: The target folder is null or empty");
-                return false;
-            }
-            var root = Fo.FoFixer(outFolder);
             Fo.Create(root, true);
-            try
+            using var zip = OpenRead(ZipFileName);
+            foreach (ZipEntry entry in zip)
             {
-                using var zip = OpenRead(ZipFileName);
-                foreach (ZipEntry entry in zip)
+                try
                 {
-                    try
+                    var parts = ZipParts(entry.Name);
+                    if (parts.Length == 0)
+                        continue;
+                    if (parts.Contains(".."))
+                        throw new IOException("The entry leads out of the target folder: " + entry.Name);
+                    var target = Path.Combine(new[] { root }.Concat(parts).ToArray());
+                    if (entry.IsDirectory)
                     {
-                        var parts = ZipParts(entry.Name);
-                        if (parts.Length == 0)
-                            continue;
-                        if (parts.Contains(".."))
-                            throw new IOException("The entry leads out of the target folder: " + entry.Name);
-                        var target = Path.Combine(new[] { root }.Concat(parts).ToArray());
-                        if (entry.IsDirectory)
-                        {
-                            Directory.CreateDirectory(target);
-                            continue;
-                        }
-                        if (File.Exists(target) && !ReplaceExistingFilesWhenUnzip)
-                            throw new IOException(TxtTools.FileTxt(false) + " " + target + ": " + "υπάρχει ήδη".ToEn("already exists"));
-                        Directory.CreateDirectory(Path.GetDirectoryName(target));
-                        using (var input = zip.GetInputStream(entry))
-                        using (var output = new FileStream(target, FileMode.Create, FileAccess.Write))
-                        {
-                            input.CopyTo(output);
-                        }
-                        File.SetLastWriteTime(target, entry.DateTime);
+                        Directory.CreateDirectory(target);
+                        continue;
                     }
-                    catch (Exception z1)
+                    if (File.Exists(target) && !ReplaceExistingFilesWhenUnzip)
+                        throw new IOException(TxtTools.FileTxt(false) + " " + target + ": " + "υπάρχει ήδη".ToEn("already exists"));
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    using (var input = zip.GetInputStream(entry))
+                    using (var output = new FileStream(target, FileMode.Create, FileAccess.Write))
                     {
-                        ErrMsgs.Add(z1.Message);
+                        input.CopyTo(output);
                     }
+                    File.SetLastWriteTime(target, entry.DateTime);
                 }
-                return !ErrMsgs.Any();
+                catch (Exception z1)
+                {
+                    ErrMsgs.Add(z1.Message);
+                }
             }
-            catch (Exception z2)
-            {
-                ErrMsgs.Add(z2.Message);
-                return false;
-            }
-        }
+        });
 
         #region Writing
 
@@ -196,23 +135,10 @@ namespace TORVITRA.Core.Zips
             }
         }
 
-        private void AddFile(Writer zip, string relFo, string fi)
-        {
-            try
-            {
-                if (ΜeasurementUncompressedSize)
-                {
-                    UncompressedSize += Fi.Size(fi);
-                }
-                CountOfFiles++;
-                OnNewFile(fi);
-                zip.File(relFo, fi, GetLevel(CompressionLevel));
-            }
-            catch (Exception z4)
-            {
-                ErrMsgs.Add(z4.Message);
-            }
-        }
+        /// <summary>
+        /// Puts the file in the archive, under its folder in the archive, at the deflate level of CompressionLevel.
+        /// </summary>
+        private void PutFile(Writer zip, string relFo, string fi) => zip.File(relFo, fi, GetLevel(CompressionLevel));
 
         private SzZipFile OpenRead(string zipFileName)
         {

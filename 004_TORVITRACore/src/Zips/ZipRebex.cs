@@ -20,37 +20,8 @@ namespace TORVITRA.Core.Zips
         /// </summary>
         public override void ZipFolders(IEnumerable<string> folders, string commFo = null, bool incLastFoName = true)
         {
-            // Without a common folder the roots keep their own names, so entries of different roots can't collide.
-            if (commFo == null && !incLastFoName)
-                incLastFoName = true;
             var lisFo = folders.ToList();
-            Write(zip =>
-            {
-                if (VsX.vs(commFo))
-                    CountOfFolders++;
-                foreach (var fo in lisFo.Select(x => Fo.FoFixer(x)))
-                {
-                    if (StrTools.InStr(Excluded, fo))
-                        continue;
-                    if (incLastFoName)
-                        CountOfFolders++;
-                    OnNewRootFolder(fo);
-                    var items = Fo.FoldersItems(fo, true, true, "*.*", Excluded);
-                    foreach (var item in OrderByFoFi ? items.OrderBy(x => x.ItemFullName) : items)
-                    {
-                        if (VsX.vs(item.ErrMsg))
-                            ErrMsgs.Add(item.ErrMsg);
-                        else if (item.IsFolder)
-                        {
-                            CountOfFolders++;
-                            OnNewFolder(item.ItemFullName);
-                            zip.CreateDirectory(RelFo(fo, item.ItemFullName, true, commFo, incLastFoName));
-                        }
-                        else
-                            AddFile(zip, RelFo(fo, item.ItemFullName, false, commFo, incLastFoName), item.ItemFullName);
-                    }
-                }
-            });
+            Write(zip => WalkFolders(lisFo, commFo, incLastFoName, relFo => zip.CreateDirectory(relFo), (relFo, fi) => PutFile(zip, relFo, fi)));
             ZipFinish();
             base.ZipFolders(lisFo, commFo, incLastFoName);
         }
@@ -61,7 +32,7 @@ namespace TORVITRA.Core.Zips
         public override void ZipFiles(IEnumerable<string> filenames)
         {
             var lisFi = filenames.ToList();
-            Write(zip => lisFi.ForEach(fi => AddFile(zip, "", fi)));
+            Write(zip => lisFi.ForEach(fi => AddFile("", fi, (relFo, f) => PutFile(zip, relFo, f))));
             ZipFinish();
             base.ZipFiles(lisFi);
         }
@@ -70,30 +41,16 @@ namespace TORVITRA.Core.Zips
         /// Extracts the archive into the folder; a failing entry is recorded in ErrMsgs and skipped. False when the
         /// archive can't be read or there is any error.
         /// </summary>
-        public override bool Unzip(string outFolder)
+        public override bool Unzip(string outFolder) => UnzipInto(outFolder, root =>
         {
-            if (VsX.nvs(outFolder))
+            using var zip = new ZipArchive(Fo.FoFixer(ZipFileName, false, false), ArchiveOpenMode.Open) { Password = Pwd };
+            zip.ProblemDetected += (_, e) =>
             {
-                ErrMsgs.Add("Unzip: The target folder is null or empty");
-                return false;
-            }
-            try
-            {
-                using var zip = new ZipArchive(Fo.FoFixer(ZipFileName, false, false), ArchiveOpenMode.Open) { Password = Pwd };
-                zip.ProblemDetected += (_, e) =>
-                {
-                    ErrMsgs.Add(e.Exception.Message);
-                    e.Skip();
-                };
-                zip.ExtractAll(Fo.FoFixer(outFolder), ReplaceExistingFilesWhenUnzip ? ActionOnExistingFiles.OverwriteAll : ActionOnExistingFiles.ThrowException);
-                return !ErrMsgs.Any();
-            }
-            catch (Exception z1)
-            {
-                ErrMsgs.Add(z1.Message);
-                return false;
-            }
-        }
+                ErrMsgs.Add(e.Exception.Message);
+                e.Skip();
+            };
+            zip.ExtractAll(root, ReplaceExistingFilesWhenUnzip ? ActionOnExistingFiles.OverwriteAll : ActionOnExistingFiles.ThrowException);
+        });
 
         /// <summary>
         /// Opens the archive (a new one unless DeleteZipIfExists is off), lets fill run and saves it. The archive's
@@ -122,20 +79,9 @@ namespace TORVITRA.Core.Zips
             }
         }
 
-        private void AddFile(ZipArchive zip, string relFo, string fi)
-        {
-            try
-            {
-                if (ΜeasurementUncompressedSize)
-                    UncompressedSize += Fi.Size(fi);
-                CountOfFiles++;
-                OnNewFile(fi);
-                zip.AddFile(fi, Path.Combine(relFo, Path.GetFileName(fi)));
-            }
-            catch (Exception z3)
-            {
-                ErrMsgs.Add(z3.Message);
-            }
-        }
+        /// <summary>
+        /// Puts the file in the archive, under its folder in the archive.
+        /// </summary>
+        private static void PutFile(ZipArchive zip, string relFo, string fi) => zip.AddFile(fi, Path.Combine(relFo, Path.GetFileName(fi)));
     }
 }

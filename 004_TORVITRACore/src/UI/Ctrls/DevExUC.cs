@@ -380,6 +380,38 @@ namespace TORVITRA.Core.UI.Ctrls
             ResumeLayout();
         }
 
+        /// <summary>
+        /// For a field over a TextEdit (Ktxt, Klab): the editor, named Tedit, filling the field, which takes the name
+        /// and size given; on backColor when given, out of the tab order unless tabStop. The field then calls
+        /// SetupBase with it.
+        /// </summary>
+        protected TextEdit NewTedit(string name, Size size, Color? backColor = null, bool tabStop = true)
+        {
+            var tedit = new TextEdit();
+            ((ISupportInitialize)tedit.Properties).BeginInit();
+            SuspendLayout();
+            tedit.Dock = DockStyle.Fill;
+            tedit.Location = new Point(0, 0);
+            tedit.Name = "Tedit";
+            if (backColor != null)
+            {
+                tedit.Properties.Appearance.BackColor = backColor.Value;
+                tedit.Properties.Appearance.Options.UseBackColor = true;
+            }
+            tedit.Properties.Appearance.Options.UseFont = true;
+            tedit.Properties.LookAndFeel.UseDefaultLookAndFeel = false;
+            tedit.Size = size;
+            tedit.TabIndex = 0;
+            if (!tabStop)
+                tedit.TabStop = false;
+            Controls.Add(tedit);
+            Name = name;
+            Size = size;
+            ((ISupportInitialize)tedit.Properties).EndInit();
+            ResumeLayout(false);
+            return tedit;
+        }
+
         public void SelectToStart(bool focus = true)
         {
             if (focus)

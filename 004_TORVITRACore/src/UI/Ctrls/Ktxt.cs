@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace TORVITRA.Core.UI.Ctrls
 {
@@ -11,7 +10,6 @@ namespace TORVITRA.Core.UI.Ctrls
     [Category("TORVITRA"), ToolboxItem(true)]
     public class Ktxt : DevExUC
     {
-        private IContainer components;
         public TextEdit Tedit;
 
         /// <summary>
@@ -24,7 +22,7 @@ namespace TORVITRA.Core.UI.Ctrls
 
         public Ktxt()
         {
-            this.InitializeComponent();
+            this.Tedit = this.NewTedit("Ktxt", new Size(200, 26), Color.WhiteSmoke);
             this.SetupBase(this.Tedit);
         }
 
@@ -42,37 +40,6 @@ namespace TORVITRA.Core.UI.Ctrls
             this.Tedit.SelectionLength = 0;
             this.Tedit.SelectionStart = this.Tedit.Text.Length;
             this.Tedit.DeselectAll();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && this.components != null)
-            {
-                this.components.Dispose();
-            }
-
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            this.Tedit = new TextEdit();
-            ((ISupportInitialize)this.Tedit.Properties).BeginInit();
-            this.SuspendLayout();
-            this.Tedit.Dock = DockStyle.Fill;
-            this.Tedit.Location = new Point(0, 0);
-            this.Tedit.Name = "Tedit";
-            this.Tedit.Properties.Appearance.BackColor = Color.WhiteSmoke;
-            this.Tedit.Properties.Appearance.Options.UseBackColor = true;
-            this.Tedit.Properties.Appearance.Options.UseFont = true;
-            this.Tedit.Properties.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.Tedit.Size = new Size(200, 26);
-            this.Tedit.TabIndex = 0;
-            this.Controls.Add(this.Tedit);
-            this.Name = "Ktxt";
-            this.Size = new Size(200, 26);
-            ((ISupportInitialize)this.Tedit.Properties).EndInit();
-            this.ResumeLayout(false);
         }
     }
 }
