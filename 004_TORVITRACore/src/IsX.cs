@@ -34,6 +34,16 @@ public static class IsX
     public static bool IsNatural(this string str) => !str.IsNEWS() && str.Trim().All(c => c is >= '0' and <= '9');
 
     /// <summary>
+    /// A whole number within the range of int (in the current culture).
+    /// </summary>
+    public static bool IsInt(this string str) => int.TryParse(str?.Trim(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.CurrentCulture, out _);
+
+    /// <summary>
+    /// A date (with or without a time) in the current culture's or the universal "yyyy-MM-dd HH:mm:ss" form.
+    /// </summary>
+    public static bool IsDateTime(this string str) => DateTime.TryParse(str?.Trim(), System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out _);
+
+    /// <summary>
     /// A text that reads as a number (in the current culture).
     /// </summary>
     public static bool IsDouble(this string str) => double.TryParse(str?.Trim(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out _);

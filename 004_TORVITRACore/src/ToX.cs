@@ -160,7 +160,7 @@ public static class ToX
 
     public static string ToShr(this DateTime? dt) => dt?.ToString(DateTools.ShrDateFrmt) ?? "";
 
-    private static string Frmt(DTfrmt dtFrmt) => dtFrmt switch
+    internal static string Frmt(DTfrmt dtFrmt) => dtFrmt switch
     {
         DTfrmt.Shr => DateTools.ShrDateFrmt,
         DTfrmt.Uni => DateTools.UniDateFrmt,

@@ -160,6 +160,14 @@ namespace DevExpress.XtraEditors
 
         public virtual bool DoValidate() => true;
 
+        // Selects the whole shown text; an editor without text has nothing to select.
+        public virtual void SelectAll()
+        {
+        }
+
+        // A double click on a grid cell reaches the cell's in-place editor as its own.
+        internal void RaiseDoubleClick() => OnDoubleClick(EventArgs.Empty);
+
         protected virtual RepositoryItem CreateProperties() => new RepositoryItem();
 
         protected virtual void UpdateDisplay()

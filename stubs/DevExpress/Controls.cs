@@ -9,7 +9,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum TextEditStyles { Standard, HideTextEditor }
 
-    public enum ButtonPredefines { Combo, Delete }
+    public enum ButtonPredefines { Combo, Delete, Ellipsis }
 
     public enum CheckBoxStyle { Default, SvgCheckBox1 }
 
@@ -51,6 +51,9 @@ namespace DevExpress.XtraEditors.Controls
 
         public string ToolTip { get; set; }
 
+        // An image drawn on the button in place of its kind's glyph.
+        public EditorButtonImageOptions ImageOptions { get; } = new EditorButtonImageOptions();
+
         public event EventHandler Click;
 
         public bool Visible
@@ -68,6 +71,11 @@ namespace DevExpress.XtraEditors.Controls
         internal Action Changed { get; set; }
 
         internal void RaiseClick(object sender) => Click?.Invoke(sender, EventArgs.Empty);
+    }
+
+    public class EditorButtonImageOptions
+    {
+        public System.Drawing.Image Image { get; set; }
     }
 
     public class EditorButtonCollection : Collection<EditorButton>

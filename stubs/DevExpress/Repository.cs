@@ -1,6 +1,9 @@
 // Stand-in for DevExpress WinForms (not available here): only the members that TORVITRA.Core calls, on WinForms controls.
+using System;
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -25,6 +28,11 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         internal BaseEdit OwnerEdit { get; set; }
+
+        // Raised on every change, so a grid can pass the settings of a column's item on to its open in-place editor.
+        internal event EventHandler PropertiesChanged;
+
+        public string Name { get; set; }
 
         public AppearanceObject Appearance { get; }
 
@@ -61,8 +69,31 @@ namespace DevExpress.XtraEditors.Repository
 
         protected internal void OnChanged()
         {
-            if (initCount == 0)
-                OwnerEdit?.OnPropertiesChanged();
+            if (initCount != 0)
+                return;
+            OwnerEdit?.OnPropertiesChanged();
+            PropertiesChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        // Takes the settings of another item (a grid column's item given to its in-place editor).
+        public virtual void Assign(RepositoryItem item)
+        {
+            if (item == null || ReferenceEquals(item, this))
+                return;
+            BeginInit();
+            Appearance.Assign(item.Appearance);
+            AppearanceReadOnly.Assign(item.AppearanceReadOnly);
+            AppearanceDisabled.Assign(item.AppearanceDisabled);
+            AppearanceFocused.Assign(item.AppearanceFocused);
+            allowFocused = item.allowFocused;
+            autoHeight = item.autoHeight;
+            borderStyle = item.borderStyle;
+            AssignCore(item);
+            EndInit();
+        }
+
+        protected virtual void AssignCore(RepositoryItem item)
+        {
         }
 
         private AppearanceObject NewAppearance()
@@ -75,6 +106,38 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTextEdit : RepositoryItem
     {
+        public RepositoryItemTextEdit()
+        {
+            Mask = new global::DevExpress.XtraEditors.Mask.MaskProperties();
+            DisplayFormat = new FormatInfo();
+            EditFormat = new FormatInfo();
+            Mask.Changed += (s, e) => OnChanged();
+            DisplayFormat.Changed += (s, e) => OnChanged();
+            EditFormat.Changed += (s, e) => OnChanged();
+        }
+
+        public global::DevExpress.XtraEditors.Mask.MaskProperties Mask { get; }
+
+        public FormatInfo DisplayFormat { get; }
+
+        public FormatInfo EditFormat { get; }
+
+        // The text a value is shown with: a numeric mask's own format while editing or when it is the display format,
+        // else the edit format while editing and the display format the rest of the time.
+        internal string FormatValue(object value, bool editing)
+        {
+            if (value == null || value is DBNull)
+                return "";
+            if (Mask.MaskType == global::DevExpress.XtraEditors.Mask.MaskType.Numeric)
+            {
+                if (value is string text && Mask.TryParse(text, out object number) && number != null)
+                    value = number;
+                if (editing || Mask.UseMaskAsDisplayFormat)
+                    return new FormatInfo { FormatType = FormatType.Numeric, FormatString = Mask.EditMask }.GetDisplayText(value);
+            }
+            return (editing ? EditFormat : DisplayFormat).GetDisplayText(value);
+        }
+
         private char passwordChar;
         private bool useSystemPasswordChar;
         private int maxLength;
@@ -82,6 +145,33 @@ namespace DevExpress.XtraEditors.Repository
         private bool nullValuePromptShowForEmptyValue;
         private bool showNullValuePromptWhenFocused;
         private DefaultBoolean allowNullInput;
+        private CharacterCasing characterCasing;
+
+        // Raised when an in-place editor that uses this item (a grid cell's) gets or loses the focus.
+        public event EventHandler Enter;
+
+        public event EventHandler Leave;
+
+        public CharacterCasing CharacterCasing { get => characterCasing; set => Set(ref characterCasing, value); }
+
+        internal void RaiseEnter(object editor) => Enter?.Invoke(editor, EventArgs.Empty);
+
+        internal void RaiseLeave(object editor) => Leave?.Invoke(editor, EventArgs.Empty);
+
+        protected override void AssignCore(RepositoryItem item)
+        {
+            base.AssignCore(item);
+            if (!(item is RepositoryItemTextEdit t))
+                return;
+            passwordChar = t.passwordChar;
+            useSystemPasswordChar = t.useSystemPasswordChar;
+            maxLength = t.maxLength;
+            nullValuePrompt = t.nullValuePrompt;
+            nullValuePromptShowForEmptyValue = t.nullValuePromptShowForEmptyValue;
+            showNullValuePromptWhenFocused = t.showNullValuePromptWhenFocused;
+            allowNullInput = t.allowNullInput;
+            characterCasing = t.characterCasing;
+        }
 
         public char PasswordChar { get => passwordChar; set => Set(ref passwordChar, value); }
 
@@ -110,6 +200,30 @@ namespace DevExpress.XtraEditors.Repository
         public EditorButtonCollection Buttons { get; }
 
         public TextEditStyles TextEditStyle { get => textEditStyle; set => Set(ref textEditStyle, value); }
+
+        // A button pressed in an editor of this item, or in a grid cell whose column uses it.
+        public event ButtonPressedEventHandler ButtonClick;
+
+        internal void RaiseButtonClick(object editor, EditorButton button)
+        {
+            ButtonClick?.Invoke(editor, new ButtonPressedEventArgs(button));
+            button.RaiseClick(editor);
+        }
+
+        protected override void AssignCore(RepositoryItem item)
+        {
+            base.AssignCore(item);
+            if (!(item is RepositoryItemButtonEdit b))
+                return;
+            textEditStyle = b.textEditStyle;
+            Buttons.Clear();
+            foreach (EditorButton button in b.Buttons)
+            {
+                var copy = new EditorButton(button.Kind) { ToolTip = button.ToolTip, Visible = button.Visible };
+                copy.ImageOptions.Image = button.ImageOptions.Image;
+                Buttons.Add(copy);
+            }
+        }
     }
 
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
@@ -142,6 +256,15 @@ namespace DevExpress.XtraEditors.Repository
         public string Caption { get => caption; set => Set(ref caption, value); }
 
         public CheckBoxOptions CheckBoxOptions { get; }
+
+        protected override void AssignCore(RepositoryItem item)
+        {
+            base.AssignCore(item);
+            if (!(item is RepositoryItemCheckEdit c))
+                return;
+            caption = c.caption;
+            CheckBoxOptions.Style = c.CheckBoxOptions.Style;
+        }
     }
 
     public class RepositoryItemProgressBar : RepositoryItem

@@ -32,8 +32,21 @@ namespace DevExpress.XtraEditors
                 UpdatePrompt();
                 OnTextChanged(e);
             };
+            box.KeyPress += (s, e) =>
+            {
+                // A character the mask would refuse is not typed.
+                if (!char.IsControl(e.KeyChar) && !Properties.Mask.Accepts(box.Text.Remove(box.SelectionStart, box.SelectionLength).Insert(box.SelectionStart, e.KeyChar.ToString())))
+                    e.Handled = true;
+            };
             box.GotFocus += (s, e) => UpdatePrompt();
-            box.LostFocus += (s, e) => UpdatePrompt();
+            // Leaving a masked editor shows its value in the display format again (or the last valid value).
+            box.LostFocus += (s, e) =>
+            {
+                if (Properties.Mask.MaskType != Mask.MaskType.None)
+                    UpdateDisplay();
+                else
+                    UpdatePrompt();
+            };
             SetInner(box);
         }
 
@@ -65,6 +78,8 @@ namespace DevExpress.XtraEditors
 
         public void DeselectAll() => box.DeselectAll();
 
+        public override void SelectAll() => box.SelectAll();
+
         protected TextBox Box => box;
 
         protected virtual bool ShowEditor => Enabled;
@@ -79,10 +94,14 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItem CreateProperties() => new RepositoryItemTextEdit();
 
-        protected virtual string FormatEditValue(object value) =>
-            value == null || value is DBNull ? "" : Convert.ToString(value, CultureInfo.CurrentCulture);
+        protected virtual string FormatEditValue(object value) => Properties.FormatValue(value, box != null && box.Focused);
 
-        protected virtual void OnTextEdited() => SetEditValue(box.Text, false);
+        // Typed text becomes the value when the mask takes it (a numeric mask makes it a number).
+        protected virtual void OnTextEdited()
+        {
+            if (Properties.Mask.TryParse(box.Text, out object value))
+                SetEditValue(value, false);
+        }
 
         protected override void UpdateDisplay()
         {
@@ -119,6 +138,7 @@ namespace DevExpress.XtraEditors
             box.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
             box.UseSystemPasswordChar = p.UseSystemPasswordChar;
             box.PasswordChar = p.PasswordChar;
+            box.CharacterCasing = p.CharacterCasing;
             box.TextAlign = HAlign switch
             {
                 HorzAlignment.Center => HorizontalAlignment.Center,
@@ -236,8 +256,30 @@ namespace DevExpress.XtraEditors
             foreach (KeyValuePair<EditorButton, Rectangle> b in ButtonRects())
                 if (b.Key.Kind == ButtonPredefines.Combo)
                     ControlPaint.DrawComboButton(g, b.Value, state);
+                else if (b.Key.Kind == ButtonPredefines.Ellipsis || b.Key.ImageOptions.Image != null)
+                    DrawGlyphButton(g, b.Key, b.Value, state, Font);
                 else
                     DrawDeleteButton(g, b.Value, state);
+        }
+
+        // A button with its image, or with an ellipsis.
+        internal static void DrawGlyphButton(Graphics g, EditorButton button, Rectangle r, ButtonState state, Font font, Color? foreColor = null)
+        {
+            ControlPaint.DrawButton(g, r, state);
+            Image image = button.ImageOptions.Image;
+            if (image != null)
+            {
+                Size size = image.Size;
+                if (size.Width > r.Width - 4 || size.Height > r.Height - 4)
+                {
+                    float k = Math.Min((r.Width - 4f) / size.Width, (r.Height - 4f) / size.Height);
+                    size = new Size(Math.Max(1, (int)(size.Width * k)), Math.Max(1, (int)(size.Height * k)));
+                }
+                g.DrawImage(image, new Rectangle(r.X + (r.Width - size.Width) / 2, r.Y + (r.Height - size.Height) / 2, size.Width, size.Height));
+                return;
+            }
+            Color color = state == ButtonState.Inactive ? SystemColors.GrayText : foreColor ?? SystemColors.ControlText;
+            TextRenderer.DrawText(g, "…", font, r, color, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
         }
 
         // A flat button with a cross.

@@ -15,7 +15,7 @@ namespace DevExpress.Utils
     // Colours, font and text options of one editor state; setting a value also switches on its Use flag.
     public class AppearanceObject
     {
-        private Color backColor, foreColor, foreColor2, borderColor;
+        private Color backColor, backColor2, foreColor, foreColor2, borderColor;
         private Font font;
 
         public AppearanceObject()
@@ -34,6 +34,13 @@ namespace DevExpress.Utils
         {
             get => backColor;
             set { Set(ref backColor, value); Options.UseBackColor = !value.IsEmpty; }
+        }
+
+        // The second colour of a gradient; a plain fill uses BackColor only.
+        public Color BackColor2
+        {
+            get => backColor2;
+            set => Set(ref backColor2, value);
         }
 
         public Color ForeColor
@@ -58,6 +65,22 @@ namespace DevExpress.Utils
         {
             get => font ?? System.Windows.Forms.Control.DefaultFont;
             set { Set(ref font, value); Options.UseFont = value != null; }
+        }
+
+        // Takes every value and Use flag of another appearance.
+        public void Assign(AppearanceObject source)
+        {
+            if (source == null || ReferenceEquals(source, this))
+                return;
+            backColor = source.backColor;
+            backColor2 = source.backColor2;
+            foreColor = source.foreColor;
+            foreColor2 = source.foreColor2;
+            borderColor = source.borderColor;
+            font = source.font;
+            TextOptions.Set(source.TextOptions.HAlignment, source.TextOptions.VAlignment);
+            Options.Set(source.Options);
+            OnChanged();
         }
 
         internal void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
@@ -98,6 +121,15 @@ namespace DevExpress.Utils
             field = value;
             owner.OnChanged();
         }
+
+        internal void Set(AppearanceOptions source)
+        {
+            useBackColor = source.useBackColor;
+            useForeColor = source.useForeColor;
+            useBorderColor = source.useBorderColor;
+            useFont = source.useFont;
+            useTextOptions = source.useTextOptions;
+        }
     }
 
     public class TextOptions
@@ -123,6 +155,12 @@ namespace DevExpress.Utils
                 }
                 owner.Options.UseTextOptions = true;
             }
+        }
+
+        internal void Set(HorzAlignment h, VertAlignment v)
+        {
+            hAlignment = h;
+            vAlignment = v;
         }
 
         public VertAlignment VAlignment

@@ -48,4 +48,61 @@ public static class GenericTools
     /// The larger of the two values (the smaller when max is off).
     /// </summary>
     public static T MinMax<T>(this T value, T other, bool max = true) where T : IComparable<T> => (value.CompareTo(other) < 0) == max ? other : value;
+
+    /// <summary>
+    /// The largest value the selector gives over the sequence (the smallest when max is off); the type's default (0)
+    /// for an empty sequence.
+    /// </summary>
+    public static TR MinMaxOrDefault<T, TR>(this IEnumerable<T> source, Func<T, TR> selector, bool max = true) where TR : IComparable<TR>
+        => source.Select(selector).DefaultIfEmpty().Aggregate((a, b) => a.MinMax(b, max));
+
+    /// <summary>
+    /// Copies every public property that can be both read and written from one object onto another of its type.
+    /// </summary>
+    public static void CopyPropertiesTo<T>(this T source, T target)
+    {
+        if (source == null || target == null)
+            return;
+
+        foreach (var p in typeof(T).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+                     .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0))
+            p.SetValue(target, p.GetValue(source));
+    }
+
+
+    /// <summary>
+    /// The field names of the rows of a data source (a list, query, typed list or DataTable), base
+    /// class fields first, each class's in declared order; rows of plain values (numbers, texts,
+    /// dates) are one field named by the first of simpleNames. None for null.
+    /// </summary>
+    public static List<string> GetColumnsFromDataSource(this object dataSource, params string[] simpleNames)
+    {
+        object list = dataSource is System.ComponentModel.IListSource ls ? ls.GetList() : dataSource;
+        if (list == null)
+            return new List<string>();
+        if (list is System.ComponentModel.ITypedList typed)
+            return typed.GetItemProperties(null).Cast<System.ComponentModel.PropertyDescriptor>().Select(p => p.Name).ToList();
+
+        var type = list is IQueryable q ? q.ElementType
+            : list.GetType().GetInterfaces().Concat(new[] { list.GetType() })
+                .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))
+                .Select(i => i.GetGenericArguments()[0]).FirstOrDefault()
+            ?? (list as System.Collections.IEnumerable)?.Cast<object>().FirstOrDefault(x => x != null)?.GetType()
+            ?? typeof(object);
+        var plain = Nullable.GetUnderlyingType(type) ?? type;
+        if (plain.IsPrimitive || plain.IsEnum || plain == typeof(string) || plain == typeof(decimal) || plain == typeof(DateTime) || plain == typeof(object))
+            return simpleNames.Take(1).ToList();
+
+        var chain = new List<Type>();
+        for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+            chain.Insert(0, t);
+        var names = new List<string>();
+        foreach (var t in chain)
+            foreach (var p in t.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly)
+                         .Where(p => p.GetIndexParameters().Length == 0)
+                         .OrderBy(p => p.MetadataToken))
+                if (!names.Contains(p.Name))
+                    names.Add(p.Name);
+        return names;
+    }
 }

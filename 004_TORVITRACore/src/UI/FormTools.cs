@@ -45,7 +45,54 @@ public static class FormTools
         return orShell ? AppsPubs.ActiveShellForm as F00 : null;
     }
 
+    /// <summary>
+    /// Readies the grids on a form right after its InitializeComponent: each grid, however deep it
+    /// sits, binds its main view and takes the grid's look (no navigator, no disabled-state
+    /// painting), so code in the form's constructor and Load can use its view.
+    /// </summary>
+    public static void GridControlInit(this Control frm)
+    {
+        if (frm == null)
+            return;
+
+        foreach (Control c in frm.Controls)
+        {
+            if (c is DevExpress.XtraGrid.GridControl grid)
+            {
+                grid.UseEmbeddedNavigator = false;
+                grid.UseDisabledStatePainter = false;
+                grid.ForceInitialize();
+            }
+            else
+                c.GridControlInit();
+        }
+    }
+
     private static bool IsWorkForm(F00 f) => f is not WD && !f.IsDisposed && f.Visible && !f.IsMdiContainer;
+
+    /// <summary>
+    /// Runs a form as the program's window: the wait window shows while the form loads and closes once it is shown
+    /// (or fails to); returns when the form is closed.
+    /// </summary>
+    public static void RunWD(Form frm)
+    {
+        if (frm == null)
+            return;
+
+        WD.Shw();
+        frm.Shown += (s, a) => WD.Cls();
+        try
+        {
+            if (frm is F01 f)
+                f.Shw();
+            else
+                frm.ShowDialog();
+        }
+        finally
+        {
+            WD.Cls();
+        }
+    }
 
     /// <summary>
     /// Locks a form against input while another one works over it (false unlocks it). A null

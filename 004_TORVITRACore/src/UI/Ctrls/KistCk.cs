@@ -8,7 +8,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.ViewInfo;
 using TORVITRA.Core.ABC;
 using TORVITRA.Core.UI.BaseForms;
-using TORVITRA.Core.UI.Win;
 
 namespace TORVITRA.Core.UI.Ctrls {
   [Category("TORVITRA")]

@@ -1,4 +1,3 @@
-using DevExpress.Office.Utils;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
