@@ -52,7 +52,7 @@ namespace Filesaver.Monitor
     void K1_Klik( object sender, MouseEventArgs e )
       {
       // The identifier is shown in brackets only when it has a value.
-      if( MbDelete(Alias.Value + ( VsX.vs(Identifier.Value) ? $" [{Identifier.Value}]" : "" )) != DialogResult.Yes)
+      if( (Alias.Value + ( VsX.vs(Identifier.Value) ? $" [{Identifier.Value}]" : "" )).MbDelete() != DialogResult.Yes)
         {
         return;
         }

@@ -71,7 +71,7 @@ namespace Filesaver.Monitor {
             GKcolumn Alias = new GKcolumn("Alias", false) { HL = "Alias", Width = 180 };
             GKcolumn Tolera = new GKcolumn("Tolerance", false) { HL = "Tolerance", Width = 50 };
             GKcolumn Status = new GKcolumn("Status", false) { HL = "Status", Width = 50 };
-            GKcolumn Time = new GKcolumn("Time", false) { HL = "Time", AllowEdit = false , Width = 180, DTfrm = DTfrmt.ddpMMpyy };
+            GKcolumn Time = new GKcolumn("Time", false) { HL = "Time", AllowEdit = false , Width = 180, DTfrm = DTfrmt.Shr };
             GKcolumn Info = new GKcolumn("Info", false) { HL = "Info", Width = 380 };
             var cols = new List<GKcolumn> { Order, Grp, Alias, Tolera, Status, Time, Info };
 			g.SetUpGrid(cols, Order, DevExpress.Data.ColumnSortOrder.Ascending);
@@ -161,7 +161,7 @@ namespace Filesaver.Monitor {
 						// but not used.
 						switch (c) {
 							case 1:
-								if (!line.Contains(rf.ItemName)) 
+								if (!rf.ItemName.Contains(line)) 
                                     f.Info = $"[{line}] not in [{rf.ItemName}]";
 								break;
 							case 2:
