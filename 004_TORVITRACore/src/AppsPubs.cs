@@ -106,6 +106,8 @@ public static class AppsPreparation
         AppDomain.CurrentDomain.UnhandledException -= Debuggers.ErrHnd.Unhandled;
         AppDomain.CurrentDomain.UnhandledException += Debuggers.ErrHnd.Unhandled;
         CompanyTools.AppGUID = _LicBeAppGUID;
+        // The servers called by a fixed name are reached where the setting points them (Nets.ServerHosts).
+        Nets.ServerHosts.Apply();
         // The code name is known from the GUID already, so a folder resolved before the program's AppInit (a log
         // line written while its static fields are made) is the program's own.
         if (VsX.nvs(AppsPubs.AppCodeName)) AppsPubs.AppCodeName = CompanyTools.AppNameByGuid();

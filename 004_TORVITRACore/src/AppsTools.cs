@@ -26,4 +26,24 @@ public static class AppsTools
 
         Msgs.Mbox(txt);
     }
+
+    /// <summary>
+    /// The vendor's web site.
+    /// </summary>
+    public const string WebSite = "https://www.vendor.example";
+
+    /// <summary>
+    /// Opens the vendor's web site in the default browser; says so when none can be started.
+    /// </summary>
+    public static void WebSiteOpen()
+    {
+        try
+        {
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(WebSite) { UseShellExecute = true });
+        }
+        catch (Exception ex)
+        {
+            Msgs.Mbox("Δεν ανοίγει ο ιστότοπος ".ToEn("Cannot open the web site ") + WebSite + TxtTools.nL + ex.Message);
+        }
+    }
 }

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization.Formatters.Binary;
+using AutoMapper;
 
 namespace TORVITRA.Core;
 
@@ -20,5 +21,17 @@ public static class DeepCloning
         formatter.Serialize(stream, obj);
         stream.Position = 0;
         return (T)formatter.Deserialize(stream);
+    }
+
+    /// <summary>
+    /// A copy of <paramref name="obj"/> made by AutoMapper with a map of the type onto itself: the public settable members
+    /// are copied (references as they are); read-only fields keep the new object's own values. Null gives the default.
+    /// </summary>
+    public static T CloneViaMapper<T>(this T obj)
+    {
+        if (obj == null) return default;
+
+        var mapper = new MapperConfiguration(cfg => cfg.CreateMap<T, T>()).CreateMapper();
+        return mapper.Map<T, T>(obj);
     }
 }

@@ -34,10 +34,19 @@ internal static class NativeMethods
     [DllImport("kernel32.dll")]
     internal static extern IntPtr GetConsoleWindow();
 
+    /// <summary>
+    /// The profile (ini file) calls: Windows' own on Windows, elsewhere their managed equivalent (FoFi.IniProfile).
+    /// </summary>
+    internal static int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath) =>
+        Environment.OSVersion.Platform == PlatformID.Win32NT ? GetPrivateProfileStringW(section, key, def, retVal, size, filePath) : FoFi.IniProfile.GetString(section, key, def, retVal, size, filePath);
+
+    internal static bool WritePrivateProfileString(string section, string key, string val, string filePath) =>
+        Environment.OSVersion.Platform == PlatformID.Win32NT ? WritePrivateProfileStringW(section, key, val, filePath) : FoFi.IniProfile.WriteString(section, key, val, filePath);
+
     [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-    internal static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
+    private static extern int GetPrivateProfileStringW(string section, string key, string def, StringBuilder retVal, int size, string filePath);
 
     [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
     [return: MarshalAs(UnmanagedType.Bool)]
-    internal static extern bool WritePrivateProfileString(string section, string key, string val, string filePath);
+    private static extern bool WritePrivateProfileStringW(string section, string key, string val, string filePath);
 }

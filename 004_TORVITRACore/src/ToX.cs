@@ -147,6 +147,11 @@ public static class ToX
     /// </summary>
     public static DateTime ToDate(this object obj) => ToDateN(obj) ?? DateTime.MinValue;
 
+    /// <summary>
+    /// A date, or a text read as one in the current culture; anything else is the given default.
+    /// </summary>
+    public static DateTime ToDate(this object obj, DateTime def) => ToDateN(obj) ?? def;
+
     public static DateTime? ToDateN(this object obj) => obj switch
     {
         DateTime dt => dt,

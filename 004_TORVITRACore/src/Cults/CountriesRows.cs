@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Linq;
-using TORVITRA.Core.DB;
-using TORVITRA.Core.Job;
 
 namespace TORVITRA.Core.Cults
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO;
-using TORVITRA.Core.Strings;
 
 using TORVITRA.Core.FinsCore;
 using EU = TORVITRA.Core.Cults.EU;

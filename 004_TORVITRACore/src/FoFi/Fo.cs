@@ -67,6 +67,18 @@ public static class Fo
     }
 
     /// <summary>
+    /// Makes the folder that will hold the file (with every missing parent), so the file can then be written.
+    /// </summary>
+    public static void CreateByFile(string filename)
+    {
+        var folder = Fi.ExtractFolder(filename);
+        if (VsX.vs(folder) && !Directory.Exists(folder))
+        {
+            Create(folder);
+        }
+    }
+
+    /// <summary>
     /// The files under the folder that match the pattern.
     /// </summary>
     public static IEnumerable<string> Files(string folder, string searchPattern = "*.*", SearchOption searchOption = SearchOption.TopDirectoryOnly) =>

@@ -50,6 +50,13 @@ namespace TORVITRA.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap TORVITRALogo {
+            get {
+                object obj = ResourceManager.GetObject("TORVITRALogo", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap X {
             get {
                 object obj = ResourceManager.GetObject("X", resourceCulture);

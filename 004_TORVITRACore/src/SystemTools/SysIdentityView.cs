@@ -71,7 +71,7 @@ public sealed class SysIdentityView
 
         n.Img3Klik += () =>
         {
-            KubiSelector<byte>.Shw(new() { { 1, $"{TxtTools.SaveTxt}..." }, { 2, TxtTools.ToEn("Αποστολή μέσω mail, των πληροφορίες του συστήματος", "Send via mail, system identity") }, { 3, TxtTools.ToEn("Αποστολή μέσω mail, των πληροφορίες του Η/Υ μόνο", "Send via mail, only this PC identity") }, { 4, WrkStnInfo.WSIDtxt } }, Selector, n.ImgTip3);
+            KubiSelector<byte>.Shw(new Dictionary<byte, string> { { 1, $"{TxtTools.SaveTxt}..." }, { 2, TxtTools.ToEn("Αποστολή μέσω mail, των πληροφορίες του συστήματος", "Send via mail, system identity") }, { 3, TxtTools.ToEn("Αποστολή μέσω mail, των πληροφορίες του Η/Υ μόνο", "Send via mail, only this PC identity") }, { 4, WrkStnInfo.WSIDtxt } }, Selector, n.ImgTip3);
         };
 
         // Runs on a worker thread, so z must not be read before the completed event fires.
@@ -157,7 +157,7 @@ public sealed class SysIdentityView
                 // Shrink(4) is taken to drop the ".txt" extension from the mail subject.
                 MailTools.SendMailByIT(nm.Value, attachmentFileN.Shrink(4, false), sysInfo, new[] { attachmentFileF });
                 // Deletes the whole temporary folder that held the attachment, not only the file.
-                Fo.Delete(attachmentFileF.ExtractFolder());
+                Fo.Delete(Fi.ExtractFolder(attachmentFileF));
                 WD.Cls();
 
                 break;

@@ -1,4 +1,3 @@
-using TORVITRA.Core.General;
 
 namespace TORVITRA.Core.Biz.BizTypes
 {

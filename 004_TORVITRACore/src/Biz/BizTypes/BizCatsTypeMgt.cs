@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TORVITRA.Core.General;
 using TORVITRA.Core.Generics;
 
 namespace TORVITRA.Core.Biz.BizTypes

@@ -1,4 +1,3 @@
-using TORVITRA.Core.General;
 using TORVITRA.Core.Generics;
 
 namespace TORVITRA.Core.Biz.BizTypes

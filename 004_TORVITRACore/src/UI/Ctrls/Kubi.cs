@@ -51,6 +51,37 @@ namespace TORVITRA.Core.UI.Ctrls
             }
         }
 
+        private bool resizeKubi;
+
+        /// <summary>
+        /// When set, the caption's font follows the button's height (a menu of buttons that fills
+        /// its form keeps its captions readable at every size).
+        /// </summary>
+        [Category("TORVITRA")]
+        [DefaultValue(false)]
+        public bool ResizeKubi
+        {
+            get => this.resizeKubi;
+            set
+            {
+                this.resizeKubi = value;
+                this.FitFont();
+            }
+        }
+
+        private void FitFont()
+        {
+            if (!this.resizeKubi || this.Sbtn == null || this.Height <= 0) return;
+            var size = System.Math.Max(8f, System.Math.Min(20f, this.Height * 0.33f));
+            if (System.Math.Abs(this.Sbtn.Font.Size - size) > 0.1f) this.Sbtn.Font = new Font(this.Sbtn.Font.FontFamily, size, this.Sbtn.Font.Style);
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            this.FitFont();
+        }
+
         public Kubi()
         {
             this.InitializeComponent();

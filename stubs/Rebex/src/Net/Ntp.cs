@@ -1,6 +1,7 @@
 // Stands in for Rebex.Net.Ntp (Rebex.Time), written from its callers in TORVITRA.Core (Nets/NTPTools.cs); the time
-// comes from one plain NTP exchange over UDP (port 123).
+// comes from one plain NTP exchange over UDP (port 123) with the server, or where the setting TORVITRA_SERVERHOSTS points it.
 using System;
+using System.Linq;
 using System.Net.Sockets;
 
 namespace Rebex.Net;
@@ -35,7 +36,8 @@ public class Ntp
 
         using var udp = new UdpClient();
         udp.Client.ReceiveTimeout = 5000;
-        udp.Connect(serverName, NtpPort);
+        var (host, port) = ServerAddress(serverName);
+        udp.Connect(host, port);
 
         var originate = DateTime.UtcNow;
         WriteTimestamp(request, 40, originate);
@@ -59,6 +61,22 @@ public class Ntp
         // The clock offset of RFC 5905: ((T2 - T1) + (T3 - T4)) / 2, with T1 our own send time.
         var offset = TimeSpan.FromTicks(((packet.ReceiveTimestamp - originate) + (packet.TransmitTimestamp - destination)).Ticks / 2);
         return new NtpResponse(packet, new NtpTimeSpan(offset));
+    }
+
+    /// <summary>
+    /// Where the server is reached: the address that the setting TORVITRA_SERVERHOSTS ("name=host[:port];...", the
+    /// one TORVITRA.Core's ServerHosts reads) gives the name, else the name itself, on port 123 unless given.
+    /// </summary>
+    private static (string host, int port) ServerAddress(string name)
+    {
+        var address = (Environment.GetEnvironmentVariable("TORVITRA_SERVERHOSTS") ?? "")
+            .Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)
+            .Select(x => x.Split(new[] { '=' }, 2))
+            .Where(x => x.Length == 2 && string.Equals(x[0].Trim(), name, StringComparison.OrdinalIgnoreCase))
+            .Select(x => x[1].Trim())
+            .LastOrDefault() ?? name;
+        var colon = address.LastIndexOf(':');
+        return colon > 0 && int.TryParse(address.Substring(colon + 1), out var port) ? (address.Substring(0, colon), port) : (address, NtpPort);
     }
 
     private static DateTime ReadTimestamp(byte[] data, int at)
