@@ -37,6 +37,54 @@ namespace DevExpress.XtraRichEdit.API.Native
         public DocumentImageCollection Images { get; }
 
         public void Dispose() => Images.Dispose();
+
+        // The text of an editor's document lives in the editor's RichTextBox; a server document keeps its own.
+        private readonly System.Windows.Forms.RichTextBox box;
+        private string text = "";
+
+        internal Document(System.Windows.Forms.RichTextBox box) : this() => this.box = box;
+
+        private string Text => box != null ? box.Text : text;
+
+        // Each paragraph ends in a paragraph mark, the last one too.
+        public DocumentRange Range => new DocumentRange(0, Text.Length + 1);
+
+        public DocumentRange Selection => box != null ? new DocumentRange(box.SelectionStart, box.SelectionLength) : new DocumentRange(0, 0);
+
+        public ParagraphCollection Paragraphs => new ParagraphCollection(Text.Split('\n').Length);
+
+        public string GetText(DocumentRange range)
+        {
+            var t = Text;
+            var start = Math.Max(0, Math.Min(range.Start, t.Length));
+            return t.Substring(start, Math.Max(0, Math.Min(range.Length, t.Length - start)));
+        }
+
+        public void AppendText(string value)
+        {
+            if (box != null) box.AppendText(value ?? "");
+            else text += value;
+        }
+    }
+
+    public class DocumentRange
+    {
+        public DocumentRange(int start, int length)
+        {
+            Start = start;
+            Length = length;
+        }
+
+        public int Start { get; }
+
+        public int Length { get; }
+    }
+
+    public class ParagraphCollection
+    {
+        internal ParagraphCollection(int count) => Count = count;
+
+        public int Count { get; }
     }
 
     public class SectionCollection : ReadOnlyCollection<Section>

@@ -63,8 +63,47 @@ namespace DevExpress.Utils
 
         public Font Font
         {
-            get => font ?? System.Windows.Forms.Control.DefaultFont;
+            get
+            {
+                var f = font ?? System.Windows.Forms.Control.DefaultFont;
+                if (fontSizeDelta == 0 && fontStyleDelta == FontStyle.Regular)
+                    return f;
+                // The deltas change the font drawn, not the font set.
+                if (deltaFont == null || deltaBase != f)
+                {
+                    deltaBase = f;
+                    deltaFont = new Font(f.FontFamily, Math.Max(1f, f.Size + fontSizeDelta), f.Style | fontStyleDelta, f.Unit);
+                }
+                return deltaFont;
+            }
             set { Set(ref font, value); Options.UseFont = value != null; }
+        }
+
+        private int fontSizeDelta;
+        private FontStyle fontStyleDelta;
+        private Font deltaFont, deltaBase;
+
+        // Points added to the font's size when drawing.
+        public int FontSizeDelta
+        {
+            get => fontSizeDelta;
+            set { deltaFont = null; Set(ref fontSizeDelta, value); }
+        }
+
+        // Styles added to the font's style when drawing.
+        public FontStyle FontStyleDelta
+        {
+            get => fontStyleDelta;
+            set { deltaFont = null; Set(ref fontStyleDelta, value); }
+        }
+
+        // The text layout of the alignments set in TextOptions.
+        public StringFormat GetStringFormat()
+        {
+            var format = new StringFormat(StringFormatFlags.NoWrap) { Trimming = StringTrimming.EllipsisCharacter };
+            format.Alignment = TextOptions.HAlignment == HorzAlignment.Center ? StringAlignment.Center : TextOptions.HAlignment == HorzAlignment.Far ? StringAlignment.Far : StringAlignment.Near;
+            format.LineAlignment = TextOptions.VAlignment == VertAlignment.Bottom ? StringAlignment.Far : StringAlignment.Center;
+            return format;
         }
 
         // Takes every value and Use flag of another appearance.

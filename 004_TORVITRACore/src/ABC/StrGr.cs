@@ -35,4 +35,26 @@ public static class StrGr
 
     return dgts > 0 ? month.ToString().PadLeft(dgts, '0') + " " + name : name;
   }
+
+  /// <summary>
+  /// The text of period n of a year: "Ιανουάριος 2024" (Monthly), "2ο Δίμηνο 2024" (BiMonthly),
+  /// "3ο Τρίμηνο 2024" (Quarterly), "1ο Εξάμηνο 2024" (Semester), "2024" (Annual); in English
+  /// "January 2024", "Bimester 2 2024", "Quarter 3 2024", "Semester 1 2024".
+  /// </summary>
+  public static string PeriodTxt(TORVITRA.Core.Dates.StdPeriod period, short year, int n)
+  {
+    switch (period)
+    {
+      case TORVITRA.Core.Dates.StdPeriod.Monthly:
+        return Month(n, Kliseis.OnoEn) + " " + year;
+      case TORVITRA.Core.Dates.StdPeriod.BiMonthly:
+        return (n + "ο Δίμηνο ").ToEn("Bimester " + n + " ") + year;
+      case TORVITRA.Core.Dates.StdPeriod.Quarterly:
+        return (n + "ο Τρίμηνο ").ToEn("Quarter " + n + " ") + year;
+      case TORVITRA.Core.Dates.StdPeriod.Semester:
+        return (n + "ο Εξάμηνο ").ToEn("Semester " + n + " ") + year;
+      default:
+        return year.ToString();
+    }
+  }
 }

@@ -10,6 +10,8 @@ public enum CtryCodes : short
   /// short.MinValue acts as "not available", which is distinct from Cc000, whose value is 0.
   /// </summary>
   CcNA = -32768,
+  Ccnone = CcNA,
+  NONE = CcNA,
   Cc000 = 0,
   Cc101 = 101,
   Cc102,

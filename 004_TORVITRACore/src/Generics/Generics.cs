@@ -57,6 +57,17 @@ public static class GenericTools
         => source.Select(selector).DefaultIfEmpty().Aggregate((a, b) => a.MinMax(b, max));
 
     /// <summary>
+    /// The first element for each distinct key, in the sequence's order (net48 lacks Enumerable.DistinctBy).
+    /// </summary>
+    public static IEnumerable<T> DistinctBy<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
+    {
+        var seen = new HashSet<TKey>();
+        foreach (var item in source)
+            if (seen.Add(keySelector(item)))
+                yield return item;
+    }
+
+    /// <summary>
     /// Copies every public property that can be both read and written from one object onto another of its type.
     /// </summary>
     public static void CopyPropertiesTo<T>(this T source, T target)

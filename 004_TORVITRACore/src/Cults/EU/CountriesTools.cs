@@ -22,7 +22,7 @@ public static class CountriesTools {
 			return vatNum;
 		}
 
-		var country = ctryCode.Value.GetCountry();
+		var country = CtryCodesTypeMgt.GetCountry(ctryCode.Value);
 		return country != null ? country.Vies + sep + vatNum : vatNum;
 	}
 }

@@ -7,6 +7,7 @@ namespace TORVITRA.Core.FinsCore.FinTypesCore;
 public enum Ttipos : short
 {
   TtNA = 0,
+  NONE = TtNA,
   Tt301 = 301,
   Tt302 = 302,
   Tt303 = 303,

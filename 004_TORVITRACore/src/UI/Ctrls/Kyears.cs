@@ -40,7 +40,7 @@ namespace TORVITRA.Core.UI.Ctrls
         private void OnChanging(object sender, CancelEventArgs args)
         {
             // Only a year of the list is accepted; any other value keeps the previous year.
-            if (this.Value.IsInt() && this.ValueInt.IsBtwn(Math.Min(this.FirstYear, DateTime.Today.Year), this.LastYear))
+            if (this.Value.ToStr().IsInt() && this.ValueInt.IsBtwn(Math.Min(this.FirstYear, DateTime.Today.Year), this.LastYear))
             {
                 return;
             }

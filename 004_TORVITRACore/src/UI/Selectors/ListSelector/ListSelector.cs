@@ -65,13 +65,12 @@ namespace TORVITRA.Core.UI.Selectors.ListSelector
             // A key missing from the dictionary, or one whose caption has no text, is ignored, so
             // the dialog stays open.
             if (Dict != null)
-                if (!(Dict.FirstOrDefault(x => EqualityComparer<T>.Default.Equals(x.Key, v)).Value).nvs()) return;//δεν υπάρχει σε dictionary
+                if ((Dict.FirstOrDefault(x => EqualityComparer<T>.Default.Equals(x.Key, v)).Value).nvs()) return;//δεν υπάρχει σε dictionary
             if (Tupl != null)
             {
                 var r=Tupl.FirstOrDefault(x => EqualityComparer<T>.Default.Equals(x.Item1, v));
-                // A tuple row with a caption that has text blocks the selection; a missing row
-                // does not.
-                if (r!=null&&!(r.Item2).nvs()) return; //υπάρχει σε tupl
+                // Likewise a row missing from the tuples, or one whose caption has no text.
+                if (r==null||(r.Item2).nvs()) return; //δεν υπάρχει σε tupl
             }
             // Closing before invoking means the callback runs with the dialog already closed.
             if (AutoClose) Close();
