@@ -26,6 +26,11 @@ public static class IsX
     public static bool IsBtwn<T>(this T? value, T? min, T? max) where T : struct, IComparable<T> =>
         value.HasValue && min.HasValue && max.HasValue && value.Value.IsBtwn(min.Value, max.Value);
 
+    /// <summary>
+    /// A byte within whole-number limits, both included.
+    /// </summary>
+    public static bool IsBtwn(this byte value, int min, int max) => value >= min && value <= max;
+
     public static bool IsOdd(this int num) => num % 2 != 0;
 
     /// <summary>

@@ -16,6 +16,10 @@ namespace TORVITRA.Core;
 
 public static class StrTools
 {
+  /// <summary>
+  /// The null character, for trimming the padding of fixed-length native buffers.
+  /// </summary>
+  public static char[] Null => ['\0'];
   public static IEnumerable<string> Splt(this string str, char[] seps) => str.nvs() ? [] : str.Split(seps).ToList();
   public static IEnumerable<string> Splt(this string str, string[] seps) => str.nvs() ? [] : str.Split(seps, StringSplitOptions.None).ToList();
   public static List<string> Splt(this string str, char sep) => str.nvs() ? [] : str.Split(sep).ToList();

@@ -138,6 +138,11 @@ public static class ToX
     public static string ToFiUniDash(this DateTime dt) => dt.ToString(DateTools.UniDateTimeFrmt.Replace(':', '-'));
 
     /// <summary>
+    /// Minutes as hours and minutes, HH:mm (610 → 10:10); the hours go past 24 when they must.
+    /// </summary>
+    public static string MinToStr(int minutes) => (minutes < 0 ? "-" : "") + (Math.Abs((long)minutes) / 60).ToString("00") + ":" + (Math.Abs((long)minutes) % 60).ToString("00");
+
+    /// <summary>
     /// No date (DateTime.MinValue) is null.
     /// </summary>
     public static DateTime? ToNullDttm(this DateTime dt) => dt == DateTime.MinValue ? null : dt;
@@ -151,6 +156,12 @@ public static class ToX
     /// A date, or a text read as one in the current culture; anything else is the given default.
     /// </summary>
     public static DateTime ToDate(this object obj, DateTime def) => ToDateN(obj) ?? def;
+
+    /// <summary>
+    /// A text read as a date in the given format (invariant culture); anything else is no date (DateTime.MinValue).
+    /// </summary>
+    public static DateTime ToDate(this string str, string format) =>
+        DateTime.TryParseExact(str?.Trim(), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var dt) ? dt : DateTime.MinValue;
 
     public static DateTime? ToDateN(this object obj) => obj switch
     {
@@ -194,6 +205,11 @@ public static class ToX
         var v = Enum.ToObject(typeof(T), Convert.ToInt64(value, CultureInfo.InvariantCulture));
         return Enum.IsDefined(typeof(T), v) ? (T)v : def;
     }
+
+    /// <summary>
+    /// The enum member the text names (case ignored); a text that names no member gives null.
+    /// </summary>
+    public static T? ToEnum<T>(this string value) where T : struct, Enum => value != null && Enum.TryParse(value.Trim(), true, out T e) && Enum.IsDefined(typeof(T), e) ? e : null;
 
     /// <summary>
     /// Converts a value to another type, nullable types included; null or an empty text gives the default.

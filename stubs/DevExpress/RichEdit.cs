@@ -42,7 +42,14 @@ namespace DevExpress.XtraRichEdit.API.Native
         private readonly System.Windows.Forms.RichTextBox box;
         private string text = "";
 
-        internal Document(System.Windows.Forms.RichTextBox box) : this() => this.box = box;
+        internal Document(System.Windows.Forms.RichTextBox box) : this()
+        {
+            this.box = box;
+            DefaultCharacterProperties = new CharacterProperties(box);
+        }
+
+        // The font of the document's text: in an editor, the box's font.
+        public CharacterProperties DefaultCharacterProperties { get; private set; } = new CharacterProperties(null);
 
         private string Text => box != null ? box.Text : text;
 
@@ -64,6 +71,37 @@ namespace DevExpress.XtraRichEdit.API.Native
         {
             if (box != null) box.AppendText(value ?? "");
             else text += value;
+        }
+    }
+
+    public class CharacterProperties
+    {
+        private readonly System.Windows.Forms.RichTextBox box;
+        private string fontName;
+        private float? fontSize;
+
+        internal CharacterProperties(System.Windows.Forms.RichTextBox box) => this.box = box;
+
+        public string FontName
+        {
+            get => box != null ? box.Font.Name : fontName;
+            set
+            {
+                fontName = value;
+                if (box != null && !string.IsNullOrEmpty(value))
+                    box.Font = new System.Drawing.Font(value, box.Font.Size, box.Font.Style);
+            }
+        }
+
+        public float? FontSize
+        {
+            get => box != null ? box.Font.Size : fontSize;
+            set
+            {
+                fontSize = value;
+                if (box != null && value > 0)
+                    box.Font = new System.Drawing.Font(box.Font.FontFamily, value.Value, box.Font.Style);
+            }
         }
     }
 

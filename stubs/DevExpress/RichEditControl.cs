@@ -16,6 +16,8 @@ namespace DevExpress.XtraRichEdit
 {
     public enum RichEditScrollbarVisibility { Auto, Visible, Hidden }
 
+    public enum RichEditViewType { PrintLayout, Draft, Simple }
+
     // The rich text editor: a RichTextBox, its document API reading and writing the box's text.
     public class RichEditControl : RichTextBox
     {
@@ -34,6 +36,9 @@ namespace DevExpress.XtraRichEdit
         public RichEditViews Views { get; }
 
         public RichEditControlOptions Options { get; }
+
+        // One text box shows every view alike; the type is kept for the callers.
+        public RichEditViewType ActiveViewType { get; set; } = RichEditViewType.PrintLayout;
 
         public event EventHandler ContentChanged;
 
@@ -71,9 +76,15 @@ namespace DevExpress.XtraRichEdit
 
     public class RichEditControlOptions
     {
-        internal RichEditControlOptions(RichEditControl owner) => HorizontalScrollbar = new HorizontalScrollbarOptions(owner);
+        internal RichEditControlOptions(RichEditControl owner)
+        {
+            HorizontalScrollbar = new HorizontalScrollbarOptions(owner);
+            VerticalScrollbar = new VerticalScrollbarOptions(owner);
+        }
 
         public HorizontalScrollbarOptions HorizontalScrollbar { get; }
+
+        public VerticalScrollbarOptions VerticalScrollbar { get; }
     }
 
     public class HorizontalScrollbarOptions
@@ -84,8 +95,21 @@ namespace DevExpress.XtraRichEdit
 
         public RichEditScrollbarVisibility Visibility
         {
-            get => owner.ScrollBars == RichTextBoxScrollBars.Both || owner.ScrollBars == RichTextBoxScrollBars.ForcedBoth ? RichEditScrollbarVisibility.Visible : RichEditScrollbarVisibility.Hidden;
-            set => owner.ScrollBars = value == RichEditScrollbarVisibility.Hidden ? RichTextBoxScrollBars.Vertical : RichTextBoxScrollBars.Both;
+            get => (owner.ScrollBars & RichTextBoxScrollBars.Horizontal) != 0 ? RichEditScrollbarVisibility.Visible : RichEditScrollbarVisibility.Hidden;
+            set => owner.ScrollBars = value == RichEditScrollbarVisibility.Hidden ? owner.ScrollBars & RichTextBoxScrollBars.Vertical : owner.ScrollBars | RichTextBoxScrollBars.Horizontal;
+        }
+    }
+
+    public class VerticalScrollbarOptions
+    {
+        private readonly RichEditControl owner;
+
+        internal VerticalScrollbarOptions(RichEditControl owner) => this.owner = owner;
+
+        public RichEditScrollbarVisibility Visibility
+        {
+            get => (owner.ScrollBars & RichTextBoxScrollBars.Vertical) != 0 ? RichEditScrollbarVisibility.Visible : RichEditScrollbarVisibility.Hidden;
+            set => owner.ScrollBars = value == RichEditScrollbarVisibility.Hidden ? owner.ScrollBars & RichTextBoxScrollBars.Horizontal : owner.ScrollBars | RichTextBoxScrollBars.Vertical;
         }
     }
 }

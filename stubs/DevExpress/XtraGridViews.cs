@@ -86,6 +86,9 @@ namespace DevExpress.XtraGrid.Views.Base
         {
         }
 
+        // The rows the view shows.
+        public virtual int RowCount => 0;
+
         public virtual void BeginInit()
         {
         }
@@ -437,6 +440,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public event RowCellStyleEventHandler RowCellStyle;
 
+        public GridFormatRuleCollection FormatRules { get; } = new GridFormatRuleCollection();
+
         public event EventHandler ShownEditor;
 
         public event EventHandler HiddenEditor;
@@ -499,7 +504,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // The rows shown (after the filter).
-        public int RowCount => shown.Count;
+        public override int RowCount => shown.Count;
 
         // The height of the rows in pixels; -1 the default.
         public int RowHeight
@@ -1621,6 +1626,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             a.ForeColor = cell.Options.UseForeColor ? cell.ForeColor : row.Options.UseForeColor ? row.ForeColor : SystemColors.WindowText;
             a.Font = cell.Options.UseFont ? cell.Font : row.Options.UseFont ? row.Font : GridControl.Font;
             a.TextOptions.HAlignment = cell.TextOptions.HAlignment;
+            foreach (GridFormatRule rule in FormatRules)
+            {
+                if ((rule.ColumnApplyTo ?? rule.Column) == column && rule.Rule != null && rule.Rule.IsFit(this, rowHandle))
+                {
+                    AppearanceObject r = rule.Rule.Appearance;
+                    if (r.Options.UseBackColor) a.BackColor = r.BackColor;
+                    if (r.Options.UseForeColor) a.ForeColor = r.ForeColor;
+                    if (r.Options.UseFont) a.Font = r.Font;
+                }
+            }
             RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(rowHandle, column, a));
             return a;
         }

@@ -1,8 +1,6 @@
 using System;
 using System.Data.OleDb;
 
-using TORVITRA.Core.General;
-
 namespace TORVITRA.Core.Access
 {
     /// <summary>

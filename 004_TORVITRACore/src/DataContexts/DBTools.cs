@@ -15,7 +15,7 @@ namespace TORVITRA.Core.DataContexts {
 		/// </summary>
 		public static string DBInUse(ConnBuilder conn, string dbn, bool excludeThisPC = false) {
 			dbn = (dbn.vs() ? dbn : conn.ConnItems.Database);
-			List<string> list = conn.LogOnCount(dbn).ToList<string>();
+			List<string> list = SqlOpersTools.LogOnCount(conn, dbn).ToList<string>();
 			int count = list.Count;
 			if (count == 0) {
 				return "";

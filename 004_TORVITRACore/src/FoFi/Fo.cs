@@ -149,6 +149,11 @@ public static class Fo
     public static string LastName(this string folder) => VsX.vs(folder) ? Path.GetFileName(FoFixer(folder).TrimEnd(Path.DirectorySeparatorChar)) : "";
 
     /// <summary>
+    /// The name of one folder of the path, counted from its end: 1 is the folder itself, 2 its parent, and so on; "" past the root.
+    /// </summary>
+    public static string FolderSplitter(string folder, int depth) => depth < 1 ? "" : ParentsFolder(folder, depth - 1).LastName();
+
+    /// <summary>
     /// Looks for the subfolder in the folder and then in each folder above it; the first found, or "".
     /// </summary>
     public static string FindFolderBackwards(this string folder, string subFolder)
@@ -205,6 +210,83 @@ public static class Fo
     /// The bytes of every file under the folder, hidden ones too; 0 for a folder that doesn't exist.
     /// </summary>
     public static long FolderSize(string folder) => Exists(folder) ? FoldersItems(folder, false, true).Sum(x => x.Size) : 0;
+
+    /// <summary>
+    /// Why the folder can't be used (missing, unreadable), else null.
+    /// </summary>
+    public static string FoChecker(string folder)
+    {
+        try
+        {
+            if (!Exists(folder)) return TxtTools.FolderNotFoundTxt(folder, true);
+            _ = Directory.EnumerateFileSystemEntries(FoFixer(folder)).FirstOrDefault();
+            return null;
+        }
+        catch (Exception ex)
+        {
+            return ToX.ToStr(ex);
+        }
+    }
+
+    /// <summary>
+    /// Checks every folder and tells of the failing ones (and of none failing when wOk) as Fi.FiChecker does for files.
+    /// </summary>
+    public static string FoChecker(this List<string> folders, bool wErr = true, bool wOk = true, bool wMsg = true)
+    {
+        if (folders == null || folders.Count == 0) return null;
+
+        return UI.Auxiliaries.Msgs.ErrsMsgs(folders.Select(FoChecker).Where(e => e != null).ToList(), wErr, wOk, wMsg);
+    }
+
+    /// <summary>
+    /// Files, subfolders and bytes of each folder, one line each, with their total; shown when wMsg.
+    /// </summary>
+    public static string FoldersStat(this List<string> folders, bool wMsg = true)
+    {
+        var sb = new StringBuilder();
+        long tFiles = 0, tFolders = 0, tBytes = 0;
+        foreach (var folder in (folders ?? []).Where(VsX.vs))
+        {
+            if (!Exists(folder))
+            {
+                sb.AppendLine(TxtTools.FolderNotFoundTxt(folder));
+                continue;
+            }
+            var items = FoldersItems(folder, true, true).ToList();
+            long files = items.Count(x => !x.IsFolder), subs = items.Count(x => x.IsFolder), bytes = items.Where(x => !x.IsFolder).Sum(x => x.Size);
+            tFiles += files;
+            tFolders += subs;
+            tBytes += bytes;
+            sb.AppendLine(FoFixer(folder) + ": " + TxtTools.ToEn($"{files:N0} αρχεία, {subs:N0} φάκελοι, {bytes:N0} bytes", $"{files:N0} files, {subs:N0} folders, {bytes:N0} bytes"));
+        }
+        sb.AppendLine(TxtTools.ToEn($"Σύνολο: {tFiles:N0} αρχεία, {tFolders:N0} φάκελοι, {tBytes:N0} bytes", $"Total: {tFiles:N0} files, {tFolders:N0} folders, {tBytes:N0} bytes"));
+        var stat = sb.ToString().TrimEnd();
+        if (wMsg) UI.Auxiliaries.Msgs.Mbox(stat, MessageBoxIcon.Information);
+        return stat;
+    }
+
+    /// <summary>
+    /// The user's own special folders (desktop, documents, pictures, …) that exist; with otherUsers the same folders
+    /// in the profiles of the other users beside this one.
+    /// </summary>
+    public static IEnumerable<string> SpecialFolders(bool otherUsers)
+    {
+        Environment.SpecialFolder[] specials =
+        [
+            Environment.SpecialFolder.Desktop, Environment.SpecialFolder.MyDocuments, Environment.SpecialFolder.MyPictures,
+            Environment.SpecialFolder.MyMusic, Environment.SpecialFolder.MyVideos, Environment.SpecialFolder.Favorites,
+            Environment.SpecialFolder.ApplicationData, Environment.SpecialFolder.LocalApplicationData
+        ];
+        var mine = specials.Select(Environment.GetFolderPath).Where(VsX.vs).Select(x => FoFixer(x)).Distinct().ToList();
+        if (!otherUsers) return mine.Where(x => Exists(x)).ToList();
+
+        var profile = FoFixer(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
+        if (profile == "" || !Exists(profile) || ParentFolder(profile) == "") return [];
+        var rel = mine.Where(x => x.StartsWith(profile, StringComparison.OrdinalIgnoreCase)).Select(x => x.Substring(profile.Length)).ToList();
+        var users = Directory.GetDirectories(ParentFolder(profile)).Select(x => FoFixer(x))
+            .Where(x => !string.Equals(x, profile, StringComparison.OrdinalIgnoreCase));
+        return users.SelectMany(u => rel.Select(r => u + r)).Where(x => Exists(x)).ToList();
+    }
 
     /// <summary>
     /// Deletes the folder with all it holds, to the recycle bin when asked and possible; null when it is gone (or

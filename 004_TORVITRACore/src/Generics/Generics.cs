@@ -68,6 +68,48 @@ public static class GenericTools
     }
 
     /// <summary>
+    /// Splits a key/value pair into its two parts, for "var (key, value) = pair" (net48 lacks KeyValuePair.Deconstruct).
+    /// </summary>
+    public static void Deconstruct<TKey, TValue>(this KeyValuePair<TKey, TValue> pair, out TKey key, out TValue value)
+    {
+        key = pair.Key;
+        value = pair.Value;
+    }
+
+    /// <summary>
+    /// Puts every pair into the dictionary; a key it already holds takes the new value.
+    /// </summary>
+    public static void AddRange<TKey, TValue>(this IDictionary<TKey, TValue> target, IEnumerable<KeyValuePair<TKey, TValue>> pairs)
+    {
+        foreach (var pair in pairs ?? [])
+            target[pair.Key] = pair.Value;
+    }
+
+    /// <summary>
+    /// Swaps the items at the two positions of the list.
+    /// </summary>
+    public static void Swap<T>(this IList<T> list, int index1, int index2)
+    {
+        if (index1 == index2) return;
+        (list[index1], list[index2]) = (list[index2], list[index1]);
+    }
+
+    /// <summary>
+    /// True when two items give the same key.
+    /// </summary>
+    public static bool HasDuplicates<T, TKey>(this IEnumerable<T> source, Func<T, TKey> keySelector)
+    {
+        var seen = new HashSet<TKey>();
+        return source.Any(item => !seen.Add(keySelector(item)));
+    }
+
+    /// <summary>
+    /// True when both sequences hold equal items in the same order (two nulls are equal too).
+    /// </summary>
+    public static bool EqualsAll<T>(this IEnumerable<T> source, IEnumerable<T> other) =>
+        source == null || other == null ? source == null && other == null : source.SequenceEqual(other);
+
+    /// <summary>
     /// Copies every public property that can be both read and written from one object onto another of its type.
     /// </summary>
     public static void CopyPropertiesTo<T>(this T source, T target)

@@ -30,6 +30,26 @@ public static class ServerHosts
     public static string Address(string name) => name != null && Map.TryGetValue(name, out var address) ? address : name;
 
     /// <summary>
+    /// The web address with its host swapped for the web address the setting gives that host (path and query
+    /// kept), else as given. For clients that don't go through WebRequest.Create (HttpClient under Mono).
+    /// </summary>
+    public static string Url(string url)
+    {
+        if (!Uri.TryCreate(url, UriKind.Absolute, out var uri)) return url;
+        var address = Address(uri.Host);
+        if (!IsUrl(address)) return url;
+
+        var to = new Uri(address);
+        return new UriBuilder(uri)
+        {
+            Scheme = to.Scheme,
+            Host = to.Host,
+            Port = to.Port,
+            Path = to.AbsolutePath.TrimEnd('/') + uri.AbsolutePath
+        }.Uri.ToString();
+    }
+
+    /// <summary>
     /// Sends the web requests (WebRequest.Create) for each name the setting points at a web address to that
     /// address. Made at the program's start (AppsPreparation); called again after the setting gains a name.
     /// </summary>

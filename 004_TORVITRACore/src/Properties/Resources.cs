@@ -43,6 +43,13 @@ namespace TORVITRA.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap Del16 {
+            get {
+                object obj = ResourceManager.GetObject("Del16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap Key {
             get {
                 object obj = ResourceManager.GetObject("Key", resourceCulture);

@@ -5,6 +5,18 @@ using Microsoft.Win32;
 public static class JavaTools
 {
     /// <summary>
+    /// The message when the Java that Cybetix brings (C:\Users\Public\jre7byCybetix\) is not there.
+    /// </summary>
+    public static string JRE7byCybetixNotFoundTxt => "Δεν βρέθηκε η Java του Cybetix στον φάκελο C:\\Users\\Public\\jre7byCybetix\\"
+        .ToEn("The Java of Cybetix was not found in the folder C:\\Users\\Public\\jre7byCybetix\\");
+
+    /// <summary>
+    /// The message when the Java that Cybetix brings (C:\Users\Public\jre7byCybetix\) is there.
+    /// </summary>
+    public static string JRE7byCybetixtFoundTxt => "Η Java του Cybetix βρέθηκε στον φάκελο C:\\Users\\Public\\jre7byCybetix\\"
+        .ToEn("The Java of Cybetix was found in the folder C:\\Users\\Public\\jre7byCybetix\\");
+
+    /// <summary>
     /// The folder of the Java installation: JAVA_HOME, else the registered Java Runtime (Windows registry),
     /// else the folder above the java found on the PATH; "" when there is no Java.
     /// </summary>

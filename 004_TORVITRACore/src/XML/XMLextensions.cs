@@ -32,6 +32,16 @@ public static class XMLextensions
     }
 
     /// <summary>
+    /// The text an enum member is written as in XML: its XmlEnum name, else the member's own name.
+    /// </summary>
+    public static string XmlEnumAttrToStr<T>(this T value) where T : struct, Enum
+    {
+        var name = value.ToString();
+        var attr = typeof(T).GetField(name)?.GetCustomAttributes(typeof(XmlEnumAttribute), false).OfType<XmlEnumAttribute>().FirstOrDefault();
+        return attr?.Name ?? name;
+    }
+
+    /// <summary>
     /// The object that the XML text holds.
     /// </summary>
     public static T Deserialize<T>(this string xml)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TORVITRA.Core.ABC;
 using TORVITRA.Core.Debuggers;
-using TORVITRA.Core.XvaluesMgt.FieldsSectionMgt;
 using TORVITRA.Core.XvaluesMgt.Parsers;
 namespace TORVITRA.Core.XvaluesMgt
 {

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using TORVITRA.Core.ABC;
-using TORVITRA.Core.Boxx;
 using TORVITRA.Core.UI.BaseForms;
 using TORVITRA.Core.UI.Ctrls;
-using TORVITRA.Core.UI.XD.XF;
 
 namespace TORVITRA.Core.XvaluesMgt
 {

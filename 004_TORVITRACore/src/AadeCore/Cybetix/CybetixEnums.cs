@@ -17,6 +17,7 @@ public enum RetCodes : short
   /// −50 to 51.
   /// </summary>
   RetCodeNA = -32768,
+  Request0Bytes = RetCodeNA,
   RetCodeN01 = -1,
   RetCodeN02 = -2,
   RetCodeN03 = -3,

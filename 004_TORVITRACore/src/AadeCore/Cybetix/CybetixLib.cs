@@ -10,7 +10,7 @@ using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.AadeCore.Cybetix.Structs;
 
 using Fo = TORVITRA.Core.FoFi.Fo;
-using StrTools = TORVITRA.Core.Strings.StrTools;
+using StrTools = TORVITRA.Core.StrTools;
 
 namespace TORVITRA.Core.AadeCore.Cybetix
 {

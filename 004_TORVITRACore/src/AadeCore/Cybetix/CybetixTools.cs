@@ -194,7 +194,7 @@ public static class CybetixTools
         // Returns the result of Fi.ExistsMany for the listed files, joined with blank lines; all
         // paths are relative to the settings folder.
         var sfo = StgsFo();
-        var str = Fi.ExistsMany(new() {
+        var str = Fi.ExistsMany(new[] {
             sfo + @"DocConfigs\Doc_Specs.xml",
             sfo + @"DocConfigs\DocTypes.xml",
             sfo + @"DocConfigs\Fields_Default_All.xml",

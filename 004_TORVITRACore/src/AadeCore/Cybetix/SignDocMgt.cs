@@ -5,7 +5,7 @@ using System.Text;
 using TORVITRA.Core.FoFi;
 
 using Fo = TORVITRA.Core.FoFi.Fo;
-using StrTools = TORVITRA.Core.Strings.StrTools;
+using StrTools = TORVITRA.Core.StrTools;
 using DevExpress.BarCodes;
 using DevExpress.Drawing;
 

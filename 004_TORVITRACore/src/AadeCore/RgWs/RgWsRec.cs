@@ -127,25 +127,25 @@ Out: rgWsPublicBasicRtnType.xsd
 
                         // An "ΕΠΙΤΗΔΕΥΜΑΤΙΑΣ" with a blank legal status is Bz401; otherwise it
                         // falls through to the legal status tests.
-                        if (FirmFlagDescr == "ΕΠΙΤΗΔΕΥΜΑΤΙΑΣ") if (s.nvs()) return BizTipos.Bz401;
+                        if (FirmFlagDescr == "ΕΠΙΤΗΔΕΥΜΑΤΙΑΣ") if (s.nvs()) return BizTipos.Bt401;
 
-                        if (StrTools.AreEqual(s, "ΟΕ")) return BizTipos.Bz402;
-                        if (StrTools.AreEqual(s, "ΕΕ")) return BizTipos.Bz403;
-                        if (StrTools.AreEqual(s, "ΜΟΝΟΠΡΟΣ ΙΔΙΩΤΙΚΗ ΚΕΦΑΛΑΙΟΥΧΙΚΗ ΕΤΑΙΡΕΙΑ")) return BizTipos.Bz404;
-                        if (StrTools.AreEqual(s, "ΙΔΙΩΤΙΚΗ ΚΕΦΑΛΑΙΟΥΧΙΚΗ ΕΤΑΙΡΕΙΑ")) return BizTipos.Bz404;
-                        if (StrTools.AreEqual(s, "ΕΠΕ ΜΟΝΟΠΡΟΣΩΠΗ")) return BizTipos.Bz405;
-                        if (StrTools.AreEqual(s, "ΕΠΕ")) return BizTipos.Bz405;
-                        if (StrTools.AreEqual(s, "ΑΕ")) return BizTipos.Bz406;
+                        if (StrTools.AreEqual(s, "ΟΕ")) return BizTipos.Bt402;
+                        if (StrTools.AreEqual(s, "ΕΕ")) return BizTipos.Bt403;
+                        if (StrTools.AreEqual(s, "ΜΟΝΟΠΡΟΣ ΙΔΙΩΤΙΚΗ ΚΕΦΑΛΑΙΟΥΧΙΚΗ ΕΤΑΙΡΕΙΑ")) return BizTipos.Bt404;
+                        if (StrTools.AreEqual(s, "ΙΔΙΩΤΙΚΗ ΚΕΦΑΛΑΙΟΥΧΙΚΗ ΕΤΑΙΡΕΙΑ")) return BizTipos.Bt404;
+                        if (StrTools.AreEqual(s, "ΕΠΕ ΜΟΝΟΠΡΟΣΩΠΗ")) return BizTipos.Bt405;
+                        if (StrTools.AreEqual(s, "ΕΠΕ")) return BizTipos.Bt405;
+                        if (StrTools.AreEqual(s, "ΑΕ")) return BizTipos.Bt406;
                         // InStr must return more than 0, so this relies on InStr being 1-based for
                         // a match at the start to count.
-                        if (StrTools.InStr(s, "ΚΟΙΝΟΠΡΑΞΙΑ") > 0) return BizTipos.Bz407;
-                        if (StrTools.InStr(s, "ΚΟΙΝΩΝΙΑ") > 0) return BizTipos.Bz408;
-                        if (StrTools.InStr(s, "ΣΥΝΕΤΑΙΡΙΣΜΟΣ") > 0) return BizTipos.Bz409;
-                        if (StrTools.InStr(s, "ΣΩΜΑΤΕΙΟ") > 0) return BizTipos.Bz410;
-                        if (StrTools.InStr(s, "ΔΗΜΟΣΙ") > 0) return BizTipos.Bz411;
-                        if (StrTools.InStr(s, "ΔΗΜΟΤ") > 0) return BizTipos.Bz412;
-                        if (StrTools.InStr(s, "ΟΤΑ") > 0) return BizTipos.Bz412;
-                        return StrTools.InStr(s, "ΙΔΡΥΜΑ") > 0 ? BizTipos.Bz418 : null;
+                        if (StrTools.InStr(s, "ΚΟΙΝΟΠΡΑΞΙΑ") > 0) return BizTipos.Bt407;
+                        if (StrTools.InStr(s, "ΚΟΙΝΩΝΙΑ") > 0) return BizTipos.Bt408;
+                        if (StrTools.InStr(s, "ΣΥΝΕΤΑΙΡΙΣΜΟΣ") > 0) return BizTipos.Bt409;
+                        if (StrTools.InStr(s, "ΣΩΜΑΤΕΙΟ") > 0) return BizTipos.Bt410;
+                        if (StrTools.InStr(s, "ΔΗΜΟΣΙ") > 0) return BizTipos.Bt411;
+                        if (StrTools.InStr(s, "ΔΗΜΟΤ") > 0) return BizTipos.Bt412;
+                        if (StrTools.InStr(s, "ΟΤΑ") > 0) return BizTipos.Bt412;
+                        return StrTools.InStr(s, "ΙΔΡΥΜΑ") > 0 ? BizTipos.Bt418 : null;
                 }
 
                 /// <summary>
@@ -244,7 +244,7 @@ Out: rgWsPublicBasicRtnType.xsd
                 /// </summary>
                 public string Bshort()
                 {
-                        var s = PureEPN.EpnFixAcronym();
+                        var s = AcronymTools.EpnFixAcronym(PureEPN);
 
                         if (INiFlagDescr == "ΦΠ"
                         ) return StrTools.CountArgs(PureEPN, " ") != 3
@@ -252,7 +252,7 @@ Out: rgWsPublicBasicRtnType.xsd
                                 : StrTools.GetArg(PureEPN, 1, " ") + " " + StrTools.Left(StrTools.GetArg(PureEPN, 3, " "), 1) + " " + StrTools.GetArg(PureEPN, 2, " ");
 
                         // A non-"ΦΠ" record prefers its commercial title when one is present.
-                        return !CommerTitle.vs() ? s : CommerTitle.EpnFixAcronym();
+                        return !CommerTitle.vs() ? s : AcronymTools.EpnFixAcronym(CommerTitle);
                 }
 
                 #endregion
@@ -291,7 +291,7 @@ Out: rgWsPublicBasicRtnType.xsd
                 public DateTime? RegistDate { get; set; }
                 public DateTime? StopDate { get; set; }
 
-                public string CommercialTitle => CommerTitle.vs() && BC == Bcats.Bc92 ? "Διακρ. τίτλος: " + CommerTitle.EpnFixAcronym(false) : "";
+                public string CommercialTitle => CommerTitle.vs() && BC == Bcats.Bc92 ? "Διακρ. τίτλος: " + AcronymTools.EpnFixAcronym(CommerTitle, false) : "";
                 public string RegistDateStr => RegistDate != null ? "Έναρξη: " + RegistDate.ToStd() : "";
                 /// <summary>
                 /// Gives "ΑΦΜ ΕΝΕΡΓΟΣ", or "ΑΦΜ ΑΝΕΝΕΡΓΟΣ" when the status is Bs98.

@@ -24,8 +24,8 @@ namespace TORVITRA.Core.AadeCore.myDATA
     public RequestedDoc RequestedDoc { get; private set; }
     public string Uri {
       get {
-        if (!TestEnvironment) return "https://mydatapi.aade.gr/myDATA/";
-        return "https://mydataapidev.aade.gr/";
+        if (!TestEnvironment) return Nets.ServerHosts.Url("https://mydatapi.aade.gr/myDATA/");
+        return Nets.ServerHosts.Url("https://mydataapidev.aade.gr/");
       }
     }
     public string Domain {

@@ -50,7 +50,7 @@ namespace TORVITRA.Core.AadeCore.myDATA
     public static string UID(string afm, short? branch, string invoiceType, DateTime date, string ser, string num) => UID(afm, branch, ToInvType(invoiceType), date, ser, num);
     public static string UID(string afm, short? branch, InvoiceType invoiceType, DateTime date, string ser, string num)
     {
-      return $@"{afm}-{date.ToStr("yyyy-MM-dd")}-{branch ?? 0}-{ToStr(invoiceType)}-{(ser.vs() ? ser : "0")}-{num}".AADE_Hash();
+      return Hasher.AADE_Hash($@"{afm}-{date.ToStr("yyyy-MM-dd")}-{branch ?? 0}-{ToStr(invoiceType)}-{(ser.vs() ? ser : "0")}-{num}");
     }
   }
 }

@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
-using TORVITRA.Core._FormCollections;
 using TORVITRA.Core.ABC;
 using TORVITRA.Core.Dates;
 using TORVITRA.Core.Debuggers;

@@ -20,6 +20,14 @@ namespace TORVITRA.Core.UI.Ctrls
         public bool PwdMask
         { get => this.Tedit.Properties.UseSystemPasswordChar; set => this.Tedit.Properties.UseSystemPasswordChar = value; }
 
+        /// <summary>
+        /// The most characters the field takes; 0 is no limit.
+        /// </summary>
+        [Category("TORVITRA")]
+        [DefaultValue(0)]
+        public int MaxLength
+        { get => this.Tedit.Properties.MaxLength; set => this.Tedit.Properties.MaxLength = value; }
+
         public Ktxt()
         {
             this.Tedit = this.NewTedit("Ktxt", new Size(200, 26), Color.WhiteSmoke);

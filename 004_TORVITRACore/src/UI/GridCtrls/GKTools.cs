@@ -1,6 +1,13 @@
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Grid;
+using Ookii.Dialogs;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Text;
 using TORVITRA.Core.Dates;
+using TORVITRA.Core.FoFi;
+using TORVITRA.Core.UI.Ctrls;
 
 namespace TORVITRA.Core.UI.GridCtrls
 {
@@ -48,6 +55,51 @@ namespace TORVITRA.Core.UI.GridCtrls
       if (view == null || col < 1 || col > view.Columns.Count || view.FocusedRowHandle < 0)
         return default;
       return ToX.AnyToAny<object, T>(view.GetRowCellValue(view.FocusedRowHandle, view.Columns[col - 1]));
+    }
+
+    /// <summary>
+    /// Saves the grid's shown rows and columns, as they show, to a file the user picks (name is
+    /// the suggested file name): exportId 1 CSV (the culture's list separator), 2 text (tabs),
+    /// 3 HTML table; any other id does nothing.
+    /// </summary>
+    public static void ExportCmd(DevExGrid g, byte exportId, string name)
+    {
+      string ext = exportId switch { 1 => ".csv", 2 => ".txt", 3 => ".html", _ => null };
+      if (ext == null || g?.View == null) return;
+      GridView view = g.View;
+      var cols = view.VisibleColumns;
+
+      using (var dlg = new VistaSaveFileDialog
+      {
+        Title = "Εξαγωγή".ToEn("Export"),
+        Filter = ext.TrimStart('.').ToUpperInvariant() + " (*" + ext + ")|*" + ext,
+        InitialDirectory = SysFoFi.FoDesktop,
+        FileName = Fi.ExtFixer(StrTools.Trimx(Fi.UnvalidFilenameFixer(VsX.vs(name) ? name : "Export", " ")), ext)
+      })
+      {
+        if (dlg.ShowDialog() != DialogResult.OK) return;
+        string file = Fi.ExtFixer(dlg.FileName, ext);
+
+        var sb = new StringBuilder();
+        if (exportId == 3)
+        {
+          sb.AppendLine("<html><head><meta charset=\"utf-8\"></head><body><table border=\"1\">");
+          sb.AppendLine("<tr>" + string.Concat(cols.Select(c => "<th>" + WebUtility.HtmlEncode(c.Caption) + "</th>")) + "</tr>");
+          for (int r = 0; r < view.RowCount; r++)
+            sb.AppendLine("<tr>" + string.Concat(cols.Select(c => "<td>" + WebUtility.HtmlEncode(c.DisplayFormat.GetDisplayText(view.GetRowCellValue(r, c))) + "</td>")) + "</tr>");
+          sb.AppendLine("</table></body></html>");
+        }
+        else
+        {
+          string sep = exportId == 1 ? CultureInfo.CurrentCulture.TextInfo.ListSeparator : "\t";
+          // A CSV field with the separator, a quote or a line break is quoted, its quotes doubled.
+          string Fld(string v) => exportId == 1 && (v.Contains(sep) || v.Contains("\"") || v.Contains("\n") || v.Contains("\r")) ? "\"" + v.Replace("\"", "\"\"") + "\"" : v;
+          sb.AppendLine(string.Join(sep, cols.Select(c => Fld(c.Caption ?? ""))));
+          for (int r = 0; r < view.RowCount; r++)
+            sb.AppendLine(string.Join(sep, cols.Select(c => Fld(c.DisplayFormat.GetDisplayText(view.GetRowCellValue(r, c)) ?? ""))));
+        }
+        File.WriteAllText(file, sb.ToString(), new UTF8Encoding(true));
+      }
     }
   }
 }

@@ -73,12 +73,12 @@ namespace TORVITRA.Core.UI.Niner
         // instead.
         if (mail.nvs()) 
         {
-          Mbox(TxtTools.NotFoundTxt(TxtTools.ToEn("παραλήπτες", "Recipients"), true));
+          Msgs.Mbox(TxtTools.NotFoundTxt(TxtTools.ToEn("παραλήπτες", "Recipients"), true));
           return default;
         }
         var isValidMail = MailTools.IsValidMail(mail);
 
-        Mbox(isValidMail ? "Mail is valid" : "Mail is invalid",
+        Msgs.Mbox(isValidMail ? "Mail is valid" : "Mail is invalid",
             isValidMail
           ? MessageBoxIcon.Information
           : MessageBoxIcon.Warning);
@@ -250,7 +250,7 @@ namespace TORVITRA.Core.UI.Niner
 
         // tpl stays default unless the selector calls back; pl only shows a message or opens the
         // folder, so it also ends up default.
-        KubiSelector<byte>.Shw(relpac, (i, _) => tpl = pl(i, fo, existsFo), hLabel: existsFo ? fo : TxtTools.FolderNotFoundTxt(fo, false));
+        KubiSelector<byte>.Shw(relpac, (i, _) => tpl = pl(i, fo, existsFo), hl: existsFo ? fo : TxtTools.FolderNotFoundTxt(fo, false));
 
         return tpl;
       }
@@ -261,7 +261,7 @@ namespace TORVITRA.Core.UI.Niner
         {
           case 2:
 
-            Mbox(exists ? TxtTools.FolderFoundTxt(fo) : TxtTools.FolderNotFoundTxt(fo, true),
+            Msgs.Mbox(exists ? TxtTools.FolderFoundTxt(fo) : TxtTools.FolderNotFoundTxt(fo, true),
                 exists
                 ? MessageBoxIcon.Information
                 : MessageBoxIcon.Warning);

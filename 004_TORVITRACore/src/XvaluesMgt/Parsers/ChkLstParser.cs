@@ -1,5 +1,4 @@
 using TORVITRA.Core.ABC;
-using TORVITRA.Core.DDL;
 using TORVITRA.Core.Debuggers;
 
 namespace TORVITRA.Core.XvaluesMgt.Parsers

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using TORVITRA.Core.ABC;
-using TORVITRA.Core.DDL;
 using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.UI;
 using TORVITRA.Core.UI.Ctrls;

@@ -1,7 +1,6 @@
 using TORVITRA.Core.ABC;
 using TORVITRA.Core.Biz;
 using TORVITRA.Core.FoFi;
-using TORVITRA.Core.IO;
 using TORVITRA.Core.XML;
 using System.Collections.Generic;
 using System.Xml.Serialization;

@@ -11,10 +11,10 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using static TORVITRA.Core.ABC.StrTools;
-using static TORVITRA.Core.ABC.VsX;
+using static TORVITRA.Core.StrTools;
+using static TORVITRA.Core.VsX;
 using static TORVITRA.Core.AadeCore.Cybetix.CybetixTools;
-using static TORVITRA.Core.Biz.CompanyTools;
+using static TORVITRA.Core.CompanyTools;
 using static TORVITRA.Core.Biz.Fiscal;
 using static TORVITRA.Core.UI.BindTools;
 

@@ -58,7 +58,7 @@ namespace TORVITRA.Core.AadeCore.myDATA.Outputs
 
       Index = -1;
       StatusCode = "simulation";
-      InvoiceUid = "S" + Hasher.SHA256(InvoiceMark.ToStr()).Left(40).Shrink();
+      InvoiceUid = "S" + Hasher.SHA256(InvoiceMark.ToStr()).Left(40).Shrink(0);
       InvoiceMark = isCancellationMark ? -1 : (long) (9_100_000_000_00000 + rnd);
       CancellationMark = isCancellationMark ? (long) (9_200_000_000_00000 + rnd) : -1;
       ClassificationMark = -1;

@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
 using DevExpress.XtraGrid;
-using static TORVITRA.Core.ABC.TerminalTools;
 
 namespace TORVITRA.Core.UI.Selectors.GridSelector
 {

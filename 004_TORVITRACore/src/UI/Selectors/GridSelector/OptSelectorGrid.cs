@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TORVITRA.Core.ABC;
 using TORVITRA.Core.Generics;
-using TORVITRA.Core.UI.CtrlUtilities;
 
 namespace TORVITRA.Core.UI.Selectors.GridSelector
 {
