@@ -39,6 +39,27 @@ public static class IsX
     public static bool IsNatural(this string str) => !str.IsNEWS() && str.Trim().All(c => c is >= '0' and <= '9');
 
     /// <summary>
+    /// A whole number above 0 (0 too with incZero).
+    /// </summary>
+    public static bool IsNatural(this decimal num, bool incZero = false) => num == decimal.Truncate(num) && (incZero ? num >= 0 : num > 0);
+
+    /// <summary>
+    /// A text that reads as a yes/no: true/false, 1/0, yes/no, ναι/όχι (any case, spaces around don't count).
+    /// </summary>
+    public static bool IsBool(this string str) =>
+        !str.IsNEWS() && new[] { "true", "false", "1", "0", "yes", "no", "y", "n", "ναι", "όχι", "οχι" }.Contains(str.Trim().ToLowerInvariant());
+
+    /// <summary>
+    /// A decimal number in the current culture.
+    /// </summary>
+    public static bool IsDecimal(string str) => !str.IsNEWS() && decimal.TryParse(str, NumberStyles.Number, CultureInfo.CurrentCulture, out _);
+
+    /// <summary>
+    /// The type takes null: a reference type or a Nullable value type.
+    /// </summary>
+    public static bool IsNullableType<T>() => !typeof(T).IsValueType || Nullable.GetUnderlyingType(typeof(T)) != null;
+
+    /// <summary>
     /// A whole number within the range of int (in the current culture).
     /// </summary>
     public static bool IsInt(this string str) => int.TryParse(str?.Trim(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.CurrentCulture, out _);

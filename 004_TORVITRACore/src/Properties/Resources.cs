@@ -57,6 +57,20 @@ namespace TORVITRA.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap Exclamation26 {
+            get {
+                object obj = ResourceManager.GetObject("Exclamation26", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap TORVITRA_Cybetix {
+            get {
+                object obj = ResourceManager.GetObject("TORVITRA_Cybetix", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap TORVITRALogo {
             get {
                 object obj = ResourceManager.GetObject("TORVITRALogo", resourceCulture);

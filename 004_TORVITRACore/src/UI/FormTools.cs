@@ -12,6 +12,11 @@ using TORVITRA.Core.UI.BaseForms;
 public static class FormTools
 {
     /// <summary>
+    /// Anchored to all four sides, so the control grows and shrinks with its parent.
+    /// </summary>
+    public static AnchorStyles AnchorStyleFull => AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+
+    /// <summary>
     /// The application's open forms (F00 and its descendants), in the order they were opened.
     /// </summary>
     public static IEnumerable<F00> OpenedForms => Application.OpenForms.OfType<F00>().ToList();

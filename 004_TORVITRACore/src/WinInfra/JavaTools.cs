@@ -1,5 +1,6 @@
 namespace TORVITRA.Core.WinInfra;
 
+using ABC;
 using Microsoft.Win32;
 
 public static class JavaTools

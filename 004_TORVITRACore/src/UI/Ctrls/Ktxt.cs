@@ -28,6 +28,14 @@ namespace TORVITRA.Core.UI.Ctrls
         public int MaxLength
         { get => this.Tedit.Properties.MaxLength; set => this.Tedit.Properties.MaxLength = value; }
 
+        /// <summary>
+        /// The grey hint the empty field shows.
+        /// </summary>
+        [Category("TORVITRA")]
+        [DefaultValue(null)]
+        public string NullValuePrompt
+        { get => this.Tedit.Properties.NullValuePrompt; set => this.Tedit.Properties.NullValuePrompt = value; }
+
         public Ktxt()
         {
             this.Tedit = this.NewTedit("Ktxt", new Size(200, 26), Color.WhiteSmoke);

@@ -22,11 +22,11 @@ namespace TORVITRA.Core.XvaluesMgt.Parsers
 			if (Reluts.HasReluts || v.Value.nvs())
 				return;
 
-			var l = XvalueRow.GetAorB(v.Value, parBool: false, Sep);
-			var r = XvalueRow.GetAorB(v.Value, parBool: true, Sep);
+			var l = XvalueRow.GetAorB(v.Value, getValueB: false, Sep);
+			var r = XvalueRow.GetAorB(v.Value, getValueB: true, Sep);
 
-			var a = l.CountArgs(parSep: ",");
-			var b = r.CountArgs(parSep: ",");
+			var a = l.CountArgs(sep: ",");
+			var b = r.CountArgs(sep: ",");
 
 			if (a == b)
 				return;

@@ -18,7 +18,7 @@ namespace TORVITRA.Core.XvaluesMgt.Parsers
 
 			var s = "Not valid value for BizType [" + f.BT.ToStr + "]";
 
-			var n = v.Value.CountArgs(parSep: Sep);
+			var n = v.Value.CountArgs(sep: Sep);
 
 			// Count of separators is the part count minus one, so 3 parts report 2.
 			if (n != 2)

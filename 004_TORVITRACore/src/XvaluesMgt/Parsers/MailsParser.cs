@@ -14,7 +14,7 @@ namespace TORVITRA.Core.XvaluesMgt.Parsers
 				return;
 
 			// Count is used only to word the error as singular or plural.
-			var n = v.Value.CountArgs(parSep: ";");
+			var n = v.Value.CountArgs(sep: ";");
 
 			if (MailTools.IsValidMails(v.Value))
 				return;

@@ -6,7 +6,7 @@ namespace TORVITRA.Core.XvaluesMgt.XVctrls
 	{
 		protected virtual AnyType GetValue()
 		{
-			var r = XVI.Get<AnyType>(FR.FC, silent: true);
+			var r = XVI.Get<AnyType>(FR.FC);
 
 			Value = r.ToStrViaObj().Trimx();
 

@@ -80,12 +80,12 @@ namespace TORVITRA.Core.XvaluesMgt.XVctrls
 
 		private static string ArrOfA(string value)
 		{
-			return XvalueRow.GetAorB(value, parBool: false, "•");
+			return XvalueRow.GetAorB(value, getValueB: false, "•");
 		}
 
 		private static string ArrOfB(string value)
 		{
-			return XvalueRow.GetAorB(value, parBool: true, "•");
+			return XvalueRow.GetAorB(value, getValueB: true, "•");
 		}
 
 		/// <summary>

@@ -35,7 +35,7 @@ namespace TORVITRA.Core.XvaluesMgt.XVctrls
 					   {
 						   var ffNm = c.Value;
 
-						   if ((AsFolder ? Fo.Exists(ffNm, silent: true, cre8: true, noEx: FR.FN) : Fi.Exists(ffNm, silent: true, cre8: true, noEx: FR.FN)) && ffNm.vs())
+						   if ((AsFolder ? Fo.Exists(ffNm, silent: true, cre8: true, noEx: FR.FN) : Fi.Exists(ffNm, descr: FR.FN)) && ffNm.vs())
 							   API.OpenAny(ffNm);
 					   };
 

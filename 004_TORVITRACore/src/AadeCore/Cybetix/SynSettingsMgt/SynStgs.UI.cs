@@ -43,21 +43,21 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
       ; LicenseEthernetKey.Bind<SynStgs>(Stgs.DeviceList.Device);
       LicKeyWrng();
       ; HideJavaTerminal.Bind<SynStgs>(Stgs);
-      ; JavaFolder.Bind(Stgs, x => x.PortableJavaPath);
+      ; JavaFolder.Bind<SynStgs>(Stgs, x => x.PortableJavaPath);
       ; Upload.Bind<SynStgs>(Stgs.Ezprocsyn);
       ; Server.Bind<SynStgs>(Stgs.Ezprocsyn);
       ; EncryptionKey.Bind<SynStgs>(Stgs.DeviceList.Device);
       JfoWarning.Tip1 = JavaTools.JRE7byCybetixNotFoundTxt;
       HideJavaTerminalMgt();
       EncryptionKeyMgt();
-      ; CompName.Bind(Stgs.PartnerInfo, x => x.PartnerInfo.CompanyName);
+      ; CompName.Bind<SynStgs>(Stgs.PartnerInfo, x => x.PartnerInfo.CompanyName);
       ; PartnerName.Bind<SynStgs>(Stgs.PartnerInfo);
       ; ContactNumber.Bind<SynStgs>(Stgs.PartnerInfo);
       ; ContactEmail.Bind<SynStgs>(Stgs.PartnerInfo);
     }
 
     private void SynSettingsMgtUI_Shown(object sender, EventArgs e) {
-      if (vs(AFM.Value)) Img1Focus(); else AFM.Focus();
+      if (VsX.vs(AFM.Value)) Img1Focus(); else AFM.Focus();
     }
 
     private void SynStgsUI_Img3Klik() {
@@ -79,7 +79,7 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
             Msgs.Mbox(JavaTools.JRE7byCybetixNotFoundTxt, MessageBoxIcon.Exclamation);
           }
           break;
-        case 3: if (nvs(AreTheΝecessaryFilesAvailable())) DeleteUnnecessarilyFoFi(); break;
+        case 3: if (VsX.nvs(AreTheΝecessaryFilesAvailable())) DeleteUnnecessarilyFoFi(); break;
       }
     }
 
@@ -88,7 +88,7 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
     }
 
     private void SerialNumber_Changed(object sender) {
-      SerialNumber.Value = UpCase(SerialNumber.Value);
+      SerialNumber.Value = StrTools.UpCase(SerialNumber.Value);
       SerialNumberWrng();
     }
 
@@ -118,7 +118,7 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
     }
 
     private void EncryptionKey_Changed(object sender) {
-      EncryptionKey.Value = UpCase(StrTools.TrimxSpcs(EncryptionKey.Value));
+      EncryptionKey.Value = StrTools.UpCase(StrTools.TrimxSpcs(EncryptionKey.Value));
     }
 
     private void EncryptionKey_ChangedValue(object sender) {
@@ -157,21 +157,21 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
         Stgs.HideJavaTerminal = 0;
         Stgs.PortableJavaPath = "";
       }
-      if (vs(AfmCheck(true))) return;
-      if (vs(SerialNumberCheck(true))) return;
-      if (vs(LicenseKey.Value) && vs(LicenseEthernetKey.Value)) {
+      if (VsX.vs(AfmCheck(true))) return;
+      if (VsX.vs(SerialNumberCheck(true))) return;
+      if (VsX.vs(LicenseKey.Value) && VsX.vs(LicenseEthernetKey.Value)) {
         Msgs.Mbox("Το [License Key] και [License Ethernet Key] είναι και τα 2 συμπληρωμένα", MessageBoxIcon.Exclamation);
         return;
       }
-      if (vs(LicenseKeyIsValid(LicenseKey.Value, true, true))) {
+      if (VsX.vs(LicenseKeyIsValid(LicenseKey.Value, true, true))) {
         EncryptionKey.Focus();
         return;
       }
-      if (vs(LicenseEthernetKeyIsValid(LicenseEthernetKey.Value, true, true))) {
+      if (VsX.vs(LicenseEthernetKeyIsValid(LicenseEthernetKey.Value, true, true))) {
         EncryptionKey.Focus();
         return;
       }
-      if (vs(AESkeyIsValid(EncryptionKey.Value, true, true))) {
+      if (VsX.vs(AESkeyIsValid(EncryptionKey.Value, true, true))) {
         EncryptionKey.Focus();
         return;
       }
@@ -185,11 +185,11 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
 
     private void AfmWrng() {
       AfmWarning.Tip1 = AfmCheck();
-      AfmWarning.Visible = vs(AfmWarning.Tip1);
+      AfmWarning.Visible = VsX.vs(AfmWarning.Tip1);
     }
 
     private string AfmCheck(bool wMsg = false) {
-      if (nvs(AFM.Value)) return "";
+      if (VsX.nvs(AFM.Value)) return "";
       if (!IsAfmIsValid2(AFM.ValueAsStr)) {
         Msgs.Mbox("Αδόκιμος ΑΦΜ", wMsg, MessageBoxIcon.Exclamation);
         AFM.Focus();
@@ -207,13 +207,13 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
 
     private void SerialNumberWrng() {
       SnWarning.Tip1 = SerialNumberCheck();
-      SnWarning.Visible = vs(SnWarning.Tip1);
+      SnWarning.Visible = VsX.vs(SnWarning.Tip1);
     }
 
     private string SerialNumberCheck(bool wMsg = false) {
-      if (nvs(SerialNumber.Value)) return "";
+      if (VsX.nvs(SerialNumber.Value)) return "";
       var s = SerialNumberIsValid(SerialNumber.Value, true, wMsg);
-      if (vs(s)) {
+      if (VsX.vs(s)) {
         SerialNumber.Focus();
         return s;
       }
@@ -228,7 +228,7 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
     //===-
 
     private void LicKeyWrng() {
-      if (vs(LicenseKey.Value) && vs(LicenseEthernetKey.Value)) {
+      if (VsX.vs(LicenseKey.Value) && VsX.vs(LicenseEthernetKey.Value)) {
         LicenseKeyWarning.Tip1 = "Το [License Key] και [License Ethernet Key] είναι και τα 2 συμπληρωμένα";
         LicenseEthernetKeyWarning.Tip1 = LicenseKeyWarning.Tip1;
         LicenseKeyWarning.Visible = true;
@@ -236,10 +236,10 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
       }
       else {
         var s1 = LicenseKeyIsValid(LicenseKey.Value, true, false);
-        LicenseKeyWarning.Visible = vs(s1);
+        LicenseKeyWarning.Visible = VsX.vs(s1);
         LicenseKeyWarning.Tip1 = s1;
         var s2 = LicenseEthernetKeyIsValid(LicenseEthernetKey.Value, true, false);
-        LicenseEthernetKeyWarning.Visible = vs(s2);
+        LicenseEthernetKeyWarning.Visible = VsX.vs(s2);
         LicenseEthernetKeyWarning.Tip1 = s2;
       }
     }
@@ -256,13 +256,13 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
 
     //===-
 
-    bool EncryptionKeyValid => nvs(AESkeyIsValid(Stgs.DeviceList.Device.EncryptionKey, false, false));
+    bool EncryptionKeyValid => VsX.nvs(AESkeyIsValid(Stgs.DeviceList.Device.EncryptionKey, false, false));
 
     void EncryptionKeyMgt() {
       UploadWarning.Tip1 = AESkeyIsValid(Stgs.DeviceList.Device.EncryptionKey, true, false);
-      UploadWarning.Visible = vs(UploadWarning.Tip1);
+      UploadWarning.Visible = VsX.vs(UploadWarning.Tip1);
       EncryptionKeyWarning.Tip1 = UploadWarning.Tip1;
-      EncryptionKeyWarning.Visible = vs(UploadWarning.Tip1);
+      EncryptionKeyWarning.Visible = VsX.vs(UploadWarning.Tip1);
     }
 
     //===-
@@ -283,7 +283,7 @@ namespace TORVITRA.Core.AadeCore.Cybetix.SynSettingsMgt {
       _ = sb.AppendLine("del %5");//this
 
       var fq2 = AppFoFi.FoAppStaticTemp + "UpdateMe.cmd";
-      _ = Fi.TextWrite(fq2, sb.ToStr().TrimxNLsEnd(), false);
+      Fi.TextWrite(fq2, sb.ToStr().TrimxNLsEnd(), false);
       RunExeFile.Run(fq2, TxtTools.dq + fq + TxtTools.dq + " " + TxtTools.dq + AppFoFi.FoAppStaticTemp + Fi.ExtractFile(fq) + TxtTools.dq + " " + TxtTools.dq + fopu + TxtTools.dq + " " + TxtTools.dq + fq + TxtTools.dq + " " + TxtTools.dq + fq2 + TxtTools.dq);
 
       WinTools.Quit(true);
