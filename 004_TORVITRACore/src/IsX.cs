@@ -60,6 +60,19 @@ public static class IsX
     public static bool IsNullableType<T>() => !typeof(T).IsValueType || Nullable.GetUnderlyingType(typeof(T)) != null;
 
     /// <summary>
+    /// A whole number within the range of int: a whole-number value, or a text that reads as one.
+    /// </summary>
+    public static bool IsInt(this object obj) => obj switch
+    {
+        null => false,
+        int => true,
+        byte or sbyte or short or ushort => true,
+        long l => l is >= int.MinValue and <= int.MaxValue,
+        string str => str.IsInt(),
+        _ => obj.ToString().IsInt()
+    };
+
+    /// <summary>
     /// A whole number within the range of int (in the current culture).
     /// </summary>
     public static bool IsInt(this string str) => int.TryParse(str?.Trim(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.CurrentCulture, out _);

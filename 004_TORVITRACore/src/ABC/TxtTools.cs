@@ -240,7 +240,7 @@ public static class TxtTools
   /// Greek separates the field name with two line breaks, English with ": ". Both texts are built
   /// on every call, since ToEn only chooses between them.
   /// </summary>
-  public static string IsNotBtwnTxt<T>(this string fieldName, T num, T fr, T to) => (fieldName.UpCaseStart() + TxtTools.nL2 + string.Format("Η τιμή [{0}] είναι μη έγκυρη{1}Έγκυρες τιμές μεταξύ {2} και {3}", (object)num, (object)TxtTools.nL, (object)fr, (object)to)).ToEn(fieldName.UpCaseStart() + ": " + string.Format("Value [{0}] is invalid{1}Valid values must between [{2}] and [{3}]", (object)num, (object)TxtTools.nL, (object)fr, (object)to));
+  public static string IsNotBtwnTxt<T>(string fieldName, T num, T fr, T to) => (fieldName.UpCaseStart() + TxtTools.nL2 + string.Format("Η τιμή [{0}] είναι μη έγκυρη{1}Έγκυρες τιμές μεταξύ {2} και {3}", (object)num, (object)TxtTools.nL, (object)fr, (object)to)).ToEn(fieldName.UpCaseStart() + ": " + string.Format("Value [{0}] is invalid{1}Valid values must between [{2}] and [{3}]", (object)num, (object)TxtTools.nL, (object)fr, (object)to));
 
   public static string LicChkTxt(bool wZnk = false) => "Έλεγχος άδειας χρήσης".ToEn("License checking") + (wZnk ? " ..." : "");
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using TORVITRA.Core.UI.Auxiliaries;
 using TORVITRA.Core.UI.Ctrls;
-using TORVITRA.Core.UI.StringManipulations;
 using TORVITRA.Core.UI.BaseForms;
 namespace TORVITRA.Core.Geo
 {

@@ -50,6 +50,13 @@ namespace TORVITRA.Core.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap GeoPins {
+            get {
+                object obj = ResourceManager.GetObject("GeoPins", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap Key {
             get {
                 object obj = ResourceManager.GetObject("Key", resourceCulture);

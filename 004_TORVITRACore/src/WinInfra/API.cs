@@ -93,7 +93,7 @@ public static class API
     {
         _ = Process.Start("shutdown", "/s /t 0");
     }
-    public static void OpenAny(this string any, string args = "")
+    public static void OpenAny(string any, string args = "")
     {
         if (VsX.nvs(any)) return;
         try { _ = Process.Start(any, args); }

@@ -198,7 +198,7 @@ namespace TORVITRA.Core.UI.Niner
             foreach (var item in n.GetDataList())
             {
               if (FLD.Exists(item))
-                item.OpenAny();
+                API.OpenAny(item);
               else
                 notExistsDirList.AppendLine(item);
             }
@@ -267,7 +267,7 @@ namespace TORVITRA.Core.UI.Niner
                 : MessageBoxIcon.Warning);
             break;
           case 3:
-            fo.OpenAny();
+            API.OpenAny(fo);
             break;
         }
         return default;

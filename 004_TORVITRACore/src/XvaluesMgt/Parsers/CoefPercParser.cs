@@ -16,7 +16,7 @@ namespace TORVITRA.Core.XvaluesMgt.Parsers
 				return;
 
 			if (!Num.Value.IsBtwn(0, 100))
-				Reluts.Add(f.FN.IsNotBtwnTxt(Num.Value, 0, 100));
+				Reluts.Add(TxtTools.IsNotBtwnTxt(f.FN, Num.Value, 0, 100));
 		}
 	}
 }

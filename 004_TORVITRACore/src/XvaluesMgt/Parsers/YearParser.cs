@@ -21,13 +21,13 @@ namespace TORVITRA.Core.XvaluesMgt.Parsers
 
 			if (AsEuro && !n.IsBtwn<short>(2002, 2049))
 			{
-				Reluts.Add(f.FN.IsNotBtwnTxt(Num.Value, 2002, 2049));
+				Reluts.Add(TxtTools.IsNotBtwnTxt(f.FN, Num.Value, 2002, 2049));
 				return;
 			}
 
 			if (!n.IsBtwn<short>(1900, 2049))
 			{
-				Reluts.Add(f.FN.IsNotBtwnTxt(Num.Value, 1900, 2049));
+				Reluts.Add(TxtTools.IsNotBtwnTxt(f.FN, Num.Value, 1900, 2049));
 				return;
 			}
 		}
