@@ -66,9 +66,9 @@ public sealed class Excel : IDisposable {
                 e.Handled = true;
             };
 
-        if (Filename.Exists()) {
+        if (Fi.Exists(Filename)) {
             if (OverwriteIfExist) {
-                Filename.DeleteWithMbox();
+                Fi.DeleteWithMbox(Filename);
                 createNew = true;
             }
         } else
@@ -253,7 +253,7 @@ public sealed class Excel : IDisposable {
     public void AddImage(int row, int col, string imageFilename) {
         Cell(row, col, cell => {
             // A missing image file is skipped silently.
-            if (!imageFilename.Exists()) return;
+            if (!Fi.Exists(imageFilename)) return;
             var imageSource = SpreadsheetImageSource.FromUri(imageFilename, w);
 
             w.BeginUpdate();
