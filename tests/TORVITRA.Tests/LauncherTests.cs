@@ -122,7 +122,7 @@ public class LauncherTests
     public void DecByProfile_opens_the_password_and_runs_the_program()
     {
         var mark = Path.Combine(NewFolder("run1"), "ran");
-        Run("90901", "/bin/sh", $"-c \"touch {mark}\"", "someone", EncDecTools.EncByProfile("secret"));
+        Run("90901", "/bin/sh", $"-c \"touch {mark}; sleep 2\"", "someone", EncDecTools.EncByProfile("secret"));
 
         Assert.True(SpinWait.SpinUntil(() => File.Exists(mark), 10000));
     }
@@ -131,7 +131,7 @@ public class LauncherTests
     public void RunExe_with_a_password_that_DecPub_cannot_open_still_runs_the_program()
     {
         var mark = Path.Combine(NewFolder("run3"), "ran");
-        Run("90903", "/bin/sh", $"-c \"touch {mark}\"", "someone", "not-a-cipher");
+        Run("90903", "/bin/sh", $"-c \"touch {mark}; sleep 2\"", "someone", "not-a-cipher");
 
         Assert.True(SpinWait.SpinUntil(() => File.Exists(mark), 10000));
     }
