@@ -21,6 +21,7 @@ public static class Program
         IDisposable server;
         switch (args[0].ToLowerInvariant())
         {
+            case "mydata": server = new MyDataServer(port, folder); break;
             default:
                 Console.Error.WriteLine($"unknown server {args[0]}");
                 return 2;
