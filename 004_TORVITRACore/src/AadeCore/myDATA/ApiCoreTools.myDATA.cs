@@ -39,7 +39,7 @@ namespace TORVITRA.Core.AadeCore.myDATA
       return stringWriterWithEncoding.ToString();
     }
 
-    public static InvoiceType ToInvType(string str) => ToX.ToEnum<InvoiceType>(str.StartWith("Item") ? str : "Item" + str.Replc(".", "")) ?? throw new ArgumentOutOfRangeException(nameof(str), str, $@"{nameof(ToInvType)}( [" + str + "] )");
+    public static InvoiceType ToInvType(string str) => Enum.GetValues(typeof(InvoiceType)).Cast<InvoiceType?>().FirstOrDefault(t => ToStr(t.Value) == str) ?? ToX.ToEnum<InvoiceType>(str.StartWith("Item") ? str : "Item" + str.Replc(".", "")) ?? throw new ArgumentOutOfRangeException(nameof(str), str, $@"{nameof(ToInvType)}( [" + str + "] )");
     public static IncomeClassificationCategoryType ToIncomeClassificationCategory(string str) => ToX.ToEnum<IncomeClassificationCategoryType>(str) ?? throw new ArgumentOutOfRangeException(nameof(str), str, $@"{nameof(IncomeClassificationCategoryType)}( [" + str + "] )");
     public static IncomeClassificationValueType ToIncomeClassificationValue(string str) => ToX.ToEnum<IncomeClassificationValueType>(str) ?? throw new ArgumentOutOfRangeException(nameof(str), str, $@"{nameof(IncomeClassificationValueType)}( [" + str + "] )");
     public static ExpensesClassificationCategoryType ToExpensesClassificationCategory(string str) => ToX.ToEnum<ExpensesClassificationCategoryType>(str) ?? throw new ArgumentOutOfRangeException(nameof(str), str, $@"{nameof(ExpensesClassificationCategoryType)}( [" + str + "] )");
