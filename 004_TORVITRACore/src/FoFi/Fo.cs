@@ -354,6 +354,16 @@ public class FoItem
     /// </summary>
     public string ErrMsg { get; set; }
 
+    /// <summary>
+    /// The name as the files window lists it: a folder's after a "» " marker.
+    /// </summary>
+    public string ItemZnk => IsFolder ? "» " + ItemName : ItemName;
+
+    /// <summary>
+    /// The size as the files window lists it, in KB rounded up; none for a folder.
+    /// </summary>
+    public string SizeStr => IsFolder ? "" : $"{(Size + 1023) / 1024:N0} KB";
+
     public FoItem() { }
 
     public FoItem(FileSystemInfo info)
