@@ -311,6 +311,8 @@ namespace TORVITRA.Core.UI.BaseForms
                     return;
                 }
 
+                // Mono centres a window after its Load unless its start position is manual.
+                base.StartPosition = FormStartPosition.Manual;
                 base.Top = PosStgs.Stgs.WinPosTop;
                 base.Left = PosStgs.Stgs.WinPosLeft;
                 SetWH(PosStgs.Stgs.WinPosWidth, PosStgs.Stgs.WinPosHeight);
