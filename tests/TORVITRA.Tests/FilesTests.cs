@@ -168,6 +168,12 @@ public class FilesTests
         Assert.False(Keez.Chk(keez, "hash"));
         var keezFile = AppFoFi.FoAppStgs + "FiKeez\\" + keez + ".FiKeez";
         Assert.False(File.Exists(keezFile));
+        using (var dialogs = new Dialogs(form => form.Close()))
+        {
+            // Unlock offers to issue a missing key: its form opens, and closing it issues nothing.
+            Assert.False(Keez.Unlock(keez, "hash"));
+            Assert.IsType<FiKeezStgs>(dialogs.Seen.Single());
+        }
 
         EncDecTools.EncAndSerialize(keezFile, new FiKeezRec { Pwd = "hash" }, "8bytekey");
         Assert.False(Keez.Chk(keez, "hash"));
