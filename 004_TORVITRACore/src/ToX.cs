@@ -212,13 +212,14 @@ public static class ToX
     public static T? ToEnum<T>(this string value) where T : struct, Enum => value != null && Enum.TryParse(value.Trim(), true, out T e) && Enum.IsDefined(typeof(T), e) ? e : null;
 
     /// <summary>
-    /// Converts a value to another type, nullable types included; null or an empty text gives the default.
+    /// Converts a value to another type, nullable types included; null or an empty text gives the default. A bool
+    /// is read as ToBool reads it, so the "Yes"/"No" of a yes/no field converts too.
     /// </summary>
     public static TOut AnyToAny<TIn, TOut>(this TIn value)
     {
         if (value == null || value is string s && s.Trim() == "") return default;
         var type = Nullable.GetUnderlyingType(typeof(TOut)) ?? typeof(TOut);
-        return (TOut)(type.IsEnum ? Enum.Parse(type, value.ToString()) : Convert.ChangeType(value, type, CultureInfo.CurrentCulture));
+        return (TOut)(type.IsEnum ? Enum.Parse(type, value.ToString()) : type == typeof(bool) ? ToBool(value) : Convert.ChangeType(value, type, CultureInfo.CurrentCulture));
     }
 
     #endregion
