@@ -8,7 +8,8 @@ namespace DevExpress.XtraEditors.Mask
     public enum MaskType { None, Numeric, RegEx }
 
     // What a text editor accepts while typing: Numeric takes a number in the mask's .NET format ("n0" whole numbers,
-    // "n2" two decimals) and makes the value a decimal; RegEx takes only text the whole pattern matches.
+    // "n2" two decimals; "p2" a percent, so 12.5 typed is the value 0.125) and makes the value a decimal; RegEx takes
+    // only text the whole pattern matches.
     public class MaskProperties
     {
         private string editMask = "";
@@ -31,12 +32,14 @@ namespace DevExpress.XtraEditors.Mask
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
+        private bool Percent => editMask.StartsWith("p", StringComparison.OrdinalIgnoreCase);
+
         // The decimals the numeric mask allows: the number after the format letter ("n2" → 2), none when absent.
         internal int Decimals
         {
             get
             {
-                var m = Regex.Match(editMask, @"^[nNfFcC](\d+)$");
+                var m = Regex.Match(editMask, @"^[nNfFcCpP](\d+)$");
                 return m.Success ? int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) : 0;
             }
         }
@@ -48,6 +51,8 @@ namespace DevExpress.XtraEditors.Mask
             {
                 case MaskType.Numeric:
                     NumberFormatInfo nf = CultureInfo.CurrentCulture.NumberFormat;
+                    if (Percent)
+                        text = text.Replace(nf.PercentSymbol, "").Trim();
                     string dec = Decimals > 0 ? "(" + Regex.Escape(nf.NumberDecimalSeparator) + @"\d{0," + Decimals + "})?" : "";
                     return Regex.IsMatch(text, "^" + Regex.Escape(nf.NegativeSign) + @"?[\d" + Regex.Escape(nf.NumberGroupSeparator) + "]*" + dec + "$");
                 case MaskType.RegEx:
@@ -71,9 +76,11 @@ namespace DevExpress.XtraEditors.Mask
                 value = null;
                 return true;
             }
+            if (Percent)
+                text = text.Replace(CultureInfo.CurrentCulture.NumberFormat.PercentSymbol, "");
             if (!decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal d))
                 return false;
-            value = Math.Round(d, Decimals);
+            value = Percent ? Math.Round(d / 100, Decimals + 2) : Math.Round(d, Decimals);
             return true;
         }
     }

@@ -134,5 +134,9 @@ public class UiControlsTests
         Assert.Equal("12.50 %", rate.Tedit.Text);
         Assert.Equal(new System.DateTime(2026, 5, 17).ToShortDateString(), day.Controls.OfType<DateEdit>().First().Text);
         Assert.Equal("Two", pick.Controls.OfType<LookUpEdit>().First().Text);
+        // A percent is typed as shown: 7.5 is the value 0.075.
+        rate.Tedit.Controls.OfType<TextBox>().Single().Text = "7.5";
+        Leave(rate);
+        Assert.Equal(0.075m, rate.Value);
     }
 }
