@@ -229,7 +229,7 @@ namespace TORVITRA.Core.AadeCore.Cybetix
 			{
 				// The eLine is sent as ANSI bytes; characters outside the system code page are
 				// lost before signing.
-				var pEline = Encoding.Default.GetBytes(fi);
+				var pEline = Encoding.Default.GetBytes(fi + "\0");
 				var retSign = new byte[1024];
 
 				DeviceInit();
