@@ -90,10 +90,13 @@ namespace DevExpress.BarCodes
             }
         }
 
+        /// <summary>
+        /// Written through a file stream, whose open maps a Windows path under Mono (MONO_IOMAP); the image's own save does not.
+        /// </summary>
         public void Save(string fileName, DXImageFormat format)
         {
-            using var bmp = BarCodeImage;
-            bmp.Save(fileName, format.ToImageFormat());
+            using var file = File.Create(fileName);
+            Save(file, format);
         }
 
         public void Save(Stream stream, DXImageFormat format)
