@@ -24,9 +24,9 @@ public static class SysFoFi
 	public static string ExeFo => Fo.FoFixer(Fi.ExtractFolder(AppExe)); // exe folder
 	/// <summary>
 	/// Under the Visual Studio hosting process the real exe name is reported instead of the vshost
-	/// one.
+	/// one. Under Mono the process's main module is the runtime itself, so the entry assembly is asked first.
 	/// </summary>
-	public static string AppExe => Process.GetCurrentProcess().MainModule?.FileName.Replc(".vshost.exe", ".exe"); // exe file
+	public static string AppExe => (Assembly.GetEntryAssembly()?.Location ?? Process.GetCurrentProcess().MainModule?.FileName).Replc(".vshost.exe", ".exe"); // exe file
 	public static string FoProgData => Fo.FoFixer(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
 	public static string FoRoAppUser => Fo.FoFixer(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
 	public static string FoLoAppUser => Fo.FoFixer(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
