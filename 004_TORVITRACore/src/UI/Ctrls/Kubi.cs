@@ -120,7 +120,6 @@ namespace TORVITRA.Core.UI.Ctrls
             this.Sbtn.Name = "Sbtn";
             this.Sbtn.Size = new Size(90, 32);
             this.Sbtn.TabIndex = 0;
-            this.Sbtn.UseMnemonic = false;
             this.Sbtn.UseVisualStyleBackColor = false;
             this.Controls.Add(this.Sbtn);
             this.Name = "Kubi";
