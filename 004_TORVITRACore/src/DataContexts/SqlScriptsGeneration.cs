@@ -50,10 +50,10 @@ namespace TORVITRA.Core.DataContexts {
 			if (flag & insGOend) {
 				stringBuilder.AppendLine("GO");
 			}
-			// Drops the last two characters, the trailing CRLF from AppendLine, so the script does
-			// not end with an empty line.
+			// Drops the trailing new line from AppendLine, so the script does not end with an
+			// empty line.
 			if (stringBuilder.Length > 2) {
-				stringBuilder.Length -= 2;
+				stringBuilder.Length -= Environment.NewLine.Length;
 			}
 			return stringBuilder.ToStr();
 		}
@@ -106,7 +106,7 @@ namespace TORVITRA.Core.DataContexts {
 				stringBuilder.AppendLine("GO");
 			}
 			if (stringBuilder.Length > 2) {
-				stringBuilder.Length -= 2;
+				stringBuilder.Length -= Environment.NewLine.Length;
 			}
 			return stringBuilder.ToStr();
 		}
