@@ -178,8 +178,7 @@ namespace TORVITRA.Core.DataContexts
         }
 
         /// <summary>
-        /// An empty value list yields a predicate that is always false, so the query returns no
-        /// rows.
+        /// An empty value list yields a predicate that is always true, so no row is excluded.
         /// </summary>
         private static Expression<Func<TElement, bool>> GetWhereNotInExpression<TElement, TValue>(Expression<Func<TElement, TValue>> propertySelector, IEnumerable<TValue> values)
         {
@@ -188,7 +187,7 @@ namespace TORVITRA.Core.DataContexts
 
             if (!valList.Any())
             {
-                return x => false;
+                return x => true;
             }
             // p => p.PropertyName != val1           AND   p.PropertyName != val2         AND etc
             return Expression.Lambda<Func<TElement, bool>>(valList.Select(value => Expression.NotEqual(propertySelector.Body, Expression.Constant(value, typeof(TValue)))).Aggregate(Expression.And), p);
