@@ -158,7 +158,7 @@ namespace TORVITRA.Core.SqlSrv.SqLPad {
                 // Only the first line that is neither blank nor a "--" comment decides the path,
                 // case-insensitively. If no such line exists, FirstOrDefault yields false and the
                 // text runs as a non-query.
-                if ((from r in sql.Splt("\r\n")
+                if ((from r in sql.Splt("\n")
                      where !r.LoCase().nvs()
                      where !r.LoCase().StartsWith("--")
                      select r.LoCase().StartsWith("select")).FirstOrDefault()) {
