@@ -3,15 +3,6 @@ namespace Cassia
 {
     public enum ConnectionState
     {
-        Active,
-        Connected,
-        ConnectQuery,
-        Shadowing,
-        Disconnected,
-        Idle,
-        Listening,
-        Reset,
-        Down,
-        Initializing
+        Active
     }
 }

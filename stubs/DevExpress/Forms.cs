@@ -10,8 +10,4 @@ namespace DevExpress.XtraEditors
     public class SimpleButton : Button
     {
     }
-
-    public class LabelControl : Label
-    {
-    }
 }

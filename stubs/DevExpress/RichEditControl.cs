@@ -28,7 +28,6 @@ namespace DevExpress.XtraRichEdit
             Options = new RichEditControlOptions(this);
             WordWrap = false;
             ScrollBars = RichTextBoxScrollBars.Both;
-            TextChanged += (s, e) => ContentChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public Document Document { get; }
@@ -39,8 +38,6 @@ namespace DevExpress.XtraRichEdit
 
         // One text box shows every view alike; the type is kept for the callers.
         public RichEditViewType ActiveViewType { get; set; } = RichEditViewType.PrintLayout;
-
-        public event EventHandler ContentChanged;
 
         // Replaces the selection with the converted text and keeps it selected.
         internal void ConvertSelection(Func<string, string> convert)

@@ -269,16 +269,8 @@ namespace DevExpress.Spreadsheet
 
         public static CellValue Empty { get; } = new CellValue(null);
 
-        public bool IsEmpty => Raw == null;
-        public bool IsNumeric => Raw is double;
-        public bool IsText => Raw is string;
-        public bool IsBoolean => Raw is bool;
-        public bool IsDateTime => Raw is DateTime;
-
         public double NumericValue => Raw is double d ? d : 0d;
         public string TextValue => Raw as string;
-        public bool BooleanValue => Raw is bool b && b;
-        public DateTime DateTimeValue => Raw is DateTime t ? t : default;
 
         public bool IsInt() => Raw is double d && d % 1 == 0 && d >= int.MinValue && d <= int.MaxValue;
         public bool IsByte() => Raw is double d && d % 1 == 0 && d >= byte.MinValue && d <= byte.MaxValue;

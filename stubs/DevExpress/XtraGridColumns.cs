@@ -266,12 +266,6 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn AddField(string fieldName) => Add(new GridColumn { FieldName = fieldName, VisibleIndex = list.Count(c => c.Visible) });
 
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (GridColumn column in columns)
-                Add(column);
-        }
-
         public void Remove(GridColumn column)
         {
             if (!list.Remove(column))
@@ -340,8 +334,6 @@ namespace DevExpress.XtraGrid.Columns
                 view.EndUpdate();
             }
         }
-
-        public void Clear() => view.ClearSorting();
 
         public IEnumerator<GridColumnSortInfo> GetEnumerator() => Items.GetEnumerator();
 

@@ -55,8 +55,6 @@ namespace DevExpress.XtraEditors.Controls
         public object Value { get; set; }
 
         public bool Valid { get; set; } = true;
-
-        public string ErrorText { get; set; }
     }
 }
 
@@ -1007,8 +1005,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             InvalidateRow(rowHandle);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, converted));
         }
-
-        public void SetRowCellValue(int rowHandle, string fieldName, object value) => SetRowCellValue(rowHandle, Columns[fieldName], value);
 
         private static object ConvertTo(object value, Type type)
         {

@@ -29,8 +29,6 @@ namespace DevExpress.XtraReports.UI
     // A control placed on a report band; a hidden one is left out of the printed page.
     public class XRControl
     {
-        public string Text { get; set; } = "";
-
         public PointFloat LocationFloat { get; set; }
 
         public bool Visible { get; set; } = true;

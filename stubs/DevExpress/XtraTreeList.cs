@@ -49,25 +49,16 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeListNode(int id, object[] values)
         {
             Id = id;
-            Values = values;
             Text = values.Length > 0 ? Convert.ToString(values[0]) : "";
         }
 
         public int Id { get; }
-
-        internal object[] Values { get; }
-
-        public TreeListNode ParentNode => Parent as TreeListNode;
 
         public bool Expanded
         {
             get => IsExpanded;
             set { if (value) Expand(); else Collapse(); }
         }
-
-        public object GetValue(int columnIndex) => columnIndex >= 0 && columnIndex < Values.Length ? Values[columnIndex] : null;
-
-        public object GetValue(TreeListColumn column) => column == null ? null : GetValue(column.AbsoluteIndex);
     }
 }
 
@@ -78,8 +69,6 @@ namespace DevExpress.XtraTreeList.Columns
         public string Name { get; set; }
 
         public string FieldName { get; set; }
-
-        public string Caption { get; set; }
 
         public bool Visible { get; set; } = true;
 

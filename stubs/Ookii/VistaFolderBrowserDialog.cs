@@ -22,8 +22,6 @@ namespace Ookii.Dialogs
             set => dialog.SelectedPath = value;
         }
 
-        public DialogResult ShowDialog() => dialog.ShowDialog();
-
         public DialogResult ShowDialog(IWin32Window owner) => dialog.ShowDialog(owner);
 
         protected override void Dispose(bool disposing)
