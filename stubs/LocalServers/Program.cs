@@ -22,6 +22,13 @@ public static class Program
         switch (args[0].ToLowerInvariant())
         {
             case "mydata": server = new MyDataServer(port, folder); break;
+            case "smtp": server = new SmtpServer(port, folder); break;
+            case "smtps": server = new SmtpServer(port, folder, true); break;
+            case "pop3": server = new Pop3Server(port, folder); break;
+            case "sms": server = new SmsGateway(port, folder); break;
+            case "ntp": server = new NtpServer(port, folder); break;
+            case "publicip": server = new PublicIpServer(port, folder); break;
+            case "web": server = new WebFilesServer(port, folder); break;
             default:
                 Console.Error.WriteLine($"unknown server {args[0]}");
                 return 2;
