@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using Filesaver;
 using Filesaver.Monitor;
 using Filesaver.UI.Forms;
+using LocalServers;
 using TORVITRA.Core;
 using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.Mails.Pop3;
@@ -79,25 +77,16 @@ public class MonitorRulesTests
     public void Only_the_monitor_attachments_of_backup_mails_from_the_sender_are_saved()
     {
         var folder = NewFolder();
-        var messages = new[]
+        var mailbox = NewFolder();
+        File.WriteAllText(mailbox + "1.eml", Mail("filesaver@example.test", "Backup of JOB-A", ("Monitor#JOB-A#2026-12-14-10-00-00.txt", "JOB-A\r\n0"), ("Logger.txt", "log")));
+        File.WriteAllText(mailbox + "2.eml", Mail("someone@example.test", "Backup of JOB-B", ("Monitor#JOB-B#2026-12-14-10-00-00.txt", "JOB-B\r\n0")));
+        using (var server = new Pop3Server(0, mailbox))
         {
-            Mail("filesaver@example.test", "Backup of JOB-A", ("Monitor#JOB-A#2026-12-14-10-00-00.txt", "JOB-A\r\n0"), ("Logger.txt", "log")),
-            Mail("someone@example.test", "Backup of JOB-B", ("Monitor#JOB-B#2026-12-14-10-00-00.txt", "JOB-B\r\n0")),
-        };
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var server = Task.Run(() => ServePop3(listener, messages));
-        try
-        {
-            var rec = new Pop3Rec { Server = "127.0.0.1", Port = (ushort)((IPEndPoint)listener.LocalEndpoint).Port, EncConn = Pop3EncMode.Plain, UserName = "u", Password = "p", Timeout = 10000 };
+            var rec = new Pop3Rec { Server = "127.0.0.1", Port = (ushort)server.Port, EncConn = Pop3EncMode.Plain, UserName = "u", Password = "p", Timeout = 10000 };
             new Pop3Eng(rec).ExtractAttachments(folder, "Backup of", "monitor", "filesaver@example.test");
         }
-        finally
-        {
-            listener.Stop();
-        }
 
-        Assert.True(server.Wait(10000));
+        Assert.Equal(2, Directory.GetFiles(mailbox).Length);
         Assert.Equal(new[] { "Monitor#JOB-A#2026-12-14-10-00-00.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
         Assert.Equal("JOB-A\r\n0", File.ReadAllText(Directory.GetFiles(folder).Single()));
     }
@@ -156,59 +145,5 @@ public class MonitorRulesTests
         }
 
         return sb.Append("--b0--\r\n").ToString();
-    }
-
-    /// <summary>
-    /// A POP3 mailbox holding <paramref name="messages"/> for one session, answering what MailKit asks.
-    /// </summary>
-    private static void ServePop3(TcpListener listener, string[] messages)
-    {
-        using var client = listener.AcceptTcpClient();
-        client.ReceiveTimeout = 10000;
-        using var stream = client.GetStream();
-        var reader = new StreamReader(stream, Encoding.ASCII);
-        var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true };
-        writer.WriteLine("+OK POP3 ready");
-        string line;
-        while ((line = reader.ReadLine()) != null)
-        {
-            var parts = line.Split(' ');
-            var n = parts.Length > 1 && int.TryParse(parts[1], out var i) && i >= 1 && i <= messages.Length ? i : 0;
-            switch (parts[0].ToUpperInvariant())
-            {
-                case "CAPA":
-                    writer.Write("+OK\r\nUSER\r\nUIDL\r\n.\r\n");
-                    break;
-                case "USER":
-                case "PASS":
-                case "NOOP":
-                    writer.WriteLine("+OK");
-                    break;
-                case "STAT":
-                    writer.WriteLine($"+OK {messages.Length} {messages.Sum(m => m.Length)}");
-                    break;
-                case "LIST" when n > 0:
-                    writer.WriteLine($"+OK {n} {messages[n - 1].Length}");
-                    break;
-                case "LIST":
-                    writer.Write("+OK\r\n" + string.Concat(messages.Select((m, k) => $"{k + 1} {m.Length}\r\n")) + ".\r\n");
-                    break;
-                case "UIDL" when n > 0:
-                    writer.WriteLine($"+OK {n} uid{n}");
-                    break;
-                case "UIDL":
-                    writer.Write("+OK\r\n" + string.Concat(messages.Select((_, k) => $"{k + 1} uid{k + 1}\r\n")) + ".\r\n");
-                    break;
-                case "RETR" when n > 0:
-                    writer.Write("+OK\r\n" + messages[n - 1] + ".\r\n");
-                    break;
-                case "QUIT":
-                    writer.WriteLine("+OK bye");
-                    return;
-                default:
-                    writer.WriteLine("-ERR");
-                    break;
-            }
-        }
     }
 }
