@@ -326,7 +326,7 @@ namespace TORVITRA.Core.Nets
                 try
                 {
                       var p = new Ping();
-                      var pingReply = p.Send(nameOrAddress, timeout);
+                      var pingReply = p.Send(ServerHosts.Address(nameOrAddress), timeout);
                       // Only a Success reply counts; timeouts and unreachable statuses return
                       // false without throwing.
                       return pingReply?.Status == IPStatus.Success;
