@@ -4,7 +4,6 @@
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Threading;
 using System.Web;
 
@@ -19,7 +18,7 @@ public sealed class SmsGateway(int port, string folder) : HttpServer(port, folde
         var fields = request.QueryString;
         var id = Interlocked.Increment(ref count);
         File.WriteAllText(Path.Combine(Folder, $"sms-{id:D4}.txt"),
-            $"{request.HttpMethod} {request.Url.AbsolutePath}\r\n" + string.Concat(fields.AllKeys.Select(k => $"{k}={fields[k]}\r\n")), Encoding.UTF8);
+            $"{request.HttpMethod} {request.Url.AbsolutePath}\r\n" + string.Concat(fields.AllKeys.Select(k => $"{k}={fields[k]}\r\n")));
 
         var missing = new[] { "key", "to", "text" }.Where(k => string.IsNullOrEmpty(fields[k])).ToList();
         Reply(response, missing.Any()

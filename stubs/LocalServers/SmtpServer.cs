@@ -1,6 +1,7 @@
 // Stands in for an SMTP server (the mail servers that SmtpRec names): takes messages over plain SMTP or, for the
-// implicit TLS mode (port 465), over TLS with a self-signed certificate made at start; takes any login; stores each
-// received message in FOLDER as a .eml file, headed by its envelope (Return-Path, X-Envelope-To).
+// implicit TLS mode (port 465), over TLS with a self-signed certificate kept in FOLDER (stand-in.pfx, made at the first
+// start, with stand-in.cer for a client to trust); takes any login; stores each received message in FOLDER as a .eml
+// file, headed by its envelope (Return-Path, X-Envelope-To).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +25,7 @@ public sealed class SmtpServer : TcpServer
 
     public SmtpServer(int port, string folder, bool implicitTls = false) : base(port, folder)
     {
-        if (implicitTls) Certificate = SelfSigned();
+        if (implicitTls) Certificate = SelfSigned(Path.Combine(folder, "stand-in"));
         Start();
     }
 
@@ -159,15 +160,18 @@ public sealed class SmtpServer : TcpServer
     }
 
     /// <summary>
-    /// A certificate for 127.0.0.1 and localhost, signed by its own key, with that key.
+    /// A certificate for 127.0.0.1 (its common name: Mono matches the host there), signed by its own key, with that key: the one kept in
+    /// <paramref name="file"/>.pfx, else a new one kept there (and in <paramref name="file"/>.cer, without the key).
     /// </summary>
-    private static X509Certificate2 SelfSigned()
+    private static X509Certificate2 SelfSigned(string file)
     {
+        if (File.Exists(file + ".pfx")) return new X509Certificate2(file + ".pfx", "stand-in", X509KeyStorageFlags.Exportable);
+
         var random = new SecureRandom();
         var keys = new RsaKeyPairGenerator();
         keys.Init(new KeyGenerationParameters(random, 2048));
         var pair = keys.GenerateKeyPair();
-        var name = new X509Name("CN=localhost");
+        var name = new X509Name("CN=127.0.0.1");
         var generator = new X509V3CertificateGenerator();
         generator.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
         generator.SetIssuerDN(name);
@@ -175,14 +179,14 @@ public sealed class SmtpServer : TcpServer
         generator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
         generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
         generator.SetPublicKey(pair.Public);
-        generator.AddExtension(X509Extensions.SubjectAlternativeName, false,
-            new GeneralNames(new[] { new GeneralName(GeneralName.DnsName, "localhost"), new GeneralName(GeneralName.IPAddress, "127.0.0.1") }));
         var certificate = generator.Generate(new Asn1SignatureFactory("SHA256WithRSA", pair.Private, random));
 
         var store = new Pkcs12StoreBuilder().Build();
         store.SetKeyEntry("stand-in", new AsymmetricKeyEntry(pair.Private), new[] { new X509CertificateEntry(certificate) });
         using var pfx = new MemoryStream();
         store.Save(pfx, "stand-in".ToCharArray(), random);
+        File.WriteAllBytes(file + ".pfx", pfx.ToArray());
+        File.WriteAllBytes(file + ".cer", certificate.GetEncoded());
         return new X509Certificate2(pfx.ToArray(), "stand-in", X509KeyStorageFlags.Exportable);
     }
 }
