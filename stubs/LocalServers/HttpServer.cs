@@ -1,4 +1,4 @@
-// Shared by the stand-in servers that answer over HTTP (SMS gateway, public-IP check, download site): listens on
+// Shared by the stand-in servers that answer over HTTP (SMS gateway, public-IP check, download site, myDATA): listens on
 // 127.0.0.1 and answers each request in turn.
 using System;
 using System.IO;

@@ -11,52 +11,32 @@ using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 
 namespace LocalServers;
 
-public sealed class MyDataServer : IDisposable
+public sealed class MyDataServer : HttpServer
 {
     private static readonly XNamespace Inv = "http://www.aade.gr/myDATA/invoice/v1.0";
     private const long FirstMark = 400_000_000_000_001;
 
-    private readonly HttpListener listener = new();
-    private readonly string folder;
-
-    public MyDataServer(int port, string folder)
+    public MyDataServer(int port, string folder) : base(port, folder)
     {
-        this.folder = folder;
-        Directory.CreateDirectory(folder);
-        listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        listener.Start();
-        new Thread(Serve) { IsBackground = true }.Start();
     }
 
-    private void Serve()
+    protected override void Answer(HttpListenerRequest request, HttpListenerResponse response)
     {
-        while (listener.IsListening)
-        {
-            HttpListenerContext context;
-            try { context = listener.GetContext(); }
-            catch (Exception) { return; }
+        string body;
+        using (var reader = new StreamReader(request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+        var action = request.Url.Segments.Last().Trim('/');
+        var kept = Directory.GetFiles(Folder, "request-*").Length + 1;
+        File.WriteAllText(Path.Combine(Folder, $"request-{kept:0000}-{action}.txt"),
+            $"{request.HttpMethod} {request.Url.PathAndQuery}\n{request.Headers}\n{body}");
 
-            var request = context.Request;
-            string body;
-            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-            var action = request.Url.Segments.Last().Trim('/');
-            var kept = Directory.GetFiles(folder, "request-*").Length + 1;
-            File.WriteAllText(Path.Combine(folder, $"request-{kept:0000}-{action}.txt"),
-                $"{request.HttpMethod} {request.Url.PathAndQuery}\n{request.Headers}\n{body}");
-
-            var (status, answer) = Answer(request, action, body);
-            var bytes = Encoding.UTF8.GetBytes(new XDeclaration("1.0", "utf-8", null) + answer.ToString());
-            context.Response.StatusCode = status;
-            context.Response.ContentType = "application/xml; charset=utf-8";
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
-        }
+        var (status, answer) = Answer(request, action, body);
+        response.StatusCode = status;
+        Reply(response, new XDeclaration("1.0", "utf-8", null) + answer.ToString(), "application/xml");
     }
 
     private (int, XElement) Answer(HttpListenerRequest request, string action, string body)
@@ -91,19 +71,19 @@ public sealed class MyDataServer : IDisposable
             invoice.SetElementValue(Inv + "uid", uid);
             invoice.SetElementValue(Inv + "mark", mark);
             invoice.SetElementValue(Inv + "authenticationCode", code);
-            invoice.Save(Path.Combine(folder, $"invoice-{mark}.xml"));
+            invoice.Save(Path.Combine(Folder, $"invoice-{mark}.xml"));
             return Response(i + 1, "Success", new XElement("invoiceUid", uid), new XElement("invoiceMark", mark), new XElement("authenticationCode", code));
         }).ToArray());
     }
 
     private XElement RequestTransmittedDocs(long after) =>
         new(Inv + "RequestedDoc", new XElement(Inv + "invoicesDoc",
-            Directory.GetFiles(folder, "invoice-*.xml").Select(XElement.Load)
+            Directory.GetFiles(Folder, "invoice-*.xml").Select(XElement.Load)
                 .Where(x => (long)x.Element(Inv + "mark") > after).OrderBy(x => (long)x.Element(Inv + "mark"))));
 
     private XElement CancelInvoice(long mark)
     {
-        var file = Path.Combine(folder, $"invoice-{mark}.xml");
+        var file = Path.Combine(Folder, $"invoice-{mark}.xml");
         if (!File.Exists(file)) return Error(1, "ValidationError", "105", $"Invoice with ΜΑΡΚ {mark} not found");
         var invoice = XElement.Load(file);
         if (invoice.Element(Inv + "cancelledByMark") is { } by && (long)by > 0)
@@ -112,11 +92,11 @@ public sealed class MyDataServer : IDisposable
         var cancellation = NextMark();
         invoice.SetElementValue(Inv + "cancelledByMark", cancellation);
         invoice.Save(file);
-        new XElement("cancellation", new XElement("mark", mark), new XElement("cancellationMark", cancellation)).Save(Path.Combine(folder, $"cancel-{cancellation}.xml"));
+        new XElement("cancellation", new XElement("mark", mark), new XElement("cancellationMark", cancellation)).Save(Path.Combine(Folder, $"cancel-{cancellation}.xml"));
         return Response(1, "Success", new XElement("cancellationMark", cancellation));
     }
 
-    private long NextMark() => FirstMark + Directory.GetFiles(folder, "invoice-*.xml").Length + Directory.GetFiles(folder, "cancel-*.xml").Length;
+    private long NextMark() => FirstMark + Directory.GetFiles(Folder, "invoice-*.xml").Length + Directory.GetFiles(Folder, "cancel-*.xml").Length;
 
     private static XElement Doc(params XElement[] responses) => new("ResponseDoc", responses);
 
@@ -132,5 +112,4 @@ public sealed class MyDataServer : IDisposable
         return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("X2")));
     }
 
-    public void Dispose() => listener.Close();
 }

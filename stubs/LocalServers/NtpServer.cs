@@ -51,8 +51,9 @@ public sealed class NtpServer : IDisposable
             Array.Copy(query, 40, answer, 24, 8); // originate: the client's transmit time, as it sent it
             Timestamp(answer, 32, received);
             Timestamp(answer, 40, DateTime.UtcNow);
-            udp.Send(answer, answer.Length, client);
+            // Noted before the answer goes, so a client that has its answer finds its query noted.
             File.AppendAllText(Path.Combine(folder, "ntp.log"), $"{received:o} {client} version {query[0] >> 3 & 7}\r\n");
+            udp.Send(answer, answer.Length, client);
         }
     }
 
