@@ -8,6 +8,7 @@ using TORVITRA.Core.Cults;
 using TORVITRA.Core.Cults.EU;
 using TORVITRA.Core.Dates;
 using TORVITRA.Core.Encryption;
+using TORVITRA.Core.LuckyGames.JokerGame;
 using TORVITRA.Core.WeekDays;
 using Xunit;
 
@@ -203,5 +204,25 @@ public class LogicTests
         Assert.Null("abc".Shrink(4));
         Assert.Equal("ΑΛΦΑ ΠΑΣ", " άλφα πας ".UpCase());
         Assert.Equal(("Acme Trading X", true), "Acme Trading LTD".ReplcByAcronym(new[] { "LIMITED", "LTD" }, "X"));
+    }
+
+    [Fact]
+    public void A_Joker_shot_keeps_its_rules_five_of_45_with_a_run_and_a_high_number_one_of_20_and_few_odds()
+    {
+        for (var shot = 0; shot < 20; shot++)
+        {
+            var joker = new JokerMgt { Crit_OneNumGreaterThanOrEqual = 40, Crit_MaxOdd = 2 };
+            joker.ExcludeNum(Enumerable.Range(1, 20).Select(n => (byte)n));
+            joker.Shot();
+            var nums = joker.GetNums().ToList();
+            var five = nums.Take(5).ToList();
+            Assert.Equal(6, nums.Count);
+            Assert.Equal(five.OrderBy(n => n).Distinct(), five);
+            Assert.All(five, n => Assert.InRange(n, 21, 45));
+            Assert.InRange(nums[5], 1, 20);
+            Assert.Contains(five.Take(4), n => five.Contains((byte)(n + 1)));
+            Assert.Contains(five, n => n >= 40);
+            Assert.True(nums.Count(n => n % 2 != 0) <= 2);
+        }
     }
 }
