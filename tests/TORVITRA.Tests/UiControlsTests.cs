@@ -3,10 +3,15 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
+using DevExpress.XtraTab.ViewInfo;
 using TORVITRA.Core;
+using TORVITRA.Core.Dates;
+using TORVITRA.Core.Generics;
 using TORVITRA.Core.UI;
 using TORVITRA.Core.UI.BaseForms;
 using TORVITRA.Core.UI.Ctrls;
+using TORVITRA.Core.WeekDays;
 using Xunit;
 
 namespace TORVITRA.Tests;
@@ -138,5 +143,86 @@ public class UiControlsTests
         rate.Tedit.Controls.OfType<TextBox>().Single().Text = "7.5";
         Leave(rate);
         Assert.Equal(0.075m, rate.Value);
+    }
+
+    [Fact]
+    public void Lists_checks_trees_tabs_and_period_pickers_show_the_value_set_and_return_it()
+    {
+        var my = new KMY();
+        var months = new KmonthsCk { DefYear = 2024, ChkedMonth = -1 };
+        var list = new Kist { C2Dict = new Dictionary<int, string> { { 1, "One" }, { 2, "Two" } } };
+        var days = new KistCk { C3chk = RSTools.C3chk(WeekdaysTools.WeekdaysC2, "1, 3") };
+        var on = new Kck { Value = true };
+        var mem = new Kmem { ScrollBars = ScrollBars.Both, Value = "C:\\a\r\nD:\\b" };
+        var rich = new KrichEdit { Value = "select ά" };
+        var tree = new KtreeList();
+        var tabs = new Ktab();
+        var page = new XtraTabPage { Text = "P2" };
+        tabs.TabPages.Add(new XtraTabPage { Text = "P1" });
+        tabs.TabPages.Add(page);
+        var table = new TableLayout { AutoScroll = true, DisableHorizontal = true, ColumnCount = 1, Size = new Size(200, 150) };
+        for (var i = 0; i < 10; i++)
+        {
+            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 37));
+            table.Controls.Add(new Label { Text = "Row " + i, Dock = DockStyle.Fill }, 0, i);
+        }
+        using var form = new Form { Size = new Size(1000, 800) };
+        form.Controls.AddRange([my, months, list, days, on, mem, rich, tree, tabs, table]);
+        form.Show();
+        Application.DoEvents();
+
+        // KMY: its month and year pickers list their entries and start on today; a year out of the list is refused.
+        var (mo, yr) = (my.Mo.Controls.OfType<LookUpEdit>().First(), my.Yr.Controls.OfType<LookUpEdit>().First());
+        Assert.Equal(MonthsTools.MonthsList()[System.DateTime.Today.Month - 1].C2, mo.Text);
+        Assert.Equal(System.DateTime.Today.Year.ToString(), yr.Text);
+        var years = ((IEnumerable<ColsOf<int, string>>)my.Yr.C2).Select(y => y.C1).ToList();
+        Assert.Equal((System.DateTime.Today.Year + 1, 2000), (years.First(), years.Last()));
+        my.Yr.ValueInt = 2024;
+        UiDialogsTests.Raise(yr, "OnEnter");
+        my.Yr.ValueInt = 1990;
+        UiDialogsTests.Raise(yr, "OnValidating", new System.ComponentModel.CancelEventArgs());
+        Assert.Equal(2024, my.Yr.ValueInt);
+        // KmonthsCk: the month before today's in 2024 is the one ticked, its year in the year field.
+        var due = new System.DateTime(2024, System.DateTime.Today.Month, 1).AddMonths(-1);
+        Assert.Equal(new[] { due.Month }, months.ToNumList);
+        Assert.Equal(new[] { MonthsTools.MonthsList()[due.Month - 1].C2 }, months.ToStrList());
+        Assert.Equal(due.Year.ToString(), months.Controls.OfType<Ktxt>().Single().Tedit.Text);
+        // Kist: the key picks its row; KistCk: the keys given are ticked, and Invert ticks the others.
+        var lbox = list.Controls.OfType<ListBoxControl>().Single();
+        list.ValueObj = 2;
+        Assert.Equal("Two", lbox.GetItemText(lbox.SelectedIndex));
+        Assert.Equal("One, Two", list.GetItemsText());
+        Assert.Equal("1,3", days.ToIDsStrs());
+        Assert.Equal(WeekdaysTools.WeekdaysC2[1] + ", " + WeekdaysTools.WeekdaysC2[3], days.ToStrs());
+        days.Invert();
+        Assert.Equal("2,4,5,6,7", days.ToIDsStrs());
+        // Kck: ticked as set; unticked by hand it returns false. Kmem: two lines, not wrapped under both bars.
+        var box = on.Controls.OfType<CheckEdit>().Single().Controls.OfType<CheckBox>().Single();
+        Assert.True(box.Checked);
+        box.Checked = false;
+        Assert.False(on.Value);
+        var lines = mem.Controls.OfType<MemoEdit>().Single().Controls.OfType<TextBox>().Single();
+        Assert.Equal(new[] { "C:\\a", "D:\\b" }, lines.Lines);
+        Assert.False(lines.WordWrap);
+        // KrichEdit: capitals for the selection as the SQL pad asks, or without accents for the whole text.
+        rich.Redit.Select(0, 6);
+        rich.UpperCase();
+        Assert.Equal("SELECT ά", rich.Redit.Text);
+        rich.UpperCase(false);
+        Assert.Equal("SELECT Α", rich.Redit.Text);
+        // KtreeList: a double click hands on the chosen node; Ktab: a close button's page is found among its own.
+        var root = tree.AppendNode("Root", -1);
+        var child = tree.AppendNode("Child", root.Id);
+        var tl = tree.Controls.OfType<DevExpress.XtraTreeList.TreeList>().Single();
+        tl.SelectedNode = child;
+        string picked = null;
+        tree.Dklik += (sel, _) => picked = sel[0].Text;
+        UiDialogsTests.Raise(tl, "OnDoubleClick");
+        Assert.Equal("Child", picked);
+        Assert.Same(page, tabs.TabByCloseButtonEvent(new ClosePageButtonEventArgs(page)));
+        Assert.Null(tabs.TabByCloseButtonEvent(new ClosePageButtonEventArgs(new XtraTabPage())));
+        // TableLayout: ten rows of 37 in 150 pixels scroll down.
+        Assert.True(table.VerticalScroll.Visible);
+        form.Close();
     }
 }
