@@ -78,48 +78,59 @@ namespace DevExpress.XtraEditors.Controls
         public System.Drawing.Image Image { get; set; }
     }
 
-    public class EditorButtonCollection : Collection<EditorButton>
+    // The items of an editor's collection tell the editor of their own changes (hook gives each item the editor's
+    // callback, or null once it leaves), and an item added, replaced or removed is a change too.
+    public abstract class OwnedCollection<T> : Collection<T>
     {
         private readonly Action changed;
+        private readonly Action<T, Action> hook;
 
-        internal EditorButtonCollection(Action changed)
+        internal OwnedCollection(Action changed, Action<T, Action> hook)
         {
             this.changed = changed;
+            this.hook = hook;
         }
 
-        public void AddRange(EditorButton[] buttons)
-        {
-            foreach (EditorButton button in buttons)
-                Add(button);
-        }
-
-        protected override void InsertItem(int index, EditorButton item)
+        protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);
-            item.Changed = changed;
+            hook(item, changed);
             changed();
         }
 
-        protected override void SetItem(int index, EditorButton item)
+        protected override void SetItem(int index, T item)
         {
             base.SetItem(index, item);
-            item.Changed = changed;
+            hook(item, changed);
             changed();
         }
 
         protected override void RemoveItem(int index)
         {
-            this[index].Changed = null;
+            hook(this[index], null);
             base.RemoveItem(index);
             changed();
         }
 
         protected override void ClearItems()
         {
-            foreach (EditorButton button in this)
-                button.Changed = null;
+            foreach (T item in this)
+                hook(item, null);
             base.ClearItems();
             changed();
+        }
+    }
+
+    public class EditorButtonCollection : OwnedCollection<EditorButton>
+    {
+        internal EditorButtonCollection(Action changed) : base(changed, (button, callback) => button.Changed = callback)
+        {
+        }
+
+        public void AddRange(EditorButton[] buttons)
+        {
+            foreach (EditorButton button in buttons)
+                Add(button);
         }
     }
 

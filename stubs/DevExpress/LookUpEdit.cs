@@ -93,42 +93,10 @@ namespace DevExpress.XtraEditors.Controls
         internal Action Changed { get; set; }
     }
 
-    public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
+    public class LookUpColumnInfoCollection : OwnedCollection<LookUpColumnInfo>
     {
-        private readonly Action changed;
-
-        internal LookUpColumnInfoCollection(Action changed)
+        internal LookUpColumnInfoCollection(Action changed) : base(changed, (column, callback) => column.Changed = callback)
         {
-            this.changed = changed;
-        }
-
-        protected override void InsertItem(int index, LookUpColumnInfo item)
-        {
-            base.InsertItem(index, item);
-            item.Changed = changed;
-            changed();
-        }
-
-        protected override void SetItem(int index, LookUpColumnInfo item)
-        {
-            base.SetItem(index, item);
-            item.Changed = changed;
-            changed();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Changed = null;
-            base.RemoveItem(index);
-            changed();
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (LookUpColumnInfo column in this)
-                column.Changed = null;
-            base.ClearItems();
-            changed();
         }
     }
 }
