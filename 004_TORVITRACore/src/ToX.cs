@@ -22,7 +22,11 @@ public static class ToX
 
     public static byte ToByte(this object obj) => (byte)ToInt(obj);
 
-    public static byte? ToByteN(this object obj) => VsX.nvs(obj) ? null : ToByte(obj);
+    /// <summary>
+    /// A text that does not read as a byte gives null.
+    /// </summary>
+    public static byte? ToByteN(this object obj) => VsX.nvs(obj) ? null
+        : obj is string str ? (byte.TryParse(str.Trim(), NumberStyles.Any, CultureInfo.CurrentCulture, out var b) ? b : null) : ToByte(obj);
 
     public static double ToDbl(this object obj) => obj switch
     {

@@ -158,6 +158,7 @@ public class LogicTests
 
         Assert.Equal("DE123456789", CountriesTools.VatNumPrefix(" 123456789 ", CtryCodes.Cc166, 3));
         Assert.Equal("123456789", CountriesTools.VatNumPrefix("123456789", CtryCodes.Cc166, 1));
+        Assert.Equal("DE123456789", CountriesTools.VatNumPrefix("DE123456789", CtryCodes.Cc166, 3));
     }
 
     [Fact]
