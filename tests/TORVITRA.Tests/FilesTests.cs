@@ -123,6 +123,15 @@ public class FilesTests
     }
 
     [Fact]
+    public void Sizes_are_named_in_their_unit_singular_or_plural()
+    {
+        Assert.Equal("10 Bytes", FiUnits.SizeToStr(10L, asShort: false));
+        Assert.Equal("2 KiloBytes", FiUnits.SizeToStr(2048L, asShort: false));
+        Assert.Equal("1 KiloByte", FiUnits.SizeToStr(1024L, asShort: false));
+        Assert.Equal("2 KB", FiUnits.SizeToStr(2048L));
+    }
+
+    [Fact]
     public void Fi_zips_files_with_a_password_and_unzips_them_only_with_it()
     {
         var work = NewFolder();

@@ -62,8 +62,6 @@ namespace TORVITRA.Core.BitBytes
         /// </summary>
         public static string BitUnitToStr(BitUnit bitUnit, bool plural = true, bool asShort = true)
         {
-            // With asShort false and plural true, names already ending in "Bytes" get one more
-            // "s", e.g. "KiloBytess".
             switch (bitUnit)
             {
                 case BitUnit.Bit:
@@ -71,21 +69,21 @@ namespace TORVITRA.Core.BitBytes
                 case BitUnit.Bite:
                     return asShort? "Byte" : "Byte" + (plural ? "s":"");
                 case BitUnit.KiloBytes:
-                    return asShort? "KB" : "KiloBytes" + (plural ? "s":"");
+                    return asShort? "KB" : "KiloByte" + (plural ? "s":"");
                 case BitUnit.MegaBytes:
-                    return asShort? "MB" : "MegaBytes" + (plural ? "s":"");
+                    return asShort? "MB" : "MegaByte" + (plural ? "s":"");
                 case BitUnit.GigaBytes:
-                    return asShort? "GB" : "GigaBytes" + (plural ? "s":"");
+                    return asShort? "GB" : "GigaByte" + (plural ? "s":"");
                 case BitUnit.TeraBytes:
-                    return asShort? "TB" : "TeraBytes" + (plural ? "s":"");
+                    return asShort? "TB" : "TeraByte" + (plural ? "s":"");
                 case BitUnit.PetaBytes:
-                    return asShort? "PB" : "PetaBytes" + (plural ? "s":"");
+                    return asShort? "PB" : "PetaByte" + (plural ? "s":"");
                 case BitUnit.ExaBytes:
-                    return asShort? "EB" : "ExaBytes" + (plural ? "s":"");
+                    return asShort? "EB" : "ExaByte" + (plural ? "s":"");
                 case BitUnit.ZettaBytes:
-                    return asShort? "ZB" : "ZettaBytes" + (plural ? "s":"");
+                    return asShort? "ZB" : "ZettaByte" + (plural ? "s":"");
                 case BitUnit.YottaBytes:
-                    return asShort? "YB" : "YottaBytes" + (plural ? "s":"");
+                    return asShort? "YB" : "YottaByte" + (plural ? "s":"");
                 default:
                     return "";
             }

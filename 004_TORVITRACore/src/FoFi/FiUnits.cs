@@ -15,7 +15,7 @@ public static class FiUnits
     public static string SizeToStr
         (long? bytes, byte round = 2, bool asShort = true) =>
             bytes is null ? null :
-                SizeToStr((long)bytes, round, asShort).Replc("0 bytes", "αδειανός".ToEn("empty"));
+                SizeToStr((long)bytes, round, asShort).Replc("0 bytes", "αδειανός".ToEn("empty"), true);
     // below method returns "-1 GB" instead of of "+1 GB"
     // acceptable due to the infrequent nature of the method usage
     static string SizeToStr
