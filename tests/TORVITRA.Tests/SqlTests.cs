@@ -207,6 +207,10 @@ public class SqlTests
         Assert.Null(rows);
         Assert.False(pad.GridIsOn);
         Assert.StartsWith("(" + TxtTools.ErrTxt + ")", pad.ListCounter);
+
+        pad.Value = "UPDATE t SET a = 1";
+        pad.KeyPressed(new KeyEventArgs(Keys.F5));
+        Assert.StartsWith("SQL:\r\n[UPDATE t SET a = 1]", ((Kmem)pad.Controls.Find("mem", true).Single()).Value);
         frm.Close();
     }
 

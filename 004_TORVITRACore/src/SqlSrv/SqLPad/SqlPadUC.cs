@@ -212,9 +212,11 @@ namespace TORVITRA.Core.SqlSrv.SqLPad {
             StatusChanged?.Invoke();
             // Panel2 always holds exactly one control, either the grid or the "mem" text panel.
             // Controls[0] relies on that, and a swap happens only when a different control is
-            // showing.
-            if (SC.Panel2.Controls[0].Name == "mem")
+            // showing; a showing "mem" panel takes the new text.
+            if (SC.Panel2.Controls[0].Name == "mem") {
+                ((Kmem)SC.Panel2.Controls[0]).Value = s;
                 return;
+            }
             var p = new Kmem {
                 Name = "mem",
                 Dock = System.Windows.Forms.DockStyle.Fill,
