@@ -40,9 +40,10 @@ namespace DevExpress.Spreadsheet
 
         public WorksheetCollection Worksheets => new WorksheetCollection(this);
 
-        public void LoadDocument(string filename) { X?.Dispose(); X = new XLWorkbook(filename); }
+        /// <summary>Any file name: the workbook is read and written as a stream, so the extension is not checked.</summary>
+        public void LoadDocument(string filename) { X?.Dispose(); X = new XLWorkbook(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filename))); }
 
-        public void SaveDocument(string filename) => X.SaveAs(filename);
+        public void SaveDocument(string filename) { using (var f = System.IO.File.Create(filename)) X.SaveAs(f); }
 
         public void BeginUpdate() { }
 

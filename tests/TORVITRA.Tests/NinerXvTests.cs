@@ -10,6 +10,7 @@ using DevExpress.XtraReports.UI;
 using GMap.NET.WindowsForms;
 using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.Geo;
+using TORVITRA.Core.FoFi;
 using TORVITRA.Core.UI.Ctrls;
 using TORVITRA.Core.UI.GridCtrls;
 using TORVITRA.Core.UI.Niner;
@@ -121,7 +122,8 @@ public class NinerXvTests
     [Fact]
     public void A_pin_added_on_the_map_is_named_in_GeoPinMgt_saved_and_shown_again()
     {
-        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+        var file = $"{SysFoFi.ExeFo ?? ""}GeoPins.xls";   // its own file, as no file is set
+        File.Delete(file);
         using var dialogs = new Dialogs(form =>
         {
             if (form is GeoPins) return;
@@ -132,14 +134,14 @@ public class NinerXvTests
             else save.Button.PerformClick();
         });
 
-        var pins = new GeoPins { ExcelFi = file };
+        var pins = new GeoPins();
         pins.Show();
         var map = All(pins).OfType<GMapControl>().Single();
         var point = map.FromLocalToLatLng(300, 200);
         Raise(map, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 300, 200, 0));
         pins.Close();
 
-        pins = new GeoPins { ExcelFi = file };
+        pins = new GeoPins();
         pins.Show();
         var pin = All(pins).OfType<GMapControl>().Single().Overlays.Single().Markers.Single();
         pins.Close();
@@ -228,7 +230,8 @@ public class NinerXvTests
         var xv = new Values(
             new FieldRow { FC = 1, FN = "Name", BT = FieldBizType.PlainText, FS = 5, Rank = 1 },
             new FieldRow { FC = 2, FN = "Count", BT = FieldBizType.PlainNatural, Rank = 2 },
-            new FieldRow { FC = 3, FN = "Active", BT = FieldBizType.YesNo, Rank = 3 });
+            new FieldRow { FC = 3, FN = "Active", BT = FieldBizType.YesNo, Rank = 3 },
+            new FieldRow { FC = 4, FN = "Days", BT = FieldBizType.ChkList, Rank = 4, RS = new Dictionary<int, string> { [1] = "Mon", [2] = "Tue", [3] = "Wed" } });
         using var ui = new XVUI(xv);
         ui.Show();
         T Editor<T>(string field) where T : Control
@@ -252,11 +255,20 @@ public class NinerXvTests
         Type(name, () => name.Value = "Alexander");
         Assert.Equal("Alice", name.Value);
         Type(name, () => name.Value = "Bob");
+        using (new Dialogs(f =>
+               {
+                   if (f == ui) return;
+                   var list = All(f).OfType<KistCk>().Single();
+                   list.SetChkValue(1, true);
+                   list.SetChkValue(2, true);
+                   Raise(All(list).Single(k => k.Name == "K5" && k.Visible), "OnClick", EventArgs.Empty);
+               }))
+            All(Editor<KtxtKubi>("Days")).OfType<Kubi>().Single().Button.PerformClick();
         ui.Close();
 
-        Assert.Equal(new Dictionary<int, string> { [1] = "Bob", [2] = "12", [3] = "1" }, xv.Stored);
+        Assert.Equal(new Dictionary<int, string> { [1] = "Bob", [2] = "12", [3] = "1", [4] = "Tue,Wed•2,3" }, xv.Stored);
         Assert.Equal([
             "Count: 12 new", "Count = 12", "Active: 1 new", "Active = 1", "Name: Alice new", "Name = Alice",
-            "Name: Alexander refused", "Name: Bob", "Name = Bob"], xv.Events);
+            "Name: Alexander refused", "Name: Bob", "Name = Bob", "Days: Tue,Wed•2,3 new", "Days = Tue,Wed•2,3"], xv.Events);
     }
 }

@@ -146,13 +146,13 @@ public class UiDialogsTests
     [Fact]
     public void The_check_list_selector_returns_the_ticked_keys()
     {
-        var selector = new ListCkSelector<int> { HL = "Tick", RS = RSTools.C3chk(Rows, "2"), ShowAccept = true };
+        var selector = new ListCkSelector<int> { HL = "Tick", RS = RSTools.C3chk(Rows, "2"), ShowUtils = true, ShowAccept = true };
         var all = new List<bool>();
         selector.Accept += all.Add;
         using (new Dialogs(f =>
                {
                    Find<KistCk>(f).SetChkValue(0, true);
-                   Raise(f.Controls.Find("K5", true)[0], "OnClick");
+                   Raise(f.Controls.Find("K5", true).Single(k => k.Visible), "OnClick");
                }))
             selector.Shw();
 
@@ -180,7 +180,7 @@ public class UiDialogsTests
         using (new Dialogs(f =>
                {
                    Raise(f.Controls.Find("K3", true)[0], "OnClick");
-                   Raise(f.Controls.Find("K5", true)[0], "OnClick");
+                   Raise(f.Controls.Find("K5", true).Single(k => k.Visible), "OnClick");
                }))
             many.Shw();
         Assert.Equal(new[] { 1, 3 }, ticked);

@@ -37,7 +37,7 @@ namespace TORVITRA.Core.XvaluesMgt.XVctrls
 			c.Changed += (s) => MgtChanged(Frmt(c.Value));
 			c.KubiKlik += () =>
 						  {
-							  var ms = new ListCkSelector<int>();
+							  var ms = new ListCkSelector<int> {ShowUtils = true, ShowAccept = true};
 							  ms.Closed += (n) =>
 										   {
 											   var a = "";
