@@ -357,7 +357,7 @@ public static class TxtTools
 
   public static string SearchingTxt => "Αναζήτηση".ToEn("Searching");
 
-  public static string SizeToTxt(long? count) => count.GetValueOrDefault() != 0L ? count.GetValueOrDefault().ToStr("N0") + " " + "φάκελοι".ToEn("folders") : "1 φάκελος".ToEn("1 folder");
+  public static string SizeToTxt(long? count) => count.GetValueOrDefault() != 1L ? count.GetValueOrDefault().ToStr("N0") + " " + "φάκελοι".ToEn("folders") : "1 φάκελος".ToEn("1 folder");
 
   public static string SysIdentityTxt => "Ταυτότητα συστήματος".ToEn("System identity");
 
