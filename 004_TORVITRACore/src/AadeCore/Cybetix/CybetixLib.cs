@@ -60,13 +60,13 @@ namespace TORVITRA.Core.AadeCore.Cybetix
 												IPAddress.Parse(IPv4).GetAddressBytes(), 0);
 						break;
 					default:
-						// Thrown inside the try, so an unknown type is only logged and Device
-						// keeps its previous connection values.
+						// Thrown inside the try, so an unknown type is logged and passed on to
+						// the caller before any select.
 						throw new ArgumentOutOfRangeException();
 				}
 
-				// Copies SerialNo.Length chars, so a serial longer than 12 throws (caught and
-				// logged); shorter ones stay zero-terminated by the spare bytes.
+				// Copies SerialNo.Length chars, so a serial longer than 12 throws (logged and
+				// rethrown); shorter ones stay zero-terminated by the spare bytes.
 				Device.strSerialNo = new byte[12];					// char strSerialNo[12]
 				var ptr = Him.StringToCoTaskMemAnsi(SerialNo);
 				Him.Copy(ptr, Device.strSerialNo, 0, SerialNo.Length);
@@ -82,6 +82,7 @@ namespace TORVITRA.Core.AadeCore.Cybetix
 			catch (Exception ex)
 			{
 				_ = ErrHnd.RecErr(ex, "DeviceInit)", ShowMsg);
+				throw;
 			}
 		}
 
