@@ -73,7 +73,7 @@ namespace TORVITRA.Core.AadeCore.myDATA
       }
 
       try {
-        var httpClient = new HttpClient();
+        using (var httpClient = new HttpClient()) {
         httpClient.DefaultRequestHeaders.Add(FldName_UserID, UserID);
         httpClient.DefaultRequestHeaders.Add(FldName_SubKey, SubKey);
 
@@ -88,6 +88,8 @@ namespace TORVITRA.Core.AadeCore.myDATA
           var response = httpClient.PostAsync(requestUri, content);
 
           UpdResponse(response);
+          if (response.Status == TaskStatus.RanToCompletion) response.Result.Dispose();
+        }
         }
       } catch (System.Exception exc) {
         Err.Add(ErrHnd.RecErr(exc, nameof(SendInvoice)));
@@ -107,7 +109,7 @@ namespace TORVITRA.Core.AadeCore.myDATA
       }
 
       try {
-        var httpClient = new HttpClient();
+        using (var httpClient = new HttpClient()) {
         httpClient.DefaultRequestHeaders.Add(FldName_UserID, UserID);
         httpClient.DefaultRequestHeaders.Add(FldName_SubKey, SubKey);
 
@@ -119,6 +121,8 @@ namespace TORVITRA.Core.AadeCore.myDATA
         var response = httpClient.GetAsync(requestUri);
 
         UpdRequestedDoc(response);
+        if (response.Status == TaskStatus.RanToCompletion) response.Result.Dispose();
+        }
       } catch (System.Exception exc) {
         Err.Add(ErrHnd.RecErr(exc, nameof(RequestTransmittedDocs)));
         return false;
@@ -143,7 +147,7 @@ namespace TORVITRA.Core.AadeCore.myDATA
       }
 
       try {
-        var httpClient = new HttpClient();
+        using (var httpClient = new HttpClient()) {
         httpClient.DefaultRequestHeaders.Add(FldName_UserID, UserID);
         httpClient.DefaultRequestHeaders.Add(FldName_SubKey, SubKey);
 
@@ -159,6 +163,8 @@ namespace TORVITRA.Core.AadeCore.myDATA
           var response = httpClient.PostAsync(requestUri, content);
 
           UpdResponse(response);
+          if (response.Status == TaskStatus.RanToCompletion) response.Result.Dispose();
+        }
         }
       } catch (System.Exception exc) {
         Err.Add(ErrHnd.RecErr(exc, nameof(CancelInvoice)));
