@@ -178,7 +178,7 @@ public class MyDataTests
 
         var reader = new ExcelReaderHandmadeXMLs { FoExp = folder };
         Assert.True((bool)typeof(ExcelReaderHandmadeXMLs).GetMethod("LoadRowData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reader, null));
-        var row = reader.RowData.First();
+        var row = Assert.Single(reader.RowData);
         Assert.Equal((2, "094019245", "A", "17", "2024-03-05", "1.1", "3"), (row.ID, row.AFM, row.Tser, row.Tnum, row.Tdate, row.InvoiceType, row.PaymentMethod));
         Assert.Equal(("100.5", "24.12", "124.62", "1", "E3_561_001", "category1_1", ""), (row.NetAmt, row.FpaAmt, row.TotalAmt, row.VatCat, row.ClassType, row.ClassCat, row.VatExemptionCat));
 

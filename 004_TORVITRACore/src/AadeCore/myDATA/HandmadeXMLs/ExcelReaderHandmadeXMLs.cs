@@ -19,6 +19,7 @@ namespace TORVITRA.Core.AadeCore.myDATA.HandmadeXMLs
 
         for (int i = 2; i <= MaxRows; i++)
         {
+          if (Enumerable.Range(1, 13).All(c => string.IsNullOrWhiteSpace($@"{excel[i, c]}"))) continue;
           var externalData = new ExternalData
           {
             ID = i,
