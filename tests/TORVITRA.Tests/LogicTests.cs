@@ -103,7 +103,7 @@ public class LogicTests
     [Fact]
     public void The_tax_number_check_takes_a_valid_AFM_with_or_without_EL_and_refuses_a_wrong_one()
     {
-        foreach (var afm in new[] { "094019245", "090000045", "EL094019245", "EL 094019245", "EL-094019245" })
+        foreach (var afm in new[] { "094019245", "090000045", "EL094019245", "EL 094019245", "EL-094019245", "EL094019245 " })
             Assert.True(Fiscal.IsAfmIsValid(afm), afm);
         foreach (var afm in new[] { "094019246", "123456789", "09401924", "0940192455", "DE094019245", "ABCDEFGHI", "", null })
             Assert.False(Fiscal.IsAfmIsValid(afm), afm ?? "null");

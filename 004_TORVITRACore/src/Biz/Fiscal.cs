@@ -10,9 +10,9 @@ namespace TORVITRA.Core.Biz {
 		public static Boolean IsAfmIsValid (String aAfm) {
 			if (aAfm.nvs ()) return false;
 			String afm; Int32 i, tot;
-			// The length comes from the trimmed text, but the slicing below uses the untrimmed
-			// input.
-			Int32 k = aAfm.Trimx ().Length;
+			// The length and the slicing below both use the trimmed text.
+			aAfm = aAfm.Trimx ();
+			Int32 k = aAfm.Length;
 			switch (k) {
 				default:
 					return false;
