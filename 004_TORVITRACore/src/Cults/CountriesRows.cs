@@ -1203,16 +1203,16 @@ namespace TORVITRA.Core.Cults
 				    CtryCode = CtryCodes.Cc264, CtryName = "Suriname", DomName = "" , EUC = 0, Vies = "", Curcy = "", VehicleReg = "SME", ISO3166a2 = "SR"
 				}
 			);
-			// Swaziland carries ISO3166a2 "OC", and so do Ashmore & Cartier Islands, Clipperton
-			// Island, Coral Sea Islands, Juan de Nova Island, Kosovo, Navassa Island and
-			// Netherland Antilles. ISO3166a2 is therefore not unique in this list. A lookup by it
-			// that takes the first match returns Swaziland for "OC", and a dictionary keyed on it
+			// Ashmore & Cartier Islands, Clipperton Island, Coral Sea Islands, Juan de Nova
+			// Island, Kosovo, Navassa Island and Netherland Antilles all carry ISO3166a2 "OC".
+			// ISO3166a2 is therefore not unique in this list. A lookup by it that takes the first
+			// match returns Ashmore & Cartier Islands for "OC", and a dictionary keyed on it
 			// would throw on the duplicate keys.
 			T.Add
 			(
 			    new EU.CountryRow
 			    {
-				    CtryCode = CtryCodes.Cc265, CtryName = "Swaziland", DomName = "" , EUC = 0, Vies = "", Curcy = "", VehicleReg = "", ISO3166a2 = "OC"
+				    CtryCode = CtryCodes.Cc265, CtryName = "Swaziland", DomName = "" , EUC = 0, Vies = "", Curcy = "", VehicleReg = "", ISO3166a2 = "SZ"
 				}
 			);
 			T.Add
@@ -1442,8 +1442,8 @@ namespace TORVITRA.Core.Cults
 				    CtryCode = CtryCodes.Cc297, CtryName = "Aruba", DomName = "" , EUC = 0, Vies = "", Curcy = "", VehicleReg = "", ISO3166a2 = "AW"
 				}
 			);
-			// This is the second row with ISO3166a2 "OC". The earlier Swaziland row shadows it in
-			// any first-match lookup by ISO code.
+			// This is the first row with ISO3166a2 "OC". It shadows the later "OC" rows in any
+			// first-match lookup by ISO code.
 			T.Add
 			(
 			    new EU.CountryRow
@@ -1594,7 +1594,7 @@ namespace TORVITRA.Core.Cults
 				}
 			);
 			// Kosovo has a VehicleReg, "RKS", but shares ISO3166a2 "OC" with the other rows listed
-			// at Swaziland. A match on the ISO code alone cannot tell these rows apart, while
+			// above Swaziland. A match on the ISO code alone cannot tell these rows apart, while
 			// CtryCode can.
 			T.Add
 			(
