@@ -80,7 +80,7 @@ namespace TORVITRA.Core.Cults {
                     i += 2;
                     utf8 = true;
                 }
-                else if (b[i] >= 0xE0 && b[i] <= 0xF0 && b[i + 1] >= 0x80 && b[i + 1] < 0xC0 && b[i + 2] >= 0x80 && b[i + 2] < 0xC0) {
+                else if (b[i] >= 0xE0 && b[i] <= 0xEF && b[i + 1] >= 0x80 && b[i + 1] < 0xC0 && b[i + 2] >= 0x80 && b[i + 2] < 0xC0) {
                     i += 3;
                     utf8 = true;
                 }
