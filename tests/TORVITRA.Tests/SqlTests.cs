@@ -100,9 +100,13 @@ public class SqlTests
                      "\t('O''Brien', 12.5, 1, '2026-12-14 09:30:00.000')," + nl +
                      "\t('Ann', 0, 0, NULL)" + nl + "GO",
             SqlScriptsGeneration.GenIns(tbl, ["id"]));
+        // SQL Server takes at most 1000 rows in one VALUES list, so 1001 rows make two INSERTs.
+        var many = tbl.Clone();
+        for (var r = 0; r < 1001; r++) many.ImportRow(tbl.Rows[1]);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(SqlScriptsGeneration.GenIns(many, ["id"]), "INSERT INTO").Count);
 
-        Assert.Equal("UPDATE [Customers] SET [Name] = 'O''Brien', [Balance] = 12.5, [Active] = 1, [Since] = '2026-12-14 09:30:00.000' WHERE Id = 1" + nl + "GO" + nl +
-                     "UPDATE [Customers] SET [Name] = 'Ann', [Balance] = 0, [Active] = 0, [Since] = NULL WHERE Id = 2" + nl + "GO",
+        Assert.Equal("UPDATE [Customers] SET [Name] = 'O''Brien', [Balance] = 12.5, [Active] = 1, [Since] = '2026-12-14 09:30:00.000' WHERE [Id] = 1" + nl + "GO" + nl +
+                     "UPDATE [Customers] SET [Name] = 'Ann', [Balance] = 0, [Active] = 0, [Since] = NULL WHERE [Id] = 2" + nl + "GO",
             SqlScriptsGeneration.GenUpd("Customers", tbl, "Id", insGOevery: 1));
     }
 

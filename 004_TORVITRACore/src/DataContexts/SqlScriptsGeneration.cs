@@ -30,12 +30,19 @@ namespace TORVITRA.Core.DataContexts {
 			StringBuilder stringBuilder = new StringBuilder();
 			bool flag = false;
 			bool flag2 = true;
-			stringBuilder.AppendFormat("INSERT INTO [" + tbl.TableName + "] (" + list2.ToStrs<string>(", ", null, true, false, null) + ")\r\nVALUES ");
+			string insHead = "INSERT INTO [" + tbl.TableName + "] (" + list2.ToStrs<string>(", ", null, true, false, null) + ")\r\nVALUES ";
+			int rowCnt = 0;
+			stringBuilder.AppendFormat(insHead);
 			foreach (object obj in tbl.Rows) {
 				DataRow row = (DataRow)obj;
 				flag = true;
 				if (flag2) {
 					flag2 = false;
+					stringBuilder.AppendLine("");
+				}
+				else if (++rowCnt % 1000 == 0) {
+					stringBuilder.AppendLine("");
+					stringBuilder.AppendFormat(insHead);
 					stringBuilder.AppendLine("");
 				}
 				else {
@@ -66,7 +73,7 @@ namespace TORVITRA.Core.DataContexts {
 						  where IsTable(col)
 						  select col.ColumnName);
 			// idCol is removed from the SET list. The WHERE clause writes its value through
-			// ToStrViaObj instead of the typed formatter used for SET values.
+			// the same typed formatter used for SET values.
 			list.Add(idCol);
 			List<string> list2 = (from col in table.Columns.Cast<DataColumn>()
 								  where !list.Any((string x) => x.AreEqual(col.ColumnName))
@@ -91,7 +98,7 @@ namespace TORVITRA.Core.DataContexts {
 				if (flag2) {
 					stringBuilder.Length -= 2;
 				}
-				stringBuilder.AppendLine(" WHERE " + idCol + " = " + SqlScriptsGeneration.GetColumnValue(row, idCol));
+				stringBuilder.AppendLine(" WHERE [" + idCol + "] = " + SqlScriptsGeneration.GetColumnValue(row, table.Columns[idCol]));
 				flag3 = false;
 				// With insGOevery = 3, GO follows rows 3, 6 and 9. flag3 marks that the last row
 				// already ended with GO, so the closing GO is not doubled.
@@ -138,7 +145,7 @@ namespace TORVITRA.Core.DataContexts {
 				text = ToX.ToStrViaObj(value, System.Globalization.CultureInfo.InvariantCulture, null);
 			} else if (dataType == typeof(DateTime)) {
 				text = "'" + ToX.ToDateN(value).ToStr("yyyy-MM-dd HH:mm:ss.fff", null) + "'";
-			} else if (dataType == typeof(string)) {
+			} else if (dataType == typeof(string) || dataType == typeof(Guid)) {
 				text = "'" + ToX.ToStrViaObj(value, null).Replc("'", "''", false, true, null, null) + "'";
 			} else {
 				text = ToX.ToStrViaObj(value, null).Replc("'", "''", false, true, null, null);
