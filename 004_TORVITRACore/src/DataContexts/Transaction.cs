@@ -38,6 +38,7 @@ namespace TORVITRA.Core.DataContexts {
 		/// </summary>
 		public void Dispose() {
 			this.trans.Dispose();
+			this.db.Transaction = null;
 			this.db.Connection.Close();
 		}
 	}
