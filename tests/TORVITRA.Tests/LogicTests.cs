@@ -38,6 +38,8 @@ public class LogicTests
         prds.Code = 2;
         Assert.Equal(D(2023, 1, 1), prds.Dfr);
         Assert.Equal(D(2023, 12, 31), prds.Dto);
+        prds.Code = 5;
+        Assert.Equal(D(2023, 12, 31), prds.Dto);
     }
 
     [Fact]

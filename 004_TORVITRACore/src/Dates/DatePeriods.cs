@@ -36,8 +36,8 @@ public class DatePeriods
 	{
 		short uYear = CurrUse;
 		DateTime uSecDate = AppsCnsts.UiniDate;
-		// UseApp only changes the lower bound of the open-start ranges (code 0, code 6 and the
-		// default).
+		// UseApp only changes the lower bound of the open-start ranges (code 0, code 5, code 6 and
+		// the default).
 		DateTime uMinDate = UseApp ? AppsCnsts.AppIniDate : uSecDate;
 		DateTime uMaxDate = AppsCnsts.AppEndDate;
 		switch (Code)
@@ -72,8 +72,8 @@ public class DatePeriods
 			case 5:
 				uSecDate = Ydat(uYear - 1, true);
 				Txt = "Πριν την τρέχουσα χρήση [μέχρι " + Fdat(uSecDate) + "]";
-				Dfr = uSecDate;
-				Dto = uMaxDate;
+				Dfr = uMinDate;
+				Dto = uSecDate;
 				break;
 			case 6:
 				uSecDate = Ydat(uYear, true);
@@ -183,7 +183,7 @@ public class DatePeriods
 				break;
 			// Code 30 is the sixth bimonthly period of the previous year, just before code 31.
 			case 30:
-				Txt = Mtxt(ToX.ToShort(uYear - 1), 1, true);
+				Txt = Mtxt(ToX.ToShort(uYear - 1), 6, true);
 				Dfr = DateTools.BiMonthlyStartDate(6, ToX.ToShort(uYear - 1));
 				Dto = DateTools.BiMonthlyEndDate(6, ToX.ToShort(uYear - 1));
 				break;
