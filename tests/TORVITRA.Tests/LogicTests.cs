@@ -31,6 +31,7 @@ public class LogicTests
         Assert.Equal(D(2024, 3, 31), D(2024, 2, 29).AddMonth());
         Assert.Equal(D(2024, 2, 15), D(2024, 1, 15).AddMonth());
         Assert.Equal(D(2024, 4, 1), DateTools.StartDateOfMonth(D(2024, 4, 17)));
+        Assert.Equal(D(2050, 2, 28), DateTools.BiMonthlyEndDate(1, 2050));
 
         var prds = new DatePeriods(2024);
         Assert.Equal(D(2024, 1, 1), prds.Dfr);

@@ -167,10 +167,11 @@ namespace TORVITRA.Core.Dates
 				return day < (month is 4 or 6 or 9 or 11 ? 31 : 32);
 				}
 
-			// February of a year outside the allowed range accepts 29, as if it were a leap year.
+			// February of a year outside the allowed range accepts 29 unless the year is a known
+			// non-leap year.
 			if (!validYear)
 				{
-				return day < 30;
+				return day < (year is > 0 and < 10000 && !DateTime.IsLeapYear(year.Value) ? 29 : 30);
 				}
 
 			// Leap years use only the divisible-by-4 rule, so 2100 would count as leap, but ValidY
@@ -385,9 +386,9 @@ namespace TORVITRA.Core.Dates
 			switch (month.ToInt())
 				{
 				case 2:
-					// February gets 29 unless the year is valid and not divisible by 4, so a null
+					// February gets 29 unless the year is a non-leap year, so a null
 					// or out-of-range year also gives 29.
-					ret = (year.ValidY() && year % 4 != 0) ? 28 : 29;
+					ret = (year is > 0 and < 10000 && !DateTime.IsLeapYear(year.Value)) ? 28 : 29;
 					break;
 				case 4:
 				case 6:
