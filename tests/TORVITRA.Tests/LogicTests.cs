@@ -50,6 +50,11 @@ public class LogicTests
         Assert.True(PeriodTools.PeriodCrossBorder(D(2024, 1, 1), D(2024, 12, 31), D(2024, 3, 1), D(2024, 3, 5)));
         Assert.True(PeriodTools.PeriodCrossBorder(D(2024, 1, 1), D(2024, 1, 31), D(2024, 1, 31), D(2024, 2, 5)));
         Assert.False(PeriodTools.PeriodCrossBorder(D(2024, 1, 1), D(2024, 1, 31), D(2024, 2, 1), D(2024, 2, 5)));
+        // A missing end is open: two ranges open on the same side always meet.
+        Assert.True(PeriodTools.PeriodCrossBorder<DateTime>(null, D(2024, 3, 1), null, D(2024, 1, 1)));
+        Assert.True(PeriodTools.PeriodCrossBorder<DateTime>(D(2023, 1, 1), null, D(2024, 1, 1), null));
+        Assert.True(PeriodTools.PeriodCrossBorder<DateTime>(D(2024, 1, 1), D(2024, 1, 31), null, D(2024, 6, 1)));
+        Assert.True(PeriodTools.PeriodCrossBorder<DateTime>(D(2024, 1, 1), D(2024, 1, 31), D(2023, 6, 1), null));
 
         Assert.Equal(PrdStatus.Valid, new PeriodRec(D(2024, 1, 1), D(2024, 1, 31)).PeriodStatus());
         Assert.Equal(PrdStatus.Invalid, new PeriodRec(D(2024, 2, 1), D(2024, 1, 31)).PeriodStatus());
@@ -66,6 +71,7 @@ public class LogicTests
         prd.AsRectangle = true;
         Assert.False(prd.IsInPeriod(D(2024, 1, 2), 300));
         Assert.True(prd.IsInPeriod(D(2024, 1, 2), 700));
+        Assert.False(new PeriodRec(D(2024, 1, 1), D(2024, 1, 1)) { T1 = 600, T2 = 1080 }.IsInPeriod(D(2024, 1, 1), 300));
     }
 
     [Fact]

@@ -41,7 +41,7 @@ public static class PeriodTools
 		}
 		// As a rectangle, the time window must hold on every day. Otherwise the start time applies
 		// only on the first day and the end time only on the last day.
-		return prd.AsRectangle ? dt.Date.IsBtwn(d, d2) && dt.Time.IsBtwn(t, t2) : (dt.Date == d && dt.Time >= t) || (dt.Date > d && dt.Date < d2) || (dt.Date == d2 && dt.Time <= t2);
+		return prd.AsRectangle ? dt.Date.IsBtwn(d, d2) && dt.Time.IsBtwn(t, t2) : d == d2 ? dt.Date == d && dt.Time.IsBtwn(t, t2) : (dt.Date == d && dt.Time >= t) || (dt.Date > d && dt.Date < d2) || (dt.Date == d2 && dt.Time <= t2);
 	}
 
 	public static bool PeriodCrossBorder(DateTime P1, DateTime P2, DateTime B1, DateTime B2, bool truncateTime = true) {
@@ -78,7 +78,7 @@ public static class PeriodTools
 			return false;
 		}
 		if (P1 == null && B1 == null) {
-			return sp<T, T>(P2!.Value, B2!.Value);
+			return true;
 		}
 		if (P1 == null && B2 == null) {
 			return so<T, T>(P2!.Value, B1!.Value);
@@ -93,7 +93,7 @@ public static class PeriodTools
 			return sp<T, T>(P1.Value, B2!.Value);
 		}
 		if (P2 == null && B2 == null) {
-			return so<T, T>(P1.Value, B1!.Value);
+			return true;
 		}
 		if (P2 == null) {
 			return so<T, T>(B2!.Value, P1.Value);
@@ -102,9 +102,9 @@ public static class PeriodTools
 			return false;
 		}
 		if (B1 == null) {
-			return sp<T, T>(P2.Value, B2!.Value) && so<T, T>(P1.Value, P2.Value);
+			return sp<T, T>(P1.Value, B2!.Value) && sp<T, T>(P1.Value, P2.Value);
 		}
-		return B2 == null ? so<T, T>(P1.Value, B1.Value) && so<T, T>(P1.Value, P2.Value) : P1.Value.IsBtwn(B1.Value, B2.Value) || P2.Value.IsBtwn(B1.Value, B2.Value) || (sp<T, T>(P1.Value, B1.Value) && so<T, T>(P2.Value, B2.Value));
+		return B2 == null ? so<T, T>(P2.Value, B1.Value) && sp<T, T>(P1.Value, P2.Value) : P1.Value.IsBtwn(B1.Value, B2.Value) || P2.Value.IsBtwn(B1.Value, B2.Value) || (sp<T, T>(P1.Value, B1.Value) && so<T, T>(P2.Value, B2.Value));
 	}
 
 	/// <summary>
