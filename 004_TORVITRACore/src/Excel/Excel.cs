@@ -91,7 +91,7 @@ public sealed class Excel : IDisposable {
     }
 
     public void AutoFit(int col) {
-        ws.Columns[col - 1].AutoFitColumns();
+        Column(col, column => { column.AutoFitColumns(); });
     }
 
     public double Height(int row) {
@@ -112,7 +112,8 @@ public sealed class Excel : IDisposable {
     }
 
     public double Width(int col) {
-        return ws.Columns[col - 1].WidthInCharacters;
+        var rcol = RelCol(col);
+        return rcol.HasValue ? ws.Columns[rcol.Value - 1].WidthInCharacters : 0;
     }
 
     /// <summary>
