@@ -588,9 +588,9 @@ namespace TORVITRA.Core.FoFi
 
         public static bool? IsFile(string filename) //true = file, false = folder, null => error
         {
-            // Null when the path is too long or cannot be opened for reading; only otherwise are
-            // the attributes read.
-            return IsToLong(filename) || IsLocked(filename) ? (bool?)null : !File.GetAttributes(filename).HasFlag(FileAttributes.Directory);
+            // Null when the path is too long or, unless it is a folder, cannot be opened for
+            // reading; only otherwise are the attributes read.
+            return IsToLong(filename) || (!Directory.Exists(filename) && IsLocked(filename)) ? (bool?)null : !File.GetAttributes(filename).HasFlag(FileAttributes.Directory);
         }
 
         public static bool IsLocked(string filename)
@@ -631,9 +631,9 @@ namespace TORVITRA.Core.FoFi
         {
             try
             {
-                // The checks run in order and the first one that fails gives the message, so a
-                // file is only reported missing after it passed the lock and length checks.
-                if (IsLocked(fi))
+                // The checks run in order and the first one that fails gives the message; the
+                // lock check applies only to a file that exists.
+                if (Exists(fi) && IsLocked(fi))
                 {
                     return TxtTools.FileIsLockedTxt(fi);
                 }
