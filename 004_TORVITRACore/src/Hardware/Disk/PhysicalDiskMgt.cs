@@ -346,7 +346,7 @@ namespace TORVITRA.Core.Hardware.Disk
                if (pl.Any(x => x == PhysicalDiskProps.VirtualDiskFootprint))
                   try
                   {
-                     rec.VirtualDiskFootprint = (ushort) mo["VirtualDiskFootprint"];
+                     rec.VirtualDiskFootprint = (ulong) mo["VirtualDiskFootprint"];
                   }
                   catch
                   {

@@ -73,7 +73,7 @@ namespace TORVITRA.Core.Hardware.Disk
 
       public ushort Usage;
 
-      public ushort VirtualDiskFootprint;
+      public ulong VirtualDiskFootprint;
 
       public ushort[] CannotPoolReason;
 
