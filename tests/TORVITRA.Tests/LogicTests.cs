@@ -234,5 +234,11 @@ public class LogicTests
             Assert.Contains(five, n => n >= 40);
             Assert.True(nums.Count(n => n % 2 != 0) <= 2);
         }
+
+        // A second shot draws a new line in place of the first.
+        var again = new JokerMgt { Crit_Continuous2num = false, Crit_MaxOdd = 11 };
+        again.Shot();
+        again.Shot();
+        Assert.Equal(6, again.GetNums().Count());
     }
 }

@@ -27,6 +27,7 @@ namespace TORVITRA.Core.LuckyGames.JokerGame {
 		#region Tools
 		public void Shot() {
 			while (true) {
+				Nums.Clear();
 				Make5of45();
 				Make1of20();
 				if (CritsForAll())
