@@ -148,6 +148,7 @@ public class MailNetTests
     {
         Assert.Equal(new[] { true, true, true, false, false, false },
             new[] { "a.b@example.test", "\"a b\"@example.test", "info@ελλάδα.gr", "a..b@example.test", "a@example", null }.Select(MailTools.IsValidMail));
+        Assert.Equal((true, false), (MailTools.IsValidMails("a.b@example.test;c@example.test", true), MailTools.IsValidMails("a.b@example.test;a@example", true)));
         Assert.Equal("j--n.s---h@e-----e.t--t, ab@cd.ef", MailTools.Obfuscator(["john.smith@example.test", "ab@cd.ef"]));
         Assert.Equal("", MailTools.Obfuscator(new string[0]));
 

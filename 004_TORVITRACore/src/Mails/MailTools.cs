@@ -241,7 +241,7 @@ public static class MailTools
             else if (IsValidMail(mail)) return true;
         }
 
-        return false;
+        return all;
     }
 
     /// <summary>
