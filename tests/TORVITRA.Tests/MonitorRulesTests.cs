@@ -84,6 +84,9 @@ public class MonitorRulesTests
         {
             var rec = new Pop3Rec { Server = "127.0.0.1", Port = (ushort)server.Port, EncConn = Pop3EncMode.Plain, UserName = "u", Password = "p", Timeout = 10000 };
             new Pop3Eng(rec).ExtractAttachments(folder, "Backup of", "monitor", "filesaver@example.test");
+            // STARTTLS logs in only over TLS, and this server offers none.
+            rec.EncConn = Pop3EncMode.StartTls;
+            Assert.ThrowsAny<Exception>(() => new Pop3Eng(rec).ExtractAttachments(NewFolder(), "Backup of", "monitor", "filesaver@example.test"));
         }
 
         Assert.Equal(2, Directory.GetFiles(mailbox).Length);

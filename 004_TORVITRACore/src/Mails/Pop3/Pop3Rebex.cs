@@ -25,9 +25,11 @@ namespace TORVITRA.Core.Mails.Pop3
 
             using (pop3)
             {
-                // Only SslTls uses an encrypted connection; StartTls and Auto connect unencrypted
-                // here.
-                var sslM = this.Pop3Rec.EncConn == Pop3EncMode.SslTls ? SslMode.Implicit : SslMode.None;
+                // SslTls uses implicit TLS and StartTls upgrades the connection with explicit TLS;
+                // Auto connects unencrypted here.
+                var sslM = this.Pop3Rec.EncConn == Pop3EncMode.SslTls ? SslMode.Implicit
+                    : this.Pop3Rec.EncConn == Pop3EncMode.StartTls ? SslMode.Explicit
+                    : SslMode.None;
                 pop3.Connect(this.Pop3Rec.Server, (int)this.Pop3Rec.Port, sslM);
                 pop3.Login(this.Pop3Rec.UserName, this.Pop3Rec.Password);
 

@@ -27,7 +27,7 @@ public class Pop3 : IDisposable
     public void Connect(string serverName, int serverPort, SslMode security)
     {
         client.Timeout = Timeout;
-        client.Connect(serverName, serverPort, security == SslMode.Implicit ? SecureSocketOptions.SslOnConnect : SecureSocketOptions.None);
+        client.Connect(serverName, serverPort, security switch { SslMode.Implicit => SecureSocketOptions.SslOnConnect, SslMode.Explicit => SecureSocketOptions.StartTls, _ => SecureSocketOptions.None });
     }
 
     public void Login(string userName, string password) => client.Authenticate(userName, password);

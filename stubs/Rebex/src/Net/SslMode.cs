@@ -14,5 +14,10 @@ public enum SslMode
     /// <summary>
     /// TLS from the first byte (e.g. POP3 on port 995).
     /// </summary>
-    Implicit
+    Implicit,
+
+    /// <summary>
+    /// A plain connection upgraded to TLS by the protocol's own command (POP3 STLS).
+    /// </summary>
+    Explicit
 }
