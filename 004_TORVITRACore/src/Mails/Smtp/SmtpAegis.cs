@@ -96,6 +96,7 @@ namespace TORVITRA.Core.Mails.Smtp
                     From = new MimeMailAddress(base.SmtpRec.Sender),
                     Subject = base.SmtpRec.Subject,
                     Body = base.SmtpRec.Body.Replc("\r\n", "<br>"),
+                    IsBodyHtml = true,
                     BodyEncoding = enc,
                     HeadersEncoding = enc,
                     SubjectEncoding = enc
