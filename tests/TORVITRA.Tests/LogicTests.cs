@@ -9,6 +9,7 @@ using TORVITRA.Core.Cults.EU;
 using TORVITRA.Core.Dates;
 using TORVITRA.Core.Encryption;
 using TORVITRA.Core.LuckyGames.JokerGame;
+using TORVITRA.Core.Maths;
 using TORVITRA.Core.WeekDays;
 using Xunit;
 
@@ -234,6 +235,8 @@ public class LogicTests
             Assert.Contains(five, n => n >= 40);
             Assert.True(nums.Count(n => n % 2 != 0) <= 2);
         }
+
+        Assert.Contains(Enumerable.Range(0, 64).Select(_ => NumTools.SecureRandom(0, 1000000)), v => v > short.MaxValue);
 
         // A second shot draws a new line in place of the first.
         var again = new JokerMgt { Crit_Continuous2num = false, Crit_MaxOdd = 11 };

@@ -159,7 +159,7 @@ namespace TORVITRA.Core.Maths
 
         /// <summary>
         /// Reversed bounds give null. Draws repeat until one falls in range, and the draw width of
-        /// 2, 4 or 8 bytes is chosen from minValue alone.
+        /// 2, 4 or 8 bytes is chosen from the width of the range.
         /// </summary>
         public static long? SecureRandom(long minValue, long maxValue)
         {
@@ -175,17 +175,18 @@ namespace TORVITRA.Core.Maths
 
             var intType = 0; //if size is 16 = short, if size is 32 = int;
             var bytesCount = 0; //2 byte short, 4 byte int. 8 byte long
-            if (minValue < short.MaxValue)
+            var range = unchecked((ulong)(maxValue - minValue));
+            if (range <= ushort.MaxValue)
             {
                 bytesCount = 2;
                 intType = 16;
             }
-            else if (minValue < int.MaxValue)
+            else if (range <= uint.MaxValue)
             {
                 bytesCount = 4;
                 intType = 32;
             }
-            else if (minValue < long.MaxValue)
+            else
             {
                 bytesCount = 8;
                 intType = 64;
@@ -194,6 +195,8 @@ namespace TORVITRA.Core.Maths
             {
                 return null;
             }
+            var mask = range;
+            for (var s = 1; s < 64; s <<= 1) mask |= mask >> s;
             while (true)
             {
                 using (var rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
@@ -202,14 +205,14 @@ namespace TORVITRA.Core.Maths
                     rng.GetBytes(buffer);
                     var result = intType switch
                     {
-                        16 => BitConverter.ToInt16(buffer, 0),
-                        32 => BitConverter.ToInt32(buffer, 0),
-                        64 => BitConverter.ToInt64(buffer, 0),
-                        _ => 0
-                    };
-                    if (result.IsBtwn(minValue, maxValue))
+                        16 => (ulong)BitConverter.ToUInt16(buffer, 0),
+                        32 => BitConverter.ToUInt32(buffer, 0),
+                        64 => BitConverter.ToUInt64(buffer, 0),
+                        _ => 0UL
+                    } & mask;
+                    if (result <= range)
                     {
-                        return result;
+                        return unchecked(minValue + (long)result);
                     }
                 }
             }
