@@ -154,7 +154,7 @@ namespace TORVITRA.Core.Nets
                    IPv4 = ((from b in a.p.UnicastAddresses
                             select b.Address).Where(w => (w.AddressFamily != System.Net.Sockets.AddressFamily.InterNetworkV6))).ToStrs(", "),
                    MAC = (from m in a.x.GetPhysicalAddress().GetAddressBytes() select m.ToString("X2")).ToStrs(":"),
-                   DHCP = a.p.IsDynamicDnsEnabled,
+                   DHCP = a.x.Supports(System.Net.NetworkInformation.NetworkInterfaceComponent.IPv4) && (a.p.GetIPv4Properties()?.IsDhcpEnabled ?? false),
                    Speed = a.x.Speed,
                    OpStatus = a.x.OperationalStatus.ToString(),
                    InterfaceType = a.x.NetworkInterfaceType.ToString()
