@@ -26,30 +26,33 @@ namespace TORVITRA.Core.Sms
                 // they are.
                 var backcall = $"{apiAddress}?key={ApiKey}&to={CtryPrix}{ToPhone}&text={HttpUtility.UrlEncode(Message)}&from={HttpUtility.UrlEncode(ShowAs)}";
                 // Retrieve json
-                var resStream = ((HttpWebResponse)((HttpWebRequest)WebRequest.Create(backcall)).GetResponse()).GetResponseStream();
-                if (resStream == null)
+                using (var response = (HttpWebResponse)((HttpWebRequest)WebRequest.Create(backcall)).GetResponse())
+                using (var resStream = response.GetResponseStream())
                 {
-                    Err.Add($"{nameof(resStream)} = null");
-                    return false;
-                }
-                // Read Response
-                int count;
-                // Reads 1 KB chunks until Read returns 0 at the end of the stream; bytes are
-                // decoded as ASCII, so any byte above 127 becomes '?'.
-                do
-                {
-                    count = resStream.Read(buffer, 0, buffer.Length); // => Response is reading to buffer
-                    if (count != 0)
+                    if (resStream == null)
                     {
-                        // Append the buffer read and convert it to string / Send the read data from buffer to strBuilder
-                        strBuilder.Append(Encoding.ASCII.GetString(buffer, 0, count));
+                        Err.Add($"{nameof(resStream)} = null");
+                        return false;
                     }
+                    // Read Response
+                    int count;
+                    // Reads 1 KB chunks until Read returns 0 at the end of the stream; bytes are
+                    // decoded as ASCII, so any byte above 127 becomes '?'.
+                    do
+                    {
+                        count = resStream.Read(buffer, 0, buffer.Length); // => Response is reading to buffer
+                        if (count != 0)
+                        {
+                            // Append the buffer read and convert it to string / Send the read data from buffer to strBuilder
+                            strBuilder.Append(Encoding.ASCII.GetString(buffer, 0, count));
+                        }
+                    }
+                    while (count > 0);
+                    // Res keeps the raw body unparsed; true only means the request completed, not that
+                    // the provider accepted the message.
+                    Res = strBuilder.ToStr();
+                    return true;
                 }
-                while (count > 0);
-                // Res keeps the raw body unparsed; true only means the request completed, not that
-                // the provider accepted the message.
-                Res = strBuilder.ToStr();
-                return true;
             }
             catch (Exception ex)
             {
