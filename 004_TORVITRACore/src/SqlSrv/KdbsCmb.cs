@@ -36,7 +36,7 @@ public sealed class KdbsCmb : Kcmb
     {
         if (DesignMode) return;
 
-        if (ConnItems == null && PopulateOnLoading)
+        if (ConnItems != null && PopulateOnLoading)
             Populate("");
     }
 
