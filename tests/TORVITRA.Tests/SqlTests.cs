@@ -182,7 +182,7 @@ public class SqlTests
         var res = SqlSrvStgs.ShowMe(items, () => saved++, pass: true);
         WD.Cls();
 
-        Assert.Equal((false, true), res);
+        Assert.Equal((true, true), res);
         Assert.Matches(@"SQL Server \[127\.0\.0\.1\].*\r\n\r\n\S", said);
         Assert.Equal((0, "db1", null), (saved, items.ServerIp, items.UserName));
     }

@@ -183,9 +183,9 @@ namespace TORVITRA.Core.SqlSrv
 
             ConnectPressed = true;
 
-            // Passed is overwritten by this check, so a dialog opened with pass=true loses that
-            // state if the check fails and Cancel then quits the application.
-            Passed = SqlOpersTools.ServerVerify(
+            // The check result is kept apart from Passed, so a dialog opened with pass=true keeps
+            // that state if the check fails and Cancel then only closes the dialog.
+            bool verified = SqlOpersTools.ServerVerify(
                 new ConnItems
                 {
                     ServerIp = SqlServerTxt.Value,
@@ -196,13 +196,15 @@ namespace TORVITRA.Core.SqlSrv
                 },
                 true, false, UseWD);
 
-            if (!Passed)
+            if (!verified)
             {
                 WD.Cls(UseWD);
                 Visible = true;
                 SqlServerTxt.SentToEnd(true);
                 return;
             }
+
+            Passed = true;
 
             // Settings are copied back into ConnItems only after a successful check, and before
             // DoSave runs so the handler sees the new values.
@@ -320,7 +322,7 @@ namespace TORVITRA.Core.SqlSrv
             Application.DoEvents();
 
             // Each result is stored as "server\instance"; the selector callback keeps only the
-            // part after the backslash, GetArg(i, 1, "\\").
+            // part before the backslash, GetArg(i, 1, "\\").
             ips.AddRange(SqlTools.InstancesOfSQLServers(InstanceTxt.Value).Select(s => s + "\\" + InstanceTxt.Value));
 
 
