@@ -172,9 +172,10 @@ public static class StrTools
     // When the lower-cased text contains no σ, it is returned without rebuilding.
     if (lowerCased.InStr("σ") == 0) return lowerCased.Trimx(trim, ' ');
 
-    foreach (var c in lowerCased)
+    for (int i = 0; i < lowerCased.Length; i++)
     {
-      sb.Append(c == 'σ' ? 'ς' : c);
+      char c = lowerCased[i];
+      sb.Append(c == 'σ' && (i + 1 == lowerCased.Length || !char.IsLetter(lowerCased[i + 1])) ? 'ς' : c);
     }
 
     return sb.ToStr().Trimx(trim, ' ');
@@ -297,6 +298,7 @@ public static class StrTools
     bool appendded = false;
     foreach (List<string> row in rows.Select(r => r.Splt(' ')))
     {
+      appendded = false;
       foreach (var col in row)
       {
         sb.Append(col.LoCase().UpCaseStart());
@@ -361,10 +363,10 @@ public static class StrTools
         if (removeChars == null || !removeChars.Contains(c))
           numbers.Append(c);
       }
-      else if (rep)
-        numbers.Append(replcWith);
       else if (allowChars != null && allowChars.Contains(c))
         numbers.Append(c);
+      else if (rep)
+        numbers.Append(replcWith);
     }
     return numbers.ToStr();
   }
@@ -447,7 +449,7 @@ public static class StrTools
     if (anyPartOfField)
     {
       if (field.InStrOfWholeWord(big) <= 0) return (field, false);
-      return (field.Replc(big, acronym), true);
+      return (field.Replc(big, acronym, true), true);
     }
 
     // Without anyPartOfField, big must end the field (compared case-insensitively). For example,
@@ -529,7 +531,7 @@ public static class StrTools
     if (keepChrs < 3) keepChrs = 3;
 
     str = str.Trimx();
-    IEnumerable<string> splits = str.Splt(['@', '.', '$']);
+    IEnumerable<string> splits = str.Splt(sepChrs.ToCharArray());
     List<char> sepChrsExist = Array.FindAll(str.ToCharArray(), x => x.IsIn(sepChrs)).ToList();
     if (sepChrsExist.Count == 0) return str;
     // Separators are put back in the order found, and the last one repeats for any extra pieces.
@@ -567,6 +569,7 @@ public static class StrTools
 
     foreach (var property in obj.GetType().GetProperties())
     {
+      if (property.GetIndexParameters().Length > 0) continue;
       var value = property.GetValue(obj, null);
       var t = value?.GetType();
 

@@ -214,6 +214,7 @@ public class LogicTests
         Assert.Equal("cdef", "abcdef".Shrink(2, true));
         Assert.Null("abc".Shrink(4));
         Assert.Equal("ΑΛΦΑ ΠΑΣ", " άλφα πας ".UpCase());
+        Assert.Equal("σας", "ΣΑΣ".LoCase());
         Assert.Equal(("Acme Trading X", true), "Acme Trading LTD".ReplcByAcronym(new[] { "LIMITED", "LTD" }, "X"));
     }
 
