@@ -63,6 +63,9 @@ public class UiDialogsTests
         Assert.True(WD.IsOpen && wd.Visible);
         Assert.Contains("Reading", wd.Controls.OfType<Label>().Select(l => l.Text));
 
+        // Work that throws hands its exception to the caller.
+        Assert.Throws<InvalidOperationException>(() => WD.BkgWrker(() => throw new InvalidOperationException(), "Reading", "Wait"));
+
         WD.Cls();
         Assert.False(WD.IsOpen);
         Assert.Empty(Application.OpenForms.OfType<WD>());

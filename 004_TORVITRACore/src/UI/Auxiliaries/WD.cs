@@ -12,6 +12,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 namespace TORVITRA.Core.UI.Auxiliaries {
@@ -107,12 +108,13 @@ namespace TORVITRA.Core.UI.Auxiliaries {
 
       int k = 0;
       bool ex = true, isFirstTime = false;
+      Exception error = null;
 
       wd.BkgWorker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
 
       wd.BkgWorker.DoWork += (object sender, System.ComponentModel.DoWorkEventArgs args) => doWork();
       wd.BkgWorker.ProgressChanged += (object sender, System.ComponentModel.ProgressChangedEventArgs args) => { };
-      wd.BkgWorker.RunWorkerCompleted += (object sender, System.ComponentModel.RunWorkerCompletedEventArgs args) => ex = false;
+      wd.BkgWorker.RunWorkerCompleted += (object sender, System.ComponentModel.RunWorkerCompletedEventArgs args) => { error = args.Error; ex = false; };
 
       wd.BkgWorker.RunWorkerAsync();
 
@@ -134,6 +136,8 @@ namespace TORVITRA.Core.UI.Auxiliaries {
         // k wraps at the maximum so the bar cycles; with no maximum it just keeps counting.
         if (k == MaxVal4Perc.ToInt()) k = 0;
       }
+
+      if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
     }
 
     public static void ReShw() => Shw(PrL1, PrL2);
