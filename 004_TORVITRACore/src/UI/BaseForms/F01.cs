@@ -117,6 +117,14 @@ namespace TORVITRA.Core.UI.BaseForms
 
             Close();
 
+            // Closing the last stacked form closes the whole shell.
+            if (!Frms.Any())
+            {
+                AppsPubs.ActiveShellForm.Close();
+
+                return;
+            }
+
             // After removal, the form beneath becomes the opened-from form and is unlocked and
             // focused.
             AppsPubs.OpenedFrom = Frms[Cfrm];
