@@ -713,6 +713,11 @@ namespace TORVITRA.Core.UI.Ctrls
             // keeps repeated calls from attaching a handler twice.
             if (RowMove)
             {
+                View.DoubleClick -= RowMove_DoubleClick;
+                Grid.DragDrop -= RowMove_DragDrop;
+                Grid.DragOver -= RowMove_DragOver;
+                View.MouseDown -= RowMove_MouseDown;
+                View.MouseMove -= RowMove_MouseMove;
                 View.DoubleClick += RowMove_DoubleClick;
                 Grid.DragDrop += RowMove_DragDrop;
                 Grid.DragOver += RowMove_DragOver;
@@ -732,6 +737,8 @@ namespace TORVITRA.Core.UI.Ctrls
                 View.MouseDown -= RowMove_MouseDown;
                 View.MouseMove -= RowMove_MouseMove;
                 
+                View.ShownEditor -= ViewOnShownEditor;
+                View.HiddenEditor -= ViewOnHiddenEditor;
                 View.ShownEditor += ViewOnShownEditor;
                 View.HiddenEditor += ViewOnHiddenEditor;
             }
