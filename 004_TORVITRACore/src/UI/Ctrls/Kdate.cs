@@ -101,9 +101,9 @@ namespace TORVITRA.Core.UI.Ctrls
         [DefaultValue(null)]
         public override string Value
         {
-            // Returns null whenever the stored value is not a string, for example a DateTime set
+            // Returns the stored value as text, for example a DateTime set
             // through ValueDate.
-            get { return ValueObj as string; }
+            get { return ValueObj?.ToString(); }
             set { ValueObj = value; }
         }
 
