@@ -65,7 +65,7 @@ namespace TORVITRA.Core.UI.Ctrls {
     [Category("TORVITRA"), DefaultValue(false)] public bool ShowMidLine { get => showMidLine; set { showMidLine = value; Set_Verticals(); } }
     [Category("TORVITRA"), DefaultValue(false)] public bool ShowBorders { get => bx.ShowBorder; set { bx.ShowBorder = value; Set_Borders(); } }
     [Category("TORVITRA"), DefaultValue(false)] public bool ShowSelection { get => bx.ShowSelection; set { bx.ShowSelection = value; } }
-    [Category("TORVITRA"), DefaultValue(true)] public bool ChkBoxOnly { get; set; }
+    [Category("TORVITRA"), DefaultValue(true)] public bool ChkBoxOnly { get; set; } = true;
     [Category("TORVITRA"), DefaultValue(false)] public bool IsLock { get; set; }
     bool showAccept, showReset, showInvert, showDeselectAll, showTopLine, showMidLine;
 
@@ -134,17 +134,17 @@ namespace TORVITRA.Core.UI.Ctrls {
 
       // Each toggle runs validation straight away, so Changing and Changed fire per click, not
       // only when focus leaves.
-      Lbox.ItemCheck += (sender, args) => Validate();
-      bx.EnterPressed += (s) => Validate();
+      Lbox.ItemCheck += (sender, args) => { if (!CutomDataBinding) Validate(); };
+      bx.EnterPressed += (s) => { if (!CutomDataBinding) Validate(); };
       // Records the baseline that a cancelled Changing restores.
-      Lbox.Enter += (s, a) => OldValueObj = ValueObj;
+      Lbox.Enter += (s, a) => { if (!CutomDataBinding) OldValueObj = ValueObj; };
       // A cancelled Changing does not hold focus in the list. The cancel flag is cleared so the
       // user can leave, and the value rolls back to what it was on Enter. PropertyChanging fires
       // first, for the bindable ControlSource.
-      Lbox.Validating += (s, a) => { OnPropertyChanging("ControlSource"); Changing?.Invoke(s, a); if (a.Cancel) { a.Cancel = false; ValueObj = OldValueObj; } };
+      Lbox.Validating += (s, a) => { if (CutomDataBinding) return; OnPropertyChanging("ControlSource"); Changing?.Invoke(s, a); if (a.Cancel) { a.Cancel = false; ValueObj = OldValueObj; } };
       // The committed value becomes the new baseline, so the next rollback returns here rather
       // than to the value from an earlier visit.
-      Lbox.Validated += (s, a) => { OnPropertyChanged("ControlSource"); Changed?.Invoke(s); OldValueObj = ValueObj; };
+      Lbox.Validated += (s, a) => { if (CutomDataBinding) return; OnPropertyChanged("ControlSource"); Changed?.Invoke(s); OldValueObj = ValueObj; };
     }
 
     /// <summary>
