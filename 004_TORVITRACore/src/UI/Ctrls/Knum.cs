@@ -27,8 +27,8 @@ namespace TORVITRA.Core.UI.Ctrls
             set
             {
                 showThousandSseparator = value;
-                // Digits is not reformatted when it changes; only this setter and its own default
-                // rebuild the format, so set Digits first.
+                // Both this setter and the Digits setter rebuild the format, so they may be set
+                // in either order.
                 MakeFrmt();
             }
         }
@@ -39,7 +39,11 @@ namespace TORVITRA.Core.UI.Ctrls
         {
             get => digits;
             // Values above MaxDigits are clamped, e.g. 9 becomes 6.
-            set => digits = FixDigits(value);            
+            set
+            {
+                digits = FixDigits(value);
+                MakeFrmt();
+            }
         }
 
         [Category("TORVITRA")]
