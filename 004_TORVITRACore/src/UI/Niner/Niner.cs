@@ -289,6 +289,8 @@ namespace TORVITRA.Core.UI.Niner
             var t = ninerRS.ToList();
             NinerRS.Clear();
             NinerRS.AddRange(t);
+            for (var j = 0; j < NinerRS.Count; j++)
+                NinerRS[j].Id = j + 1;
             g.Refresh();
         }
 
@@ -310,9 +312,8 @@ namespace TORVITRA.Core.UI.Niner
                 return;
             }
             BefOptOpened?.Invoke(this);
-            // Host options are added first. Selector checks AddOnOpts before the built-in ids, so
+            // Host options are placed first when the menu opens. Selector checks AddOnOpts before the built-in ids, so
             // a host key that is also a built-in id (101 to 122) runs the host handler.
-            rows.AddRange(AddOnOpts);
             if (total == 0)
             {
                 rows.Add(101, TxtTools.ToEn("Προσθήκη γραμμής", "Add row"));
@@ -327,7 +328,7 @@ namespace TORVITRA.Core.UI.Niner
             }
             if (nempty > 0)
             {
-                if (GetDataStr("\r\n").vs()) rows.Add(106, TxtTools.CopyToClipboardTxt);
+                if (GetDataList().ToStrs("\r\n").vs()) rows.Add(106, TxtTools.CopyToClipboardTxt);
                 rows.Add(108, TxtTools.ToEn("Σε Μικρά", "To lower"));
                 rows.Add(109, TxtTools.ToEn("Σε Κεφαλαία", "To upper"));
             }
@@ -347,7 +348,10 @@ namespace TORVITRA.Core.UI.Niner
             if (!NinerRS.Select(x => x.Val).EqualsAll(NinerRSOrig.Select(x => x.Val)))
                 rows.Add(112, TxtTools.ToEn("Αναίρεση και επαναφορά", "Undo changes"));
 
-            OpenSelector(rows);
+            var all = new Dictionary<byte, string>(AddOnOpts);
+            foreach (var kv in rows)
+                if (!all.ContainsKey(kv.Key)) all.Add(kv.Key, kv.Value);
+            OpenSelector(all);
         }
 
         private void OpenSelector(Dictionary<byte, string> rows)
@@ -480,7 +484,7 @@ namespace TORVITRA.Core.UI.Niner
         private void RemoveDuplicate()
         {
             // DistinctBy keeps the first row for each value and keeps the original order; ids are
-            // not renumbered here.
+            // renumbered by ResetData.
             ResetData(NinerRS.DistinctBy(x => x.Val));
         }
 
@@ -491,7 +495,7 @@ namespace TORVITRA.Core.UI.Niner
 
         private void CopyItems()
         {
-            if (API.SetToClipboard(GetDataStr("\r\n"))) Msgs.DoneMsg();
+            if (API.SetToClipboard(GetDataList().ToStrs("\r\n"))) Msgs.DoneMsg();
         }
 
         private void PasteItems()
