@@ -72,9 +72,8 @@ public sealed class RunExeFile : Process
     /// </summary>
     public static void RunMe(IEnumerable<string> args, bool quit = false)
     {
-        // Starts a new copy of this program with the same arguments; with no RunasAdmin set,
-        // nothing here requests elevation.
-        Run(SysFoFi.AppExe, CLItools.ArgsEnc(args));
+        // Starts a new copy of this program with the same arguments and requests elevation.
+        new RunExeFile(SysFoFi.AppExe) { Args = CLItools.ArgsEnc(args), RunasAdmin = true }.Run();
         // Quit with its defaults kills the current process, so nothing after RunMe runs when quit
         // is true.
         if (quit) WinTools.Quit();
@@ -140,7 +139,7 @@ public sealed class RunExeFile : Process
         // to the program rather than the caller's folder.
         StartInfo.WorkingDirectory = VsX.vs(WorkingDirectory) ? WorkingDirectory : Fi.ExtractFolder(StartInfo.FileName);
         // The runas verb takes precedence, so User and Pwd are ignored when RunasAdmin is true.
-        if (RunasAdmin) StartInfo.Verb = "runas";
+        if (RunasAdmin) { StartInfo.Verb = "runas"; StartInfo.UseShellExecute = true; }
         else if (User != null)
         {
             StartInfo.UserName = User;
@@ -156,7 +155,8 @@ public sealed class RunExeFile : Process
         Start();
         // Skipped for runas; setting the priority can fail when the started process runs elevated
         // and this one does not.
-        if (!RunasAdmin) PriorityClass = ProcessPriorityClass.High;
+        try { if (!RunasAdmin) PriorityClass = ProcessPriorityClass.High; }
+        catch (Exception e) when (e is InvalidOperationException || e is System.ComponentModel.Win32Exception) { }
 
         if (!Wait) return 1;
         WaitForExit();
