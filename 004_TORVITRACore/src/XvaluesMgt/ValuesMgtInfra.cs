@@ -122,7 +122,11 @@ namespace TORVITRA.Core.XvaluesMgt
             
             OnChanging?.Invoke(xvalueRowChanging);
             // Nothing is written when the parser found problems or a listener cancelled.
-            if (xvalueRowChanging.Reluts.HasReluts || xvalueRowChanging.Cancel) return false;
+            if (xvalueRowChanging.Reluts.HasReluts || xvalueRowChanging.Cancel)
+            {
+                LoadXV(fc);
+                return false;
+            }
             
             if (value0 == null)
             {
