@@ -17,7 +17,7 @@ namespace TORVITRA.Core.XvaluesMgt.XVctrls
 
 		internal override void GetPreviousValue()
 		{
-			c.Value = GetValue();
+			c.Value = PwdMask ? GetValue().DecPub() : GetValue();
 		}
 
 		/// <summary>
