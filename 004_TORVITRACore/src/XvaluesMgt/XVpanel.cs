@@ -179,6 +179,7 @@ namespace TORVITRA.Core.XvaluesMgt
         {
             T1.Visible = SearchShow;
             C1.Visible = SearchShow && SearchValuesShow;
+            P1.Visible = SearchShow;
 
             // P2 sits below the 40-pixel search strip. Its height is taken from the panel's Height
             // at the time the setter runs.
