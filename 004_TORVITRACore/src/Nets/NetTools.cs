@@ -100,9 +100,9 @@ namespace TORVITRA.Core.Nets
           {
                 try
                 {
-                      var client = new HttpClient();
-                      var response = client.GetAsync(uri);
-                      return (true, $@"{response.Result.Headers}");
+                      using var client = new HttpClient();
+                      using var response = client.GetAsync(uri).Result;
+                      return (true, $@"{response.Headers}");
                 }
                 catch (Exception ex) { return (false, ex.ToStr()); }
           }
