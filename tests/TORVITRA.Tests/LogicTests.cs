@@ -16,7 +16,7 @@ using Xunit;
 namespace TORVITRA.Tests;
 
 /// <summary>
-/// The rules of the core's logic areas (issue 7): dates and periods, weekday masks, the tax-number
+/// The rules of the core's logic areas: dates and periods, weekday masks, the tax-number
 /// check and acronyms, contract coverage, countries, hashing and encryption, text helpers.
 /// </summary>
 public class LogicTests

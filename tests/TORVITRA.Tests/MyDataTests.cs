@@ -20,7 +20,7 @@ namespace TORVITRA.Tests;
 
 /// <summary>
 /// The myDATA client against the local myDATA stand-in (stubs/LocalServers/MyDataServer.cs), its code tables and
-/// the Excel wrapper (issue 11).
+/// the Excel wrapper.
 /// </summary>
 public class MyDataTests
 {
