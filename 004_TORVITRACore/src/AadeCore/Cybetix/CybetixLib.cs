@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Net;
 
-using Him = System.Runtime.InteropServices.Marshal;
+using System.Runtime.InteropServices;
 
 using TORVITRA.Core.FoFi;
 using TORVITRA.Core.Debuggers;
@@ -68,16 +68,16 @@ namespace TORVITRA.Core.AadeCore.Cybetix
 				// Copies SerialNo.Length chars, so a serial longer than 12 throws (logged and
 				// rethrown); shorter ones stay zero-terminated by the spare bytes.
 				Device.strSerialNo = new byte[12];					// char strSerialNo[12]
-				var ptr = Him.StringToCoTaskMemAnsi(SerialNo);
-				Him.Copy(ptr, Device.strSerialNo, 0, SerialNo.Length);
-				Him.FreeCoTaskMem(ptr);
+				var ptr = Marshal.StringToCoTaskMemAnsi(SerialNo);
+				Marshal.Copy(ptr, Device.strSerialNo, 0, SerialNo.Length);
+				Marshal.FreeCoTaskMem(ptr);
 
 				// Same rule for the work folder: more than 2048 chars throws, and a non-ANSI
 				// character can shift the byte count.
 				Device.strWorkDir = new byte[2048];					// char strWorkDir[MAXIMUM_FILE_NAME]
-				var pWd = Him.StringToCoTaskMemAnsi(WorkFolder);
-				Him.Copy(pWd, Device.strWorkDir, 0, WorkFolder.Length);
-				Him.FreeCoTaskMem(pWd);
+				var pWd = Marshal.StringToCoTaskMemAnsi(WorkFolder);
+				Marshal.Copy(pWd, Device.strWorkDir, 0, WorkFolder.Length);
+				Marshal.FreeCoTaskMem(pWd);
 			}
 			catch (Exception ex)
 			{
