@@ -9,7 +9,6 @@ using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.FoFi;
 using TORVITRA.Core.Geometry;
 using TORVITRA.Core.WinInfra;
-using Slip = System.Collections.Generic.List<int>;
 
 /// <summary>
 /// All public row and column numbers are 1-based and refer to the logical layout; columns marked
@@ -20,7 +19,7 @@ public sealed class Excel : IDisposable {
 
     private int ColsCountByWidths;
     private readonly Workbook w = new();
-    private readonly Slip HiddenCols = new();
+    private readonly List<int> HiddenCols = new();
     private string sheetName;
 
     private Worksheet ws;
