@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using TORVITRA.Core.Debuggers;
 using TORVITRA.Core.SqlSrv;
 using KExc = TORVITRA.Core.Debuggers.TORVITRAAppEx;
-using serv = TORVITRA.Core.UI.Auxiliaries.Msgs;
+using TORVITRA.Core.UI.Auxiliaries;
 
 namespace TORVITRA.Core.DataContexts
 {
@@ -26,7 +26,7 @@ namespace TORVITRA.Core.DataContexts
         public static bool NoRec<T>(this T q, bool showMsg = false, string moreInfo = null)
         {
             if (q != null) return false;
-            serv.NotFoundMsg("καμία εγγραφή".AddStr(moreInfo, ". "), false, showMsg);
+            Msgs.NotFoundMsg("καμία εγγραφή".AddStr(moreInfo, ". "), false, showMsg);
             return true;
         }
 
@@ -34,7 +34,7 @@ namespace TORVITRA.Core.DataContexts
         {
             // Any runs a query against the database.
             if (q.Any()) return false;
-            serv.NotFoundMsg("καμία εγγραφή".AddStr(moreInfo, ". "), false, showMsg);
+            Msgs.NotFoundMsg("καμία εγγραφή".AddStr(moreInfo, ". "), false, showMsg);
             return true;
         }
 

@@ -6,7 +6,6 @@ using System.Reflection;
 using TORVITRA.Core.Abstract;
 using TORVITRA.Core.Generics;
 using TORVITRA.Core.SqlSrv;
-using serv = TORVITRA.Core.UI.Auxiliaries.Msgs;
 
 namespace TORVITRA.Core.DataContexts
 {
