@@ -9,7 +9,6 @@ using TORVITRA.Core.Generics;
 using TORVITRA.Core.Mails;
 using TORVITRA.Core.UI.Selectors;
 using TORVITRA.Core.WinInfra;
-using FLD = TORVITRA.Core.FoFi.Fo;
 using static TORVITRA.Core.UI.Auxiliaries.Msgs;
 using TORVITRA.Core.FoFi;
 
@@ -197,7 +196,7 @@ namespace TORVITRA.Core.UI.Niner
             // one batch, split on CRLF after trailing newlines are trimmed.
             foreach (var item in n.GetDataList())
             {
-              if (FLD.Exists(item))
+              if (Fo.Exists(item))
                 API.OpenAny(item);
               else
                 notExistsDirList.AppendLine(item);
@@ -224,7 +223,7 @@ namespace TORVITRA.Core.UI.Niner
 
       n.Shw();
 
-      return n.GetDataList().Select(f => FLD.FoFixer(f, true, false)).ToList();
+      return n.GetDataList().Select(f => Fo.FoFixer(f, true, false)).ToList();
 
       (bool, string) KlikJ(string fo)
       {
@@ -244,7 +243,7 @@ namespace TORVITRA.Core.UI.Niner
         // The volume-label lookup is resolved before the existence test, so both the menu heading
         // and the actions use the resolved path.
         fo = fo.FolderByVolumeLabel();
-        bool existsFo = FLD.Exists(fo);
+        bool existsFo = Fo.Exists(fo);
 
         (bool, string) tpl = default;
 
