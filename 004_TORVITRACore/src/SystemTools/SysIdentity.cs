@@ -556,10 +556,10 @@ public sealed class SysIdentity
 
         s.AppendLine();
         s.AppendLine("TORVITRA network by ddns       : lm-relay.example");
-        var r = NetTools.PingHostPort("lm-relay.example", 47110);
+        var r = NetTools.PingHostPort("lm-relay.example", AppsCnsts.LicMgtPort);
         // An empty result from the ping counts as reachable and is shown as OK; otherwise the
         // returned text is shown.
-        s.AppendLine($"LicMgt service (Port {(ushort)47110}) : {(r.vs() ? r : "OK")}");
+        s.AppendLine($"LicMgt service (Port {AppsCnsts.LicMgtPort}) : {(r.vs() ? r : "OK")}");
         s.AppendLine();
     } // NetInfo
 
