@@ -171,7 +171,7 @@ namespace TORVITRA.Core.Dates
 			// non-leap year.
 			if (!validYear)
 				{
-				return day < (year is > 0 and < 10000 && !DateTime.IsLeapYear(year.Value) ? 29 : 30);
+				return day <= EndDayOfMonth(month, year);
 				}
 
 			// Leap years use only the divisible-by-4 rule, so 2100 would count as leap, but ValidY
