@@ -125,9 +125,6 @@ namespace TORVITRA.Core.DataContexts {
 		private static bool IsTable(DataColumn col) {
 			return col.DataType.Name == typeof(EntitySet<>).Name;
 		}
-		private static string GetColumnValue(DataRow row, string idCol) {
-			return ToX.ToStrViaObj(row[idCol], null);
-		}
 		/// <summary>
 		/// Formats a value as an SQL literal: NULL, 1/0 for bool, invariant-culture numbers with a
 		/// '.' decimal point, and dates as 'yyyy-MM-dd HH:mm:ss.fff'. Strings are quoted with
