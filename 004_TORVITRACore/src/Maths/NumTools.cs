@@ -191,10 +191,6 @@ namespace TORVITRA.Core.Maths
                 bytesCount = 8;
                 intType = 64;
             }
-            if (intType == 0 || bytesCount == 0)
-            {
-                return null;
-            }
             var mask = range;
             for (var s = 1; s < 64; s <<= 1) mask |= mask >> s;
             while (true)
