@@ -11,6 +11,7 @@ using TORVITRA.Core.Generics;
 using TORVITRA.Core.UI;
 using TORVITRA.Core.UI.BaseForms;
 using TORVITRA.Core.UI.Ctrls;
+using TORVITRA.Core.UI.GridCtrls;
 using TORVITRA.Core.WeekDays;
 using Xunit;
 
@@ -223,6 +224,30 @@ public class UiControlsTests
         Assert.Null(tabs.TabByCloseButtonEvent(new ClosePageButtonEventArgs(new XtraTabPage())));
         // TableLayout: ten rows of 37 in 150 pixels scroll down.
         Assert.True(table.VerticalScroll.Visible);
+        form.Close();
+    }
+
+    [Fact]
+    public void A_double_click_in_a_cell_editor_opened_by_keyboard_names_the_editors_column()
+    {
+        using var form = new F00 { StartPosition = FormStartPosition.Manual, Location = Point.Empty, Size = new Size(300, 150) };
+        var grid = new DevExpress.XtraGrid.GridControl { Dock = DockStyle.Fill };
+        var view = new DevExpress.XtraGrid.Views.Grid.GridView { GridControl = grid };
+        grid.MainView = view;
+        form.Controls.Add(grid);
+        var g = new DevExGrid(grid) { RS = () => new[] { new { A = "a", B = "b" } }.AsQueryable(), DklikAnyway = true };
+        string clicked = null;
+        g.Dklik += field => clicked = field;
+        g.SetUpGrid(new[] { new GKcolumn("A"), new GKcolumn("B") });
+        form.Show();
+        Application.DoEvents();
+        Cursor.Position = new Point(1000, 800); // the mouse away from the grid
+
+        view.FocusedRowHandle = 0;
+        view.FocusedColumn = view.Columns["B"];
+        view.ShowEditor();
+        UiDialogsTests.Raise(view.ActiveEditor, "OnDoubleClick");
+        Assert.Equal("B", clicked);
         form.Close();
     }
 }

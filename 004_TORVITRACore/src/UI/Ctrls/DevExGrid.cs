@@ -748,9 +748,9 @@ namespace TORVITRA.Core.UI.Ctrls
 
         private void ViewOnShownEditor(object sender, EventArgs eventArgs)
         {
-            // Hit info comes from the current mouse position, so an editor opened by keyboard may
-            // hit somewhere other than the focused cell.
-            InplaceHitInfo = View.CalcHitInfo(Grid.PointToClient(Control.MousePosition));
+            // Hit info comes from where the editor stands, not the mouse, so an editor opened by
+            // keyboard hits its own cell too.
+            InplaceHitInfo = View.CalcHitInfo(Grid.PointToClient(View.ActiveEditor.PointToScreen(Point.Empty)));
 
             if (!InplaceHitInfo.InRow && !InplaceHitInfo.InRowCell && !InplaceHitInfo.InFilterPanel) return;
 
