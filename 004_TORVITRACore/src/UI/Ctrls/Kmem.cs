@@ -68,10 +68,10 @@ namespace TORVITRA.Core.UI.Ctrls
         {
 
             Medit.Focus();
-            // Length is set before start; with start still at its old position the editor clamps
-            // the length, and resetting start to 0 then spans the whole text.
-            Medit.SelectionLength = Medit.Text.Length;
+            // Start is set before length; with start still at its old position the editor would
+            // clamp the length to the text after it.
             Medit.SelectionStart = 0;
+            Medit.SelectionLength = Medit.Text.Length;
         }
 
         public void DeselectAll()
