@@ -122,11 +122,13 @@ namespace TORVITRA.Core.Nets
                       if (!(request.GetResponse() is HttpWebResponse response))
                             return false;
     
+                      // OK if we have no errors and the status is 200 (OK), read before the response is closed
+                      var isOK = response.StatusCode == HttpStatusCode.OK;
+    
                       // Close the response
                       response.Close();
     
-                      // Return OK if we have no errors and the status is 200 (OK)
-                      return response.StatusCode == HttpStatusCode.OK;
+                      return isOK;
                 }
                 catch { return false; }
           }
