@@ -84,7 +84,7 @@ namespace TORVITRA.Core.Nets
           public static string GetLocalSrvIPfromDDNS(string ddns)
           {
                 var defIP =
-                   ddns == "office-a.example" ? "192.168.2.099" :
+                   ddns == "office-a.example" ? "192.168.2.99" :
                    ddns == "site-b.example" ? "192.168.1.221" :
                    ddns == "site-c.example" ? "192.168.1.200" :
                    GetIP(ddns); //λήψη της τρέχουσας από το DNS register;
